@@ -30,11 +30,12 @@ namespace FenneDor
 
             Application.EnableVisualStyles();
 
-            // Application.Exit does not return from Main, so startup carries on even when
+            // Application.Exit does not return from Main, so startup stops here explicitly when
             // initialisation fails.
             if (!WELSAVOGlobals.Init())
             {
                 Application.Exit();
+                return;
             }
 
             WELSAVOGlobals.RegisterStockChartX(false);

@@ -8,10 +8,8 @@ using FenneDor.Globals;
 using FenneDor.Utils;
 using FenneDor.Config.FieldDefinitions;
 using FenneDor.Config.MarketFeatureDefinitions;
-using FenneDor.Config.CustomFieldTilesDefinitions;
 using FenneDor.Config.NewsSectionDefinitions;
 using FenneDor.Config.ConnectionInfoDefinitions;
-using FenneDor.Config.LocationsDefinitions;
 using MarketInfo = FenneDor.Config.FieldDefinitions.MarketInfo;
 
 namespace FenneDor.Config

@@ -11,7 +11,6 @@ using FenneDor.Utils;
 using FenneDor.View.CustomControls;
 using FenneDor.Globals;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
-using FenneDor.Data.TimeSales;
 
 namespace FenneDor.Controller
 {

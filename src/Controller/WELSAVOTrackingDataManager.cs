@@ -4,7 +4,6 @@ using System.Threading;
 using FenneDor.Globals;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Data;
-using FenneDor.Controller.WebService;
 using FenneDor.Data.Market;
 
 namespace FenneDor.Controller

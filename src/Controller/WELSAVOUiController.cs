@@ -297,7 +297,7 @@ namespace FenneDor.Controller
                     case WELSAVOViewType.Details:
                         if (WELSAVOGlobals.packageManager.DetailesPageEnabled)
                         {
-                            control = new WELSAVODetailsPage(vc);
+                            control = new WELSAVODetailsHTMLView(vc);
                         }
                         break;
 

@@ -6,7 +6,6 @@ using FenneDor.WELSAVOWebServices;
 using FenneDor.Globals;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Utils;
-using FenneDor.Windows;
 
 namespace FenneDor.Controller {
 	class WELSAVOWebServiceDataOperations {

@@ -15,6 +15,7 @@ using System.IO;
 using System.Collections;
 using System.Net;
 using FenneDor.Data.Ui;
+using WELSAVOWebService = FenneDor.WELSAVOWebServices.WELSAVOWebServiceService;
 
 namespace FenneDor.Globals
 {

@@ -2,11 +2,9 @@ using System;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
-using FenneDor.Commons.Attributes;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Utils;
 using FenneDor.Properties;
-using FenneDor.Commons.Daemons;
 
 
 namespace FenneDor.Utils

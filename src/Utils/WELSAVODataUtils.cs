@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using FenneDor.Globals;
 using FenneDor.Commons.Exceptions;
-using FenneDor.Commons.Utils;
 using FenneDor.Data.Market;
 
 namespace FenneDor.Utils

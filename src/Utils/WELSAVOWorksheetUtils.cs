@@ -1,19 +1,12 @@
 using System;
 using System.Windows.Forms;
-using FenneDor.Commons.Collections;
-using FenneDor.Commons.Contracts;
 using FenneDor.Commons.Events;
-using FenneDor.Commons.Utils;
 using FenneDor.Commons.Exceptions;
 using FenneDor.View;
 using FenneDor.Data.Market;
 using FenneDor.Globals;
 using FenneDor.View.CustomControls;
-using FenneDor.View.Dialog;
-using FenneDor.View.Property;
-using FenneDor.Worksheet;
 using FenneDor.Properties;
-using FenneDor.Security;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace FenneDor.Utils

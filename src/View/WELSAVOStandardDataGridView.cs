@@ -10,10 +10,7 @@ using FenneDor.Commons.Exceptions;
 using FenneDor.View.CustomControls;
 using FenneDor.View.CustomControls.Dialog;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
-using FenneDor.Config.NewsDeltaServiceDefinitions;
 using FenneDor.Config.FieldDefinitions;
-using FenneDor.Config.SubscribabelFields;
-using FenneDor.Data.Cache.MarketCaches;
 
 namespace FenneDor.View
 {

@@ -4,7 +4,6 @@ using FenneDor.Commons.Exceptions;
 using FenneDor.Data.Market;
 using FenneDor.Utils;
 using System.Xml.Serialization;
-using FenneDor.Controller.Downloader;
 
 namespace FenneDor.Config.FieldDefinitions {
 	public class FieldInfo {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Config.FieldDefinitions;
 using FenneDor.Data.Market;
-using FenneDor.Data.News;
 using FenneDor.Globals;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
 using FenneDor.Config.FilterConditionDefinitions;

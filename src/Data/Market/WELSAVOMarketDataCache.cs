@@ -3,10 +3,7 @@ using System.Net.Sockets;
 using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
-using FenneDor.Commons.IP;
 using FenneDor.Commons.Exceptions;
-using FenneDor.Commons.Collections;
-using FenneDor.Commons.Utils;
 using FenneDor.Commons.Events;
 using FenneDor.Globals;
 using FenneDor.Utils;
@@ -494,6 +491,12 @@ namespace FenneDor.Data.Market
 
     public class Market
     {
+        /// <summary>
+        /// Market IDs the formulae test Instrument.MarketID against.
+        /// </summary>
+        public const int BTSID = WELSAVOConstants.Markets.KlseBts;
+        public const int SCOREID = WELSAVOConstants.Markets.KlseScore;
+
         public Market(int marketID, string name)
         {
             this.marketID = marketID;
@@ -536,6 +539,14 @@ namespace FenneDor.Data.Market
 
     public class MarketSegment
     {
+        /// <summary>
+        /// Segment IDs the formulae test against; odd lots are loaded into segment 4
+        /// (WELSAVOWebServiceDataOperations.LoadOddLots).
+        /// </summary>
+        public const int MainID = WELSAVOConstants.MarketSegments.NormalStock;
+        public const int IndiceMainID = WELSAVOConstants.MarketSegments.Index;
+        public const int OddLotID = 4;
+
         Dictionary<string, Instrument> instruments = new Dictionary<string, Instrument>();
 
         public event EventHandler ScoreBoardValueChange;

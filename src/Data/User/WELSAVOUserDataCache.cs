@@ -13,6 +13,7 @@ using FenneDor.Data.User.SavedPasswords;
 using FenneDor.Data.User.Alert;
 using FenneDor.Controller;
 using FenneDor.Config;
+using FenneDor.Config.GridViewDefinitions;
 using FenneDor.View;
 using FenneDor.View.CustomControls.Dialog;
 using FenneDor.Data.User.Portfolio;
@@ -1299,9 +1300,9 @@ namespace FenneDor.Data.User
                     fa.Action.SoundFilePath = soundFilePath;
 
 
-                    // Alerts saved as deactivated or already met are activated again on load.
+                    // Alerts saved as active or already met are activated again on load.
                     // Other statuses keep whatever the new alert starts with.
-                    if(status == AlertStatus.Deactivated || status == AlertStatus.ConditionMet)
+                    if(status == AlertStatus.Active || status == AlertStatus.ConditionMet)
                         fa.Activate();
                 }
             }

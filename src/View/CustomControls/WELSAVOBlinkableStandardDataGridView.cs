@@ -72,7 +72,7 @@ namespace FenneDor.View.CustomControls
                 // Header cells (RowIndex -1) and rows past RowCount are left to default painting.
                 if (e.RowIndex >= 0 && e.RowIndex < this.RowCount)
                 {
-                    Color fgcolor = WELSAVOGlobals.stdGridViewDataProvider.GetColor(this,e.RowIndex, ((WELSAVOStandardDataGridView.WELSAVODataGridViewTextBoxColumn)this.Columns[e.ColumnIndex]).FieldInfo);
+                    Color fgcolor = WELSAVOGlobals.stdGridViewDataProvider.GetColor(this,e.RowIndex, ((WELSAVODataGridViewTextBoxColumn)this.Columns[e.ColumnIndex]).FieldInfo);
                     Brush cellBackColor;
                     Brush cellTextColor;
 

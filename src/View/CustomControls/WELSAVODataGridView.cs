@@ -632,7 +632,8 @@ font-family: 'X', Verdana, Arial, X;
             get
             {
                 // Font means the cell font. The header font is not changed by this property.
-                return DefaultCellStyle.Font;
+                // Mono's DataGridView constructor reads Font before DefaultCellStyle exists.
+                return DefaultCellStyle == null ? base.Font : DefaultCellStyle.Font;
             }
             set
             {

@@ -15,7 +15,7 @@ namespace FenneDor.View.CustomControls
 		/// <summary>
 		/// Metadata for this column, looked up once at construction by market ID and field ID.
 		/// </summary>
-		private FieldDefinitions.FieldInfo fieldInfo;
+		private Config.FieldDefinitions.FieldInfo fieldInfo;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="WELSAVODataGridViewTextBoxColumn"/> class.
@@ -67,7 +67,7 @@ namespace FenneDor.View.CustomControls
 		/// Gets the FID info.
 		/// </summary>
 		/// <value>The FID info.</value>
-		public FieldDefinitions.FieldInfo FieldInfo
+		public Config.FieldDefinitions.FieldInfo FieldInfo
 		{
 			get{return fieldInfo;}
 		}

@@ -597,7 +597,7 @@ namespace FenneDor.View.CustomControls
 
                     foreach (DownloaderField downloaderField in profile.DownloaderFieldList)
                     {
-                        fieldsDataGridView.Rows.Add(downloaderField.FieldInfo, downloaderField.Size, downloaderField.Spaces);
+                        fieldsDataGridView.Rows.Add(WELSAVOGlobals.definitions.FeedFieldsInfoList[marketID].Fields[downloaderField.FieldInfo.FID], downloaderField.Size, downloaderField.Spaces);
                     }
                     DownloadType = profile.DownloadType;
                     Separator = profile.Separator;
@@ -677,7 +677,8 @@ namespace FenneDor.View.CustomControls
         // Selection changed in the field data grid
         private void fieldsDataGridView_SelectionChanged(object sender, EventArgs e)
         {
-            if (fieldsDataGridView.SelectedRows.Count > 0 && fieldsDataGridView.SelectedRows[0].IsNewRow == false)
+            // Mono selects a row added with Rows.Add(values) before it sets the values.
+            if (fieldsDataGridView.SelectedRows.Count > 0 && fieldsDataGridView.SelectedRows[0].IsNewRow == false && fieldsDataGridView.SelectedRows[0].Cells[1].Value != null)
             {
                 fieldComboBox.SelectedItem = fieldsDataGridView.SelectedRows[0].Cells[0].Value;
                 fieldWidthNumericUpDown.Value = (int)fieldsDataGridView.SelectedRows[0].Cells[1].Value;

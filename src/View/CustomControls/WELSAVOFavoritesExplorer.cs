@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using WeifenLuo.WinFormsUI.Docking;
 using System.Windows.Forms;
 using System.Drawing;
-using FenneDor.Commons.Resources;
 using FenneDor.Data.Market;
 using FenneDor.Data.User.Favorites;
 using FenneDor.Globals;

@@ -9,7 +9,6 @@ using FenneDor.Globals;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Data.Market;
 using FenneDor.Data.User.Portfolio;
-using FenneDor.AppEvent;
 
 namespace FenneDor.View.CustomControls {
 	public class WELSAVOPortfolioEdit : UserControl {

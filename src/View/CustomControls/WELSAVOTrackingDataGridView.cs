@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using FenneDor.Globals;
 using System.ComponentModel;
-using FenneDor.Commons.Collections;
 using FenneDor.Data.ConfigDefinitions;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Data.Market;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using FenneDor.Commons.Logger;
 using FenneDor.Commons.Exceptions;
 
 namespace FenneDor.View.CustomControls

@@ -4,15 +4,11 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using FenneDor.Commons.Debugging;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Globals;
 using FenneDor.View.CustomControls.Worksheet;
 using FenneDor.Data.Ui;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
-using FenneDor.Data.Package;
-using FenneDor.View.CustomControls.Worksheet.WorksheetDataViews;
-using FenneDor.Data.Balance;
 
 namespace FenneDor.View.CustomControls
 {
@@ -112,7 +108,7 @@ namespace FenneDor.View.CustomControls
                         // IsSubclassOf is strict, so only types derived from
                         // WELSAVOStandardDataGridView turn on the export item, not that class
                         // itself. This setter only ever turns the item on.
-                        if (childControl.GetType().IsSubclassOf(typeof(FenneDor.View.CustomControls.Worksheet.WorksheetViews.WELSAVOStandardDataGridView)))
+                        if (childControl.GetType().IsSubclassOf(typeof(FenneDor.View.WELSAVOStandardDataGridView)))
                             EnableDDEExportFormulaeMenuItem = true;
                     }
                     else

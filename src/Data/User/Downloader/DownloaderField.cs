@@ -1,5 +1,4 @@
 using FenneDor.Globals;
-using FenneDor.Commons.Names;
 using FenneDor.Config.FieldDefinitions;
 
 namespace FenneDor.Data.User.Downloader

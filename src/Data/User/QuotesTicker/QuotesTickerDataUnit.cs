@@ -1,6 +1,5 @@
 using System;
 using FenneDor.Commons.Events;
-using FenneDor.Commons.Names;
 using FenneDor.Data.Market;
 using FenneDor.Globals;
 

@@ -9,7 +9,6 @@ using FenneDor.Commons.Exceptions;
 
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
 using System.Collections.Generic;
-using FenneDor.Data.Market.Master;
 
 namespace FenneDor.View.CustomControls.Dialog 
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using FenneDor.Data.Market;
 using FenneDor.Commons.Exceptions;
 using FenneDor.Globals;
-using FenneDor.View.Binding;
 using FenneDor.Data.User;
 
 namespace FenneDor.View.CustomControls.Dialog

@@ -10,10 +10,7 @@ using FenneDor.View.CustomControls.Dialog;
 
 using System.Globalization;
 
-using FenneDor.Data.Global;
 using FenneDor.Data.Ui;
-using FenneDor.Enums;
-using FenneDor.Globals.WELSAVOManagers;
 
 namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 {

@@ -5,21 +5,17 @@ using System.Windows.Forms;
 using System.Data;
 using AxSTOCKCHARTXLib;
 
-using FenneDor.View.Utilities;
-using FenneDor.View.Controls;
 using FenneDor.View.CustomControls;
 using FenneDor.View.CustomControls.Dock;
 using FenneDor.View.CustomControls.Worksheet;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 using FenneDor.Globals;
-using FenneDor.Globals.WELSAVOConstants;
+using static FenneDor.Globals.WELSAVOConstants;
 using FenneDor.Utils;
-using FenneDor.Controller.Managers;
 using FenneDor.Commons.Exceptions;
-using FenneDor.Commons.Ui;
 using FenneDor.Data.Market;
 using FenneDor.Data.Ui;
 using FenneDor.Data.User;

@@ -4,16 +4,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenneDor.Data.Market;
 using FenneDor.Data.Ui;
-using FenneDor.Data.UserManagement;
-using FenneDor.Data.Config;
 using FenneDor.Utils;
 using FenneDor.Globals;
 using FenneDor.View;
 using FenneDor.View.CustomControls;
 using FenneDor.View.CustomControls.Dialog;
-using FenneDor.ServiceObject.Cs;
 using FenneDor.Commons.Exceptions;
-using FenneDor.Commons.Constants;
 using STOCKCHARTXLib;
 namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using FenneDor.Globals;
 using FenneDor.Data.Market;
-using FenneDor.Commons.Data.Settings;
 using FenneDor.Utils;
 
 

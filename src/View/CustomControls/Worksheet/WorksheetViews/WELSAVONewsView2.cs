@@ -16,7 +16,7 @@ using FenneDor.View.CustomControls.Dialog;
 using FenneDor.Controller;
 
 using FenneDor.Config.FieldDefinitions;
-using FenneDor.View.CustomControls.Uxda;
+using FieldInfo = FenneDor.Config.FieldDefinitions.FieldInfo;
 
 namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 {

@@ -1,0 +1,13 @@
+namespace FenneDor.Utils
+{
+    /// <summary>
+    /// Arithmetic of an operator token (Expression.cs).
+    /// </summary>
+    public enum Operation
+    {
+        Addition,
+        Subtraction,
+        Multiplication,
+        Division
+    }
+}
