@@ -81,11 +81,20 @@ Commands on standard input (one a line; end of input is harmless, the server kee
                 return 2;
             }
 
-            data = new MarketData(dataDir);
-            Accounts accounts = new Accounts(accountsFile ?? Path.Combine(dataDir, "accounts.txt"));
-            feed = new Feed(data, accounts);
-            feed.Start(feedPort, tick);
-            new WebService(data, accounts, feed, feedPort).Start(soapPort);
+            Accounts accounts;
+            try
+            {
+                data = new MarketData(dataDir);
+                accounts = new Accounts(accountsFile ?? Path.Combine(dataDir, "accounts.txt"));
+                feed = new Feed(data, accounts);
+                feed.Start(feedPort, tick);
+                new WebService(data, accounts, feed, feedPort).Start(soapPort);
+            }
+            catch (Exception ex)
+            {
+                Console.Error.WriteLine("MarketServer cannot start: " + ex.Message);
+                return 1;
+            }
             Console.WriteLine("MarketServer: web service http://127.0.0.1:{0}/welsavo14/services/WELSAVOWebService, feed 127.0.0.1:{1}, {2} instruments, {3} accounts",
                 soapPort, feedPort, data.All.Count(), accounts.Count);
 
