@@ -23,10 +23,11 @@ namespace FenneDor.View
             return item;
         }
 
-        private System.Windows.Forms.ToolStripButton AddToolButton(string text, System.Drawing.Image image, System.EventHandler click)
+        private System.Windows.Forms.ToolStripButton AddToolButton(string text, string toolTip, System.Drawing.Image image, System.EventHandler click)
         {
             System.Windows.Forms.ToolStripButton button = new System.Windows.Forms.ToolStripButton(text, image, click);
-            button.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            button.ToolTipText = toolTip;
+            button.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.ImageAndText;
             this.toolStrip.Items.Add(button);
             return button;
         }
@@ -149,21 +150,21 @@ namespace FenneDor.View
             this.toolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.TabIndex = 1;
-            this.newWorksheetToolStripButton = AddToolButton("New Worksheet", FenneDor.Properties.Resources.filenew, new System.EventHandler(this.newWorksheetToolStripMenuItem_Click));
-            AddToolButton("Load Worksheet Template", FenneDor.Properties.Resources.fileopen, new System.EventHandler(this.loadTemplateToolStripMenuItem_Click));
-            AddToolButton("Save Worksheet Template", FenneDor.Properties.Resources.filesave, new System.EventHandler(this.saveTemplateToolStripMenuItem_Click));
+            this.newWorksheetToolStripButton = AddToolButton("New", "New Worksheet", FenneDor.Properties.Resources.filenew, new System.EventHandler(this.newWorksheetToolStripMenuItem_Click));
+            AddToolButton("Open", "Load Worksheet Template", FenneDor.Properties.Resources.fileopen, new System.EventHandler(this.loadTemplateToolStripMenuItem_Click));
+            AddToolButton("Save", "Save Worksheet Template", FenneDor.Properties.Resources.filesave, new System.EventHandler(this.saveTemplateToolStripMenuItem_Click));
             this.toolStrip.Items.Add(new System.Windows.Forms.ToolStripSeparator());
-            AddToolButton("Market Features", FenneDor.Properties.Resources.market_explorer, new System.EventHandler(this.marketFeaturesToolStripMenuItem_Click));
-            AddToolButton("News", FenneDor.Properties.Resources.news, new System.EventHandler(this.newsToolStripMenuItem_Click));
-            AddToolButton("Favorites", FenneDor.Properties.Resources.favorite, new System.EventHandler(this.favoritesToolStripMenuItem_Click));
-            this.symbolsToolStripButton = AddToolButton("Symbols", FenneDor.Properties.Resources.filefind, new System.EventHandler(this.symbolsToolStripMenuItem_Click));
+            AddToolButton("Markets", "Market Features", FenneDor.Properties.Resources.market_explorer, new System.EventHandler(this.marketFeaturesToolStripMenuItem_Click));
+            AddToolButton("News", "News", FenneDor.Properties.Resources.news, new System.EventHandler(this.newsToolStripMenuItem_Click));
+            AddToolButton("Favorites", "Favorites", FenneDor.Properties.Resources.favorite, new System.EventHandler(this.favoritesToolStripMenuItem_Click));
+            this.symbolsToolStripButton = AddToolButton("Symbols", "Symbols", FenneDor.Properties.Resources.filefind, new System.EventHandler(this.symbolsToolStripMenuItem_Click));
             this.toolStrip.Items.Add(new System.Windows.Forms.ToolStripSeparator());
-            this.portfolioToolStripButton = AddToolButton("Portfolio", FenneDor.Properties.Resources.portfolio, new System.EventHandler(this.portfolioToolStripMenuItem_Click));
-            this.alertsToolStripButton = AddToolButton("Alerts", FenneDor.Properties.Resources.alarmd, new System.EventHandler(this.alertsToolStripMenuItem_Click));
-            this.downloaderToolStripButton = AddToolButton("Downloader", FenneDor.Properties.Resources.download, new System.EventHandler(this.downloaderToolStripMenuItem_Click));
+            this.portfolioToolStripButton = AddToolButton("Portfolio", "Portfolio", FenneDor.Properties.Resources.portfolio, new System.EventHandler(this.portfolioToolStripMenuItem_Click));
+            this.alertsToolStripButton = AddToolButton("Alerts", "Alerts", FenneDor.Properties.Resources.alarmd, new System.EventHandler(this.alertsToolStripMenuItem_Click));
+            this.downloaderToolStripButton = AddToolButton("Downloader", "Downloader", FenneDor.Properties.Resources.download, new System.EventHandler(this.downloaderToolStripMenuItem_Click));
             this.toolStrip.Items.Add(new System.Windows.Forms.ToolStripSeparator());
-            AddToolButton("Settings", FenneDor.Properties.Resources.settings, new System.EventHandler(this.settingsToolStripMenuItem_Click));
-            AddToolButton("Exit", FenneDor.Properties.Resources.exit, new System.EventHandler(this.exitToolStripMenuItem_Click));
+            AddToolButton("Settings", "Settings", FenneDor.Properties.Resources.settings, new System.EventHandler(this.settingsToolStripMenuItem_Click));
+            AddToolButton("Exit", "Exit", FenneDor.Properties.Resources.exit, new System.EventHandler(this.exitToolStripMenuItem_Click));
             // 
             // statusStrip
             // 

@@ -388,7 +388,8 @@ namespace FenneDor.View
 
         /// <summary>
         /// Opens the view at uri titled viewName in panel, or, with no panel, in the selected
-        /// empty cell of the active worksheet, else in a new worksheet. Without the multiple
+        /// empty cell of the active worksheet or in that worksheet if it is still empty, else in a
+        /// new worksheet. Without the multiple
         /// worksheets feature the one worksheet is reused: the view goes into its selected cell,
         /// or fills it. Returns the view control, null when the view is not available.
         /// </summary>
@@ -406,6 +407,11 @@ namespace FenneDor.View
                     if (selectedInWorksheet && selected.ChildControl == null)
                     {
                         panel = selected;
+                    }
+                    else if (worksheet != null && ((WELSAVOWorksheetBasePanel)worksheet.ChildControl).ChildControl == null)
+                    {
+                        // A worksheet with nothing in it yet takes the view.
+                        panel = (WELSAVOWorksheetBasePanel)worksheet.ChildControl;
                     }
                     else if (worksheet == null || WELSAVOGlobals.packageManager.WorksheetMultipleEnabled)
                     {

@@ -118,6 +118,7 @@ namespace FenneDor.View.CustomControls.Dialog
             this.forgetButton.TabIndex = 5;
             this.forgetButton.Text = "Forget";
             this.forgetButton.UseVisualStyleBackColor = true;
+            this.forgetButton.Enabled = false;
             this.forgetButton.Click += new System.EventHandler(this.forgetButton_Click);
             // 
             // loginButton
