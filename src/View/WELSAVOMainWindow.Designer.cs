@@ -97,6 +97,10 @@ namespace FenneDor.View
             // 
             // worksheetToolStripMenuItem
             // 
+            this.closeWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "C&lose Worksheet", new System.EventHandler(this.closeWorksheetToolStripMenuItem_Click));
+            this.closeWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.tab_remove;
+            this.closeWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.W;
+            this.worksheetToolStripMenuItem.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
             this.nextWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Ne&xt Worksheet", new System.EventHandler(this.nextWorksheetToolStripMenuItem_Click));
             this.nextWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.forward;
             this.nextWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.PageDown;
@@ -112,6 +116,9 @@ namespace FenneDor.View
             this.splitVerticallyToolStripMenuItem.Image = FenneDor.Properties.Resources.view_top_bottom;
             this.deleteViewToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "&Delete View", new System.EventHandler(this.deleteViewToolStripMenuItem_Click));
             this.deleteViewToolStripMenuItem.Image = FenneDor.Properties.Resources.view_remove;
+            this.worksheetListSeparator = new System.Windows.Forms.ToolStripSeparator();
+            this.worksheetToolStripMenuItem.DropDownItems.Add(this.worksheetListSeparator);
+            this.worksheetToolStripMenuItem.DropDownOpening += new System.EventHandler(this.worksheetToolStripMenuItem_DropDownOpening);
             // 
             // toolsToolStripMenuItem
             // 
@@ -262,12 +269,14 @@ namespace FenneDor.View
         private System.Windows.Forms.ToolStripMenuItem fullScreenToolStripMenuItem;
 
         private System.Windows.Forms.ToolStripMenuItem worksheetToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem closeWorksheetToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem nextWorksheetToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem previousWorksheetToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem nextCellToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem splitHorizontallyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem splitVerticallyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem deleteViewToolStripMenuItem;
+        private System.Windows.Forms.ToolStripSeparator worksheetListSeparator;
 
         private System.Windows.Forms.ToolStripMenuItem toolsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem portfolioToolStripMenuItem;

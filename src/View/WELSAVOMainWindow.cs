@@ -828,6 +828,41 @@ namespace FenneDor.View
             FullScreenMode = !FullScreenMode;
         }
 
+        /// <summary>
+        /// Lists the open worksheets below the commands, the active one checked, so any of them
+        /// can be brought forward.
+        /// </summary>
+        void worksheetToolStripMenuItem_DropDownOpening(object sender, EventArgs e)
+        {
+            ToolStripItemCollection items = worksheetToolStripMenuItem.DropDownItems;
+            while (items.Count > items.IndexOf(worksheetListSeparator) + 1)
+            {
+                items.RemoveAt(items.Count - 1);
+            }
+            WELSAVODockableForm active = GetActiveWorksheet();
+            foreach (WELSAVODockableForm worksheet in GetWorksheets())
+            {
+                ToolStripMenuItem item = new ToolStripMenuItem(worksheet.TabText, null, new EventHandler(worksheetListItem_Click));
+                item.Tag = worksheet;
+                item.Checked = (worksheet == active);
+                items.Add(item);
+            }
+        }
+
+        void worksheetListItem_Click(object sender, EventArgs e)
+        {
+            ((WELSAVODockableForm)((ToolStripMenuItem)sender).Tag).Activate();
+        }
+
+        void closeWorksheetToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            WELSAVODockableForm worksheet = GetActiveWorksheet();
+            if (worksheet != null)
+            {
+                worksheet.Close();
+            }
+        }
+
         void nextWorksheetToolStripMenuItem_Click(object sender, EventArgs e)
         {
             DockUtils.ActivateNextDocument();

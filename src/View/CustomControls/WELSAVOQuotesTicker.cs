@@ -140,35 +140,17 @@ namespace FenneDor.View.CustomControls
             }
         }
 
-        private string SymbolText(QuotesTickerDataUnit unit)
-        {
-            return unit.Symbol + " ";
-        }
-
-        private string PriceText(QuotesTickerDataUnit unit)
-        {
-            return unit.Last.ToString("0.000") + " ";
-        }
-
-        private string ChangeText(QuotesTickerDataUnit unit)
-        {
-            return (unit.Change > 0 ? "+" : "") + unit.Change.ToString("0.000") + "      ";
-        }
-
-        private int MeasureUnit(Graphics g, QuotesTickerDataUnit unit)
-        {
-            TextFormatFlags flags = TextFormatFlags.NoPadding;
-            return TextRenderer.MeasureText(g, SymbolText(unit), Font, Size.Empty, flags).Width
-                + TextRenderer.MeasureText(g, PriceText(unit), Font, Size.Empty, flags).Width
-                + TextRenderer.MeasureText(g, ChangeText(unit), Font, Size.Empty, flags).Width;
-        }
-
         /// <summary>
-        /// Symbol in white, last price in yellow, change in green when up, red when down.
+        /// The three parts of an entry: symbol in white, last price in yellow, change in green
+        /// when up, red when down.
         /// </summary>
-        private void DrawUnit(Graphics g, QuotesTickerDataUnit unit, int x)
+        private string[] UnitTexts(QuotesTickerDataUnit unit)
         {
-            TextFormatFlags flags = TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter;
+            return new string[] { unit.Symbol, unit.Last.ToString("0.000"), (unit.Change > 0 ? "+" : "") + unit.Change.ToString("0.000") };
+        }
+
+        private Color[] UnitColors(QuotesTickerDataUnit unit)
+        {
             Color changeColor = Color.Silver;
             if (unit.Change > 0)
             {
@@ -178,14 +160,35 @@ namespace FenneDor.View.CustomControls
             {
                 changeColor = Color.Red;
             }
+            return new Color[] { Color.White, Color.Yellow, changeColor };
+        }
 
-            string[] texts = new string[] { SymbolText(unit), PriceText(unit), ChangeText(unit) };
-            Color[] colors = new Color[] { Color.White, Color.Yellow, changeColor };
+        /// <summary>
+        /// Space after each part of an entry; the last one separates the entries.
+        /// </summary>
+        private static readonly int[] GAPS = new int[] { 6, 6, 40 };
+
+        private int MeasureUnit(Graphics g, QuotesTickerDataUnit unit)
+        {
+            string[] texts = UnitTexts(unit);
+            int width = 0;
+            for (int i = 0; i < texts.Length; i++)
+            {
+                width += TextRenderer.MeasureText(g, texts[i], Font, Size.Empty, TextFormatFlags.NoPadding).Width + GAPS[i];
+            }
+            return width;
+        }
+
+        private void DrawUnit(Graphics g, QuotesTickerDataUnit unit, int x)
+        {
+            TextFormatFlags flags = TextFormatFlags.NoPadding | TextFormatFlags.VerticalCenter;
+            string[] texts = UnitTexts(unit);
+            Color[] colors = UnitColors(unit);
             for (int i = 0; i < texts.Length; i++)
             {
                 int width = TextRenderer.MeasureText(g, texts[i], Font, Size.Empty, flags).Width;
                 TextRenderer.DrawText(g, texts[i], Font, new Rectangle(x, 0, width, Height), colors[i], flags);
-                x += width;
+                x += width + GAPS[i];
             }
         }
 
