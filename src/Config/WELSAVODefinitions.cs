@@ -537,6 +537,8 @@ namespace FenneDor.Config
             try
             {
                 string settingFilePath = WELSAVOConstants.Paths.GetUserSettingPath("WELSAVOStdGridViews.xml");
+                // The user list is never the factory dictionary, even when the user file is missing.
+                StdGridViewInfoList = new Dictionary<string, StdDataGridViewInfo>();
 
                 // Passes false, so user shortcuts never reach shortcutsMap. If the user file fails
                 // to load, the list holds only what was read before the failure, and the loop
@@ -547,7 +549,7 @@ namespace FenneDor.Config
                 {
                     if (!StdGridViewInfoList.ContainsKey(_location))
                     {
-                        StdGridViewInfoList[_location] = StdGridViewInfoListFactorySetting[_location];
+                        StdGridViewInfoList[_location] = StdGridViewInfoListFactorySetting[_location].Clone;
 
                     }
                     else
@@ -559,7 +561,7 @@ namespace FenneDor.Config
                             // Version.CompareTo is numeric per component, so 1.10 ranks above 1.9.
                             if (factorySetting.Version.CompareTo(userSetting.Version) > 0)
                             {
-                                StdGridViewInfoList[_location] = StdGridViewInfoListFactorySetting[_location];
+                                StdGridViewInfoList[_location] = StdGridViewInfoListFactorySetting[_location].Clone;
                             }
                         }
                         catch(Exception ex)

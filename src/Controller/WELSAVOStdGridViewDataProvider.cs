@@ -62,7 +62,7 @@ namespace FenneDor.Controller
 
             public virtual void GenerateRows()
             {
-                rows.Clear();
+                FreeRows();
 
                 //first acquire the list of rows
                 if (instruments != null)
@@ -75,8 +75,8 @@ namespace FenneDor.Controller
                             rows.Add(instr);
 
                             // Only blinkable grids, or their subclasses, subscribe to blink and
-                            // value-change events. Every call adds a fresh subscription for each
-                            // kept instrument, and the Clear above does not remove earlier ones.
+                            // value-change events. FreeRows above removed the previous rows'
+                            // subscriptions, so each instrument is subscribed once.
                             if (stdGridView.GetType() == typeof(WELSAVOBlinkableStandardDataGridView)
                                 || stdGridView.GetType().IsSubclassOf(typeof(WELSAVOBlinkableStandardDataGridView)))
                             {
@@ -126,10 +126,6 @@ namespace FenneDor.Controller
                 }
             }
 
-            /// <summary>
-            /// Removing the handlers here undoes only one of the subscriptions added by
-            /// GenerateRows.
-            /// </summary>
             public virtual void FreeRows()
             {
                 foreach (Instrument instr in rows)
@@ -384,7 +380,7 @@ namespace FenneDor.Controller
 
             public override void GenerateRows()
             {
-                rows.Clear();
+                FreeRows();
 
                 //first acquire the list of rows
                 if (favoritesCollection != null && favoritesCollection.Instruments != null)

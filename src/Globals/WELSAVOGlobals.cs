@@ -257,8 +257,8 @@ namespace FenneDor.Globals
         {
 
             // Built from the working directory, so the control is found only when the client runs
-            // from its install folder; a missing file makes the whole method do nothing, without
-            // any message.
+            // from its install folder; a missing file registers nothing and is reported only when
+            // asked to show the result.
             string chartingOCX = Environment.CurrentDirectory + "\\StockChartX.ocx";
 
             if ((new FileInfo(chartingOCX)).Exists == true)
@@ -287,6 +287,10 @@ namespace FenneDor.Globals
                         MessageBox.Show("Successfully registered the charting module.");
                     }
                 }
+            }
+            else if (showMessage)
+            {
+                MessageBox.Show("The charting module file was not found: " + chartingOCX);
             }
 
 

@@ -184,6 +184,7 @@ namespace FenneDor.View
             // 
             // feedStatusLabel
             // 
+            this.feedStatusLabel.BorderSides = System.Windows.Forms.ToolStripStatusLabelBorderSides.Right;
             this.feedStatusLabel.Name = "feedStatusLabel";
             this.feedStatusLabel.Image = FenneDor.Properties.Resources.yellowled;
             this.feedStatusLabel.Text = "Connecting";

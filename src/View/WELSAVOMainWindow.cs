@@ -87,7 +87,7 @@ namespace FenneDor.View
 
             WELSAVOSymbolsExplorer symbolsExplorer = new WELSAVOSymbolsExplorer();
             symbolsExplorer.NewView += new EventHandler(explorer_NewView);
-            symbolsExplorerDockableForm = CreateToolWindow(symbolsExplorer, "Symbols", FenneDor.Properties.Resources.announcements1);
+            symbolsExplorerDockableForm = CreateToolWindow(symbolsExplorer, "Symbols", FenneDor.Properties.Resources.fisicon_32x32);
 
             alertSummary = new WELSAVOAlertsSummary();
             alertsSummaryDockableForm = CreateToolWindow(alertSummary, "Alerts", FenneDor.Properties.Resources.alarm);

@@ -740,12 +740,21 @@ namespace FenneDor.View
                 // Unregistering stops the provider from holding and updating this grid after
                 // disposal.
                 WELSAVOGlobals.stdGridViewDataProvider.UnregisterStandardGridView(this);
+                if (marketID > 0 && marketSegmentID > 0)
+                {
+                    WELSAVOGlobals.marketDataCache.Markets[marketID].MarketSegments[marketSegmentID].NewInstrument -= new EventHandler(WELSAVOStandardDataGridView_NewInstrument);
+                }
             }
+            base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Raised on the feed thread; the re-sort posts itself to the grid's thread and rebuilds
+        /// the rows, because the segment now holds more instruments than the grid shows.
+        /// </summary>
         private void WELSAVOStandardDataGridView_NewInstrument(object sender, EventArgs e)
         {
-          
+            SortRows();
         }
 
         public int MarketSegmentID

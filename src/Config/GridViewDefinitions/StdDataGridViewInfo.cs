@@ -126,13 +126,17 @@ namespace FenneDor.Config.GridViewDefinitions
             get
             {
                 // Scalar settings pass through the constructor, which gives the copy fresh, empty
-                // mode and column lists.
+                // mode and column lists; both are then filled with copies.
                 StdDataGridViewInfo clone = new StdDataGridViewInfo(Version, Name, Uri, MarketID, MarketSegmentID, ModesEnabled, SortByFID, SortOrder, FilterID, LockSorting, RowsLimit, Shortcut);
                 foreach (StdDataGridViewModeInfo m in this.Modes)
                 {
                     // Each mode is cloned, so the copy's modes and their columns can change
                     // without affecting this instance.
                     clone.Modes.Add(m.Clone);
+                }
+                foreach (StdDataGridViewColumnInfo c in this.Columns)
+                {
+                    clone.Columns.Add(c.Clone);
                 }
                 return clone;
             }

@@ -51,6 +51,10 @@ namespace FenneDor.Data.Market
             AddMarketSegments(market, new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 });
             Markets.Add(1, market);
 
+            market = new Market(101, "BURSA-Score");
+            AddMarketSegments(market, new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 });
+            Markets.Add(101, market);
+
             market = new Market(2, "SGX");
             AddMarketSegments(market, new int[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 });
             Markets.Add(2, market);

@@ -882,6 +882,16 @@ namespace FenneDor.Data.User
                         xml.WriteEndElement();
                     }
 
+                    //For each Column of a view without modes
+                    foreach (StdDataGridViewColumnInfo colInfo in info.Columns)
+                    {
+                        xml.WriteStartElement("field");
+                        xml.WriteAttributeString("fid", colInfo.FID.ToString());
+                        xml.WriteAttributeString("header-text", colInfo.HeaderText);
+                        xml.WriteAttributeString("width", colInfo.Width.ToString());
+                        xml.WriteEndElement();
+                    }
+
                     xml.WriteEndElement();
                 }
 

@@ -64,6 +64,16 @@ namespace FenneDor.View.CustomControls
             this.CellPainting += new DataGridViewCellPaintingEventHandler(WELSAVOBlinkableStandardDataGridView_CellPainting);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                unblinkTimer.Stop();
+                unblinkTimer.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void WELSAVOBlinkableStandardDataGridView_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             try

@@ -16,6 +16,7 @@ namespace FenneDor.View.CustomControls
         private System.ComponentModel.IContainer components = null;
         private Control content;
         private bool shownBefore = false;
+        private bool closingModal = false;
 
         public WELSAVODialog(Control content, string title)
         {
@@ -77,8 +78,38 @@ namespace FenneDor.View.CustomControls
             base.OnVisibleChanged(e);
         }
 
+        /// <summary>
+        /// Mono leaves the other windows disabled when a modal dialog is hidden or disposed
+        /// instead of closed, and the contents end their dialog with Parent.Hide() or
+        /// Parent.Dispose(). So a modal dialog is closed first (which keeps it for reuse), and
+        /// disposed only once its modal loop is over.
+        /// </summary>
+        protected override void SetVisibleCore(bool value)
+        {
+            if (!value && Modal && Visible && !closingModal)
+            {
+                closingModal = true;
+                try
+                {
+                    Close();
+                }
+                finally
+                {
+                    closingModal = false;
+                }
+                return;
+            }
+            base.SetVisibleCore(value);
+        }
+
         protected override void Dispose(bool disposing)
         {
+            if (disposing && Modal && Visible && IsHandleCreated)
+            {
+                Close();
+                BeginInvoke(new MethodInvoker(Dispose));
+                return;
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -266,8 +266,9 @@ namespace FenneDor.View.CustomControls
                     // Both temporary files sit in the current working directory under fixed names,
                     // so two exports running at once would share them. The leftovers from a
                     // previous run are removed first so the script never reads stale output.
-                    String tempFileIn = Environment.CurrentDirectory + "\\fistmpin";
-                    String tempFileOut = Environment.CurrentDirectory + "\\fistmpout";
+                    // Path.Combine, because the post-download program gets these paths as they are.
+                    String tempFileIn = Path.Combine(Environment.CurrentDirectory, "fistmpin");
+                    String tempFileOut = Path.Combine(Environment.CurrentDirectory, "fistmpout");
 
                     try
                     {

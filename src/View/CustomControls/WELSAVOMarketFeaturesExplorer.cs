@@ -169,10 +169,11 @@ namespace FenneDor.View.CustomControls
 						}
 					}
 				}
-				// Escape hides the docked explorer whatever node is selected, including none.
+				// Escape hides the docked explorer whatever node is selected, including none. The
+				// form hosting this control is hidden, so the news explorer hides its own.
 				if( e.KeyCode == Keys.Escape )
 				{
-					WELSAVOGlobals.mainWindow.marketFeaturesExplorerDockableForm.Hide();
+					((WELSAVODockableForm)Parent).Hide();
 				}
 			}
 			catch (Exception ex)

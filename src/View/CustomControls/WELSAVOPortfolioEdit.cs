@@ -518,8 +518,9 @@ namespace FenneDor.View.CustomControls {
 
 		private void dataGridView_SelectionChanged(object sender, EventArgs e) {
 			// The placeholder row, or no selection at all, resets the inputs to a blank entry with
-			// zero fees.
-			if (this.dataGridView.SelectedRows.Count != 0 && !this.dataGridView.SelectedRows[0].IsNewRow) {
+			// zero fees. Mono selects a row Rows.Add adds before it fills its cells, so an
+			// unfilled row counts as no selection.
+			if (this.dataGridView.SelectedRows.Count != 0 && !this.dataGridView.SelectedRows[0].IsNewRow && this.dataGridView.SelectedRows[0].Cells[0].Value != null) {
 				this.dateTimePicker.Value = (DateTime) this.dataGridView.SelectedRows[0].Cells[0].Value;
 				this.lotsBoughtSoldTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[1].Value).ToString();
 				this.tradingPriceTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[2].Value).ToString("F3");
@@ -563,8 +564,11 @@ namespace FenneDor.View.CustomControls {
 
                     this.LoadPortfolioInstrumentTransactions();
 
-                    // select the last portfolio instrument transaction data to edit/delete
-                    this.dataGridView.Rows[this.dataGridView.RowCount - 1].Selected = true;
+                    // select the last portfolio instrument transaction data to edit/delete; the
+                    // grid's last row is its blank new-row placeholder, and moving the current
+                    // cell there drops the first row Mono selected while the rows were added
+                    if (this.dataGridView.RowCount > 1)
+                        this.dataGridView.CurrentCell = this.dataGridView.Rows[this.dataGridView.RowCount - 2].Cells[0];
                     this.lotsBoughtSoldTextBox.Focus();
                     this.ActiveControl = lotsBoughtSoldTextBox;
                 }
@@ -614,7 +618,7 @@ namespace FenneDor.View.CustomControls {
 			} else if (this.symbolComboBox.SelectedItem == null) {
 				MessageBox.Show("Please select a Symbol");
 				this.symbolComboBox.Focus();
-			} else if (this.dataGridView.Rows.Count == 0) {
+			} else if (this.dataGridView.Rows.Count <= 1) { // only the new-row placeholder
 				MessageBox.Show("Please add some transaction data");
 				this.lotsBoughtSoldTextBox.Focus();
 			} else {

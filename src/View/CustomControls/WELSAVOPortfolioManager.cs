@@ -165,7 +165,7 @@ namespace FenneDor.View.CustomControls
         }
 
         /// <summary>
-        /// Picks the text colour for a summary cell. Columns 6 and 7 are chosen by position, not by
+        /// Picks the text colour for a summary cell. Columns 8 and 9 are chosen by position, not by
         /// name: they take the down, up or unchanged colour from the sign of Change and
         /// PercentChange after rounding to two decimals. Every other column, and the blank extra
         /// row, gets the grid's default fore colour.
@@ -189,7 +189,7 @@ namespace FenneDor.View.CustomControls
 
                 switch (colIndex)
                 {
-                    case 6:
+                    case 8:
                         // The value is rounded before its sign is tested, so a change of -0.004
                         // rounds to 0 and is drawn in the unchanged colour rather than the down
                         // colour. This matches the two decimals shown in the cell.
@@ -206,7 +206,7 @@ namespace FenneDor.View.CustomControls
                         {
                             return WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.UnchColor;
                         }
-                    case 7:
+                    case 9:
                         percentComparison = Math.Round(portInstrumentSummary.PercentChange, 2);
                         if (percentComparison < 0)
                         {
@@ -438,13 +438,15 @@ namespace FenneDor.View.CustomControls
 
         /// <summary>
         /// Raised by the shared user data cache whenever portfolios are added, deleted or renamed.
-        /// The spare row is kept by adding one to the count. This control is never removed from the
-        /// cache's handlers in the code shown.
+        /// The spare row is kept by adding one to the count. Dispose removes this handler.
         /// </summary>
         void userDataCache_PortfolioPageSummaryChanged(object sender, EventArgs e)
         {
             portfolioSummaryGridVew.RowCount = WELSAVOGlobals.userDataCache.PortfolioPageSummaryList.Count+1;
             portfolioSummaryGridVew.Refresh();
+            // The selected row may now stand for another portfolio (one just created in the spare
+            // row, or the next one after a delete) without the grid raising SelectionChanged.
+            portfolioSummaryGridVew_SelectionChanged(sender, e);
         }
 
         /// <summary>
@@ -1213,6 +1215,16 @@ namespace FenneDor.View.CustomControls
         private IContainer components = null;
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                // A closed manager stops following the portfolio list and the selected portfolio.
+                WELSAVOGlobals.userDataCache.PortfolioPageSummaryListChanged -= new EventHandler(userDataCache_PortfolioPageSummaryChanged);
+                if (selectedPortfolioPageSummary != null)
+                {
+                    selectedPortfolioPageSummary.PortfolioInstrumentListChange -= new EventHandler(selectedPortfolioPageSummary_PortfolioInstrumentListChanged);
+                    selectedPortfolioPageSummary.InstrumentValueChange -= new EventHandler(selectedPortfolioPageSummary_InstrumentValueChange);
+                }
+            }
             if (disposing && components != null)
             {
                 components.Dispose();

@@ -441,15 +441,13 @@ namespace FenneDor.View.CustomControls
             }
         }
 
-        /// <summary>
-        /// Only unregisters from the provider, and base.Dispose is not called from here.
-        /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
             {
                 WELSAVOGlobals.trackingGridViewDataProvider.UnregisterTrackingGridView(this);
             }
+            base.Dispose(disposing);
         }
 
         protected virtual void WELSAVOTrackingDataGridView_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)

@@ -28,6 +28,9 @@ namespace FenneDor.View.CustomControls
             set
             {
                 worksheetBasePanel = value;
+                // The view forwards the drops it does not take to the panel the container is in.
+                if (childControl is IFISWorksheetView)
+                    ((IFISWorksheetView)childControl).WorksheetBasePanel = value;
             }
         }
         
@@ -83,6 +86,7 @@ namespace FenneDor.View.CustomControls
                         // implement it throws here, after it has been stored in childControl, so
                         // none of the wiring below runs and the failure is only logged.
                         IFISWorksheetView childView = (IFISWorksheetView)childControl;
+                        childView.WorksheetBasePanel = worksheetBasePanel;
                         childControl.Dock = DockStyle.Fill;
                         ContentPanel.Controls.Add(childControl);
                         childControl.KeyPress += 

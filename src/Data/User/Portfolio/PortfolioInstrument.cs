@@ -12,9 +12,9 @@ namespace FenneDor.Data.User.Portfolio
     /// the current state whenever they repaint.
     ///
     /// Units: Lots, Bought and Sold are board lots; prices are per share; amounts (cost, value,
-    /// margins, commissions, P/L) are money, with lots × board lot × price. The board lot is the
-    /// instrument's lot size field when it has one, else 100 as on BURSA. Sell-side figures
-    /// (Sold, NetSell, MarginSell, CommissionSell) are shown as positive amounts.
+    /// margins, commissions, P/L) are money, with lots × board lot × price. The board lot is
+    /// 100, as on BURSA: the lot the transaction dialog fills in margins and realized P/L with.
+    /// Sell-side figures (Sold, NetSell, MarginSell, CommissionSell) are shown as positive amounts.
     ///
     /// Average cost is the running lot-weighted average of the buys, which sells do not move;
     /// the realized P/L of each sell is worked out on the same basis, so the realized P/L and the
@@ -118,8 +118,8 @@ namespace FenneDor.Data.User.Portfolio
         }
 
         /// <summary>
-        /// Raised, possibly on a feed thread, when the instrument's last price or lot size
-        /// changes. The instrument is watched only while something listens here.
+        /// Raised, possibly on a feed thread, when the instrument's last price changes. The
+        /// instrument is watched only while something listens here.
         /// </summary>
         internal event EventHandler ValueChange
         {
@@ -140,7 +140,7 @@ namespace FenneDor.Data.User.Portfolio
         private void instrument_ValueChange(object sender, EventArgs e)
         {
             BlinkCellEventArgs bce = e as BlinkCellEventArgs;
-            if (bce != null && bce.FID != WELSAVOConstants.FIDs.Generic.TRADE_PRICE && bce.FID != WELSAVOConstants.FIDs.Generic.LOT_SIZE)
+            if (bce != null && bce.FID != WELSAVOConstants.FIDs.Generic.TRADE_PRICE)
                 return;
 
             EventHandler handler = valueChangeHandlers;
@@ -158,13 +158,7 @@ namespace FenneDor.Data.User.Portfolio
 
         private int LotSize
         {
-            get
-            {
-                object val = GetField(WELSAVOConstants.FIDs.Generic.LOT_SIZE);
-                if (val is int && (int)val > 0)
-                    return (int)val;
-                return DefaultLotSize;
-            }
+            get { return DefaultLotSize; }
         }
 
         public string Symbol

@@ -25,6 +25,7 @@ namespace FenneDor.View.CustomControls.Dialog
         private System.ComponentModel.IContainer components = null;
         private bool exit = false;
         private bool loggedIn = false;
+        private bool passwordFilledIn = false;
 
         public WELSAVOLogin()
         {
@@ -213,7 +214,8 @@ namespace FenneDor.View.CustomControls.Dialog
         }
 
         /// <summary>
-        /// A user name with a saved password fills the password in and ticks the save box.
+        /// A user name with a saved password fills the password in and ticks the save box; a
+        /// password filled in that way is taken out again when the name changes.
         /// </summary>
         private void userNameTextBox_TextChanged(object sender, EventArgs e)
         {
@@ -222,6 +224,13 @@ namespace FenneDor.View.CustomControls.Dialog
             {
                 passwordTextBox.Text = savedPassword;
                 savePasswordCheckBox.Checked = true;
+                passwordFilledIn = true;
+            }
+            else if (passwordFilledIn)
+            {
+                passwordTextBox.Text = "";
+                savePasswordCheckBox.Checked = false;
+                passwordFilledIn = false;
             }
             forgetButton.Enabled = (savedPassword != "");
         }
@@ -234,6 +243,7 @@ namespace FenneDor.View.CustomControls.Dialog
             WELSAVOGlobals.userDataCache.UnsavePassword(userNameTextBox.Text);
             passwordTextBox.Text = "";
             savePasswordCheckBox.Checked = false;
+            passwordFilledIn = false;
             forgetButton.Enabled = false;
             passwordTextBox.Select();
         }

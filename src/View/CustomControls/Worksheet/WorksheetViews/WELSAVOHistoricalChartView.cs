@@ -788,6 +788,8 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             this.hScrollBar1.Scroll += new System.Windows.Forms.ScrollEventHandler(this.hScrollBar1_Scroll);
 
             this.lineStudyToolStrip.Dock = System.Windows.Forms.DockStyle.None;
+            // Mono lays a strip out horizontally once its Dock is set, even in the left panel.
+            this.lineStudyToolStrip.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.VerticalStackWithOverflow;
             this.lineStudyToolStrip.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.lineStudyToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.findToolStripButton,

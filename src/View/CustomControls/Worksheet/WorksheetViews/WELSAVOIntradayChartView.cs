@@ -73,6 +73,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 quadrantLinesToolStripMenuItem.Enabled = false;
                 raffRegressionToolStripButton.Enabled = false;
                 raffRegressionToolStripMenuItem.Enabled = false;
+                intervalTimer.Tick += new EventHandler(intervalTimer_Tick);
                 uri = "fisview:///chart/intraday";
                 // Stored as dd-MM-yyyy, the same format that LoadData parses.
                 fromDate = DateTime.Today.ToString("dd-MM-yyyy");
@@ -162,17 +163,18 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         }
 
         /// <summary>
-        /// Appends every bar in barData to the OHLC series. These series exist only when LoadChart
-        /// ran in bar mode.
+        /// Appends the bars of barData from firstBar on to the OHLC series. These series exist
+        /// only when LoadChart ran in bar mode.
         /// </summary>
-        protected void AppendChart()
+        protected void AppendChart(int firstBar)
         {
             try
             {
                 string instrument = stockChartX.Symbol;
                 double jDateTime;
-                foreach (BarData bar in barData)
+                for (int i = firstBar; i < barData.Count; i++)
                 {
+                    BarData bar = barData[i];
                     jDateTime = GetJDateTime(bar.DateTime.ToString("yyyyMMddHHmmss"));
                     stockChartX.AppendValue(instrument + ".open", jDateTime, bar.OpenPrice);
                     stockChartX.AppendValue(instrument + ".high", jDateTime, bar.HighPrice);
@@ -301,12 +303,27 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                     ReadjustYScale();
                 }
 
+                intervalTimer.Stop();
+                lock (unrenderedTickData)
+                {
+                    unrenderedTickData.Clear();
+                }
                 // Live updates are hooked only when the loaded range includes today, as set by
                 // LoadData. A purely historical range stays static.
                 if (containsToday)
                 {
+                    // A reload hooks again, so the earlier hook is taken off first.
+                    WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).NewTrackingRecord -=
+                        new EventHandler(WELSAVOIntradayChartView_NewTrackingRecord);
                     WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).NewTrackingRecord +=
                         new EventHandler(WELSAVOIntradayChartView_NewTrackingRecord);
+                    // Bars are drawn once their period is over, so the queued ticks are turned
+                    // into bars once a period.
+                    if (resolution != ChartResolution.Tick)
+                    {
+                        intervalTimer.Interval = (int)interval.TotalMilliseconds;
+                        intervalTimer.Start();
+                    }
                 }
             }
             catch (Exception ex)
@@ -368,6 +385,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // Setting the instrument to null runs the setter above, which unhooks the live
                 // tick handler before the control goes away.
                 DefaultInstrument = null;
+                intervalTimer.Dispose();
             }
 
             base.Dispose(disposing);
@@ -458,10 +476,31 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             }
         }
 
+        /// <summary>
+        /// Adds the ticks queued since the last period to the day's ticks, rebuilds the bars and
+        /// appends the bars that are new.
+        /// </summary>
         private void intervalTimer_Tick(object sender, EventArgs e)
         {
             try
             {
+                // A reload in progress rebuilds the ticks and bars itself.
+                if (backgroundWorker.IsBusy)
+                {
+                    return;
+                }
+                lock (unrenderedTickData)
+                {
+                    if (unrenderedTickData.Count == 0)
+                    {
+                        return;
+                    }
+                    lineData.AddRange(unrenderedTickData);
+                    unrenderedTickData.Clear();
+                }
+                int renderedBars = barData.Count;
+                GenerateOHLCVFromTickData();
+                AppendChart(renderedBars);
             }
             catch (Exception ex)
             {
@@ -619,15 +658,18 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                     newTick.dateTime = time;
                 }
 
-                // Only tick mode draws live. At bar resolutions the tick is only queued in
-                // unrenderedTickData.
+                // Only tick mode draws each tick. At bar resolutions the tick is queued in
+                // unrenderedTickData until the interval timer turns it into bars.
                 if (resolution == ChartResolution.Tick)
                 {
                     AddNewTick();
                 }
                 else
                 {
-                    unrenderedTickData.Add(newTick);
+                    lock (unrenderedTickData)
+                    {
+                        unrenderedTickData.Add(newTick);
+                    }
                 }
             }
             catch (Exception ex)
