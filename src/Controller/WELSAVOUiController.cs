@@ -647,7 +647,7 @@ namespace FenneDor.Controller
                             tw.WriteAttributeString("path", str);
                             // Only the active document is marked. LoadWorksheets treats a missing
                             // attribute as not active.
-                            if (WELSAVOGlobals.mainWindow.CentralDockManager.ActiveDocument == form)
+                            if (DockUtils.GetActiveDocument(WELSAVOGlobals.mainWindow.CentralDockManager) == form)
                             {
                                 tw.WriteAttributeString("active", true.ToString());
                             }

@@ -290,7 +290,7 @@ namespace FenneDor.Globals
             }
             else if (showMessage)
             {
-                MessageBox.Show("The charting module file was not found: " + chartingOCX);
+                MessageBox.Show("The charting module file StockChartX.ocx was not found in " + Environment.CurrentDirectory);
             }
 
 

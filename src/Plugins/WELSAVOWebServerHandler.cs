@@ -166,8 +166,8 @@ namespace FenneDor.Plugins
 			public event EventHandler Connected;
 			public event EventHandler Terminated;
 
-			//socket
-			public Socket bcfSocket = null;
+			//socket; a ProxySocket, whose own Connect goes through the proxy when one is set
+			public Org.Mentalis.Network.ProxySocket.ProxySocket bcfSocket = null;
 			public BCFHandlerStatus status;
 
 			public int totalBytesRead = 0;
@@ -235,7 +235,7 @@ namespace FenneDor.Plugins
 						}
 						else
 						{
-							bcfSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+							bcfSocket = new Org.Mentalis.Network.ProxySocket.ProxySocket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 						}
 					}
 					catch (Exception e)

@@ -10,6 +10,17 @@ namespace FenneDor.Utils
     class DockUtils
     {
         /// <summary>
+        /// The document shown in the dock panel. Under Mono the panel's ActiveDocument does not
+        /// follow activation (its focus tracking is Windows-only), while the document pane's
+        /// active content is the one shown.
+        /// </summary>
+        public static IDockContent GetActiveDocument(DockPanel dockPanel)
+        {
+            DockPane pane = dockPanel.ActiveDocumentPane;
+            return (pane != null && pane.ActiveContent != null) ? pane.ActiveContent : dockPanel.ActiveDocument;
+        }
+
+        /// <summary>
         /// Activates the document after the active one, in DocumentsToArray order. The loop stops
         /// one short of the end so i + 1 stays in range, so on the last document or with no active
         /// document nothing changes.
@@ -19,7 +30,7 @@ namespace FenneDor.Utils
             try
             {
                 IDockContent[] documents = WELSAVOGlobals.mainWindow.centralDockManager.DocumentsToArray();
-                IDockContent currentDocument = WELSAVOGlobals.mainWindow.centralDockManager.ActiveDocument;
+                IDockContent currentDocument = GetActiveDocument(WELSAVOGlobals.mainWindow.centralDockManager);
 
                 for (int i = 0; i < documents.Length - 1; i++)
                 {
@@ -46,7 +57,7 @@ namespace FenneDor.Utils
             try
             {
                 IDockContent[] documents = WELSAVOGlobals.mainWindow.centralDockManager.DocumentsToArray();
-                IDockContent currentDocument = WELSAVOGlobals.mainWindow.centralDockManager.ActiveDocument;
+                IDockContent currentDocument = GetActiveDocument(WELSAVOGlobals.mainWindow.centralDockManager);
 
                 for (int i = 1; i < documents.Length; i++)
                 {

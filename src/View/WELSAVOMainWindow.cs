@@ -377,7 +377,7 @@ namespace FenneDor.View
         /// </summary>
         private WELSAVODockableForm GetActiveWorksheet()
         {
-            WELSAVODockableForm active = centralDockManager.ActiveDocument as WELSAVODockableForm;
+            WELSAVODockableForm active = DockUtils.GetActiveDocument(centralDockManager) as WELSAVODockableForm;
             if (active != null && active.ChildControl is WELSAVOWorksheetBasePanel)
             {
                 return active;

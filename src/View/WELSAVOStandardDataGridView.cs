@@ -95,6 +95,11 @@ namespace FenneDor.View
 
             this.MouseDown += new MouseEventHandler(WELSAVODataGridView_MouseDown);
 
+            // Mono's DataGridView never raises RowContextMenuStripNeeded; there a right click
+            // opens the grid's own menu, made ready for the row under the pointer.
+            this.ContextMenuStrip = dataGridViewContextMenuStrip;
+            this.dataGridViewContextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(dataGridViewContextMenuStrip_Opening);
+
             this.addToTickerToolStripMenuItem.Click += new EventHandler(addToTickerToolStripMenuItem_Click);
             this.customizeToolStripMenuItem.Click += new EventHandler(customizeToolStripMenuItem_Click);
             this.trackingToolStripMenuItem.Click += new EventHandler(trackingToolStripMenuItem_Click);
@@ -945,6 +950,19 @@ namespace FenneDor.View
             {
                 WELSAVOExceptions.LogToConsole(ex);
             }
+        }
+
+        private void dataGridViewContextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            Point point = PointToClient(MousePosition);
+            int rowIndex = HitTest(point.X, point.Y).RowIndex;
+            if (rowIndex < 0)
+            {
+                e.Cancel = true;
+                return;
+            }
+            selectedRowIndex = rowIndex;
+            PopulateFavoritesInContextMenu(dataGridViewContextMenuStrip.Items[0]);
         }
 
         protected override void Sort(int columnIndex, SortOrder sortOrder)

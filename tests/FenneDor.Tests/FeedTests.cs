@@ -1,13 +1,28 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using FenneDor.Config.ConnectionInfoDefinitions;
+using FenneDor.Controller;
 using FenneDor.Data.Market;
 using FenneDor.Globals;
 using FenneDor.Plugins;
+using FenneDor.View;
+using FenneDor.View.CustomControls;
+using NDde.Client;
 using Xunit;
 
 namespace FenneDor.Tests
 {
+    /// <summary>
+    /// The live feed (the real reader against the stand-in broadcaster) and what it drives: the
+    /// cache, the server notices, the live views and the DDE server.
+    /// </summary>
     [Collection("Program")]
     public class FeedTests
     {
@@ -16,35 +31,526 @@ namespace FenneDor.Tests
         public FeedTests(ProgramFixture program)
         {
             this.program = program;
+            program.EnsureLoggedIn();
+            // As Program.Main does after the start-up download.
+            if (WELSAVOGlobals.mainWindow == null)
+            {
+                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
+                WELSAVOGlobals.packageManager.PerformInitialLocks();
+                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
+            }
+        }
+
+        private static FISBCFHandler Feed
+        {
+            get { return WELSAVOGlobals.bcfHandler; }
         }
 
         private static bool WaitFor(Func<bool> condition)
         {
-            for (int i = 0; i < 200; i++)
+            for (int i = 0; i < 200 && !condition(); i++)
             {
-                if (condition())
-                {
-                    return true;
-                }
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
             return condition();
         }
 
-        [Fact]
-        public void FeedProbe()
+        private static void EnsureFeedRunning()
         {
-            program.EnsureLoggedIn();
-            FISBCFHandler feed = WELSAVOGlobals.bcfHandler;
-            feed.Start();
-            Assert.True(WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
-            Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
-            Console.WriteLine("instr " + instr + " key " + instr.Key);
-            program.Server.Send("price 1001 9.5 5000");
-            Assert.True(WaitFor(() => Equals(instr.Fields[1], 9.5f)));
-            feed.Stop();
-            Assert.True(WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped));
+            if (Feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
+            {
+                Feed.Start();
+            }
+            Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+        }
+
+        /// <summary>
+        /// Stops the feed. Its logout ends the session at the stand-in server, so the test logs in
+        /// again, which also tells that the feed connection is closed.
+        /// </summary>
+        private static void StopFeed()
+        {
+            Feed.Stop();
+            WaitStopped();
+            Assert.True(WELSAVOWebServiceDataOperations.Authenticate(StandInServer.ClientID, StandInServer.User, StandInServer.Password));
+        }
+
+        /// <summary>
+        /// The status follows the reader; the processor thread ends a moment later, and a Start
+        /// before that would see its exit signal.
+        /// </summary>
+        private static void WaitStopped()
+        {
+            Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped));
+            Thread.Sleep(300);
+        }
+
+        private static Instrument Share(string code)
+        {
+            return WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, code);
+        }
+
+        private static float Last(Instrument instr)
+        {
+            return (float)instr.Fields[1];
+        }
+
+        /// <summary>
+        /// Has the server trade the share and tells whether the cache took the price (the stand-in
+        /// also trades at random, so the price may not stay).
+        /// </summary>
+        private bool Trade(string code, float price, int qty)
+        {
+            Instrument instr = Share(code);
+            bool seen = false;
+            EventHandler onChange = (s, e) => seen |= ((Commons.Events.BlinkCellEventArgs)e).FID == 1 && Equals(instr.Fields[1], price);
+            instr.ValueChange += onChange;
+            try
+            {
+                program.Server.Send("price " + code + " " + price.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
+                return WaitFor(() => seen);
+            }
+            finally
+            {
+                instr.ValueChange -= onChange;
+            }
+        }
+
+        /// <summary>Opens a view as the main window's NewView does, in a shown form.</summary>
+        private static Control OpenView(string uri, out WELSAVOWorksheetViewContainer container)
+        {
+            Form form = new Form { Width = 900, Height = 600 };
+            WELSAVOWorksheetBasePanel panel = new WELSAVOWorksheetBasePanel { Dock = DockStyle.Fill };
+            form.Controls.Add(panel);
+            container = new WELSAVOWorksheetViewContainer(panel, "view", null);
+            Control view = WELSAVOUiController.GetViewControl(uri, "view", container);
+            Assert.NotNull(view);
+            container.ChildControl = view;
+            form.Show();
+            Application.DoEvents();
+            return view;
+        }
+
+        /// <summary>Runs act on the dialog with the title once it shows (inside its modal loop).</summary>
+        private static void WhenShown(string title, Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
+                if (form != null)
+                {
+                    timer.Stop();
+                    act(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static void PressKey(Control control, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(control, new object[] { new KeyEventArgs(key) });
+        }
+
+        private static void PickInDialog(string title, Instrument instr, Action<Form> more = null)
+        {
+            WhenShown(title, f =>
+            {
+                Control picker = f.Controls[0];
+                picker.GetType().GetProperty("SelectedInstrument").SetValue(picker, instr);
+                if (more != null)
+                {
+                    more(f);
+                }
+                Find<Button>(f, "okButton").PerformClick();
+            });
+        }
+
+        private static int FreePort()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void FeedRunsIntoTheCacheShowsItsStatusAndStops()
+        {
+            FISBCFStatusView statusView = new FISBCFStatusView();
+            int connected = 0, stopped = 0;
+            EventHandler onConnected = (s, e) => connected++, onStopped = (s, e) => stopped++;
+            Feed.Connected += onConnected;
+            Feed.Stopped += onStopped;
+            try
+            {
+                if (Feed.Status != FISBCFHandler.BCFHandlerStatus.Stopped)
+                {
+                    StopFeed();
+                }
+                Feed.Start();
+                Assert.True(WaitFor(() => connected == 1 && Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+
+                Assert.True(Trade("1001", 8.95f, 4000));
+                Assert.True(Feed.TotalPacketsRead > 0 && Feed.TotalBytesRead > Feed.TotalPacketsRead * 24);
+                ListView list = (ListView)statusView.Controls[0];
+                Assert.True(WaitFor(() => list.Items[0].SubItems[1].Text == "Running" && list.Items[3].SubItems[1].Text != "0"));
+
+                StopFeed();
+                Assert.Equal(1, stopped);
+                float last = Last(Share("1001"));
+                program.Server.Send("price 1001 9.05 4000");
+                Thread.Sleep(500);
+                Assert.Equal(last, Last(Share("1001")));
+                Assert.True(WaitFor(() => list.Items[0].SubItems[1].Text == "Stopped"));
+            }
+            finally
+            {
+                Feed.Connected -= onConnected;
+                Feed.Stopped -= onStopped;
+                statusView.Dispose();
+            }
+        }
+
+        [Fact]
+        public void FeedFallsBackToTheBackupThenToTheConnectionList()
+        {
+            System.Collections.Generic.List<BCFBroadcaster> listed = WELSAVOGlobals.definitions.BCFBroadcasterList;
+            BCFBroadcaster shipped = listed[0];
+            try
+            {
+                if (Feed.Status != FISBCFHandler.BCFHandlerStatus.Stopped)
+                {
+                    StopFeed();
+                }
+                // The login reply's broadcaster is down: the backup is used.
+                WELSAVOGlobals.session.BroadcasterPort = FreePort();
+                WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
+                WELSAVOGlobals.session.BackupBroadcasterPort = program.Server.FeedPort;
+                Feed.Start();
+                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                Assert.True(Trade("1562", 0.67f, 100));
+                StopFeed();
+
+                // Both down: the broadcasters of WELSAVOConnectionInfo.xml.
+                WELSAVOGlobals.session.BroadcasterPort = FreePort();
+                WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
+                WELSAVOGlobals.session.BackupBroadcasterPort = FreePort();
+                listed[0] = new BCFBroadcaster("127.0.0.1", program.Server.FeedPort);
+                Feed.Start();
+
+                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                StopFeed();
+
+                // Nothing reachable: the reader gives up.
+                WELSAVOGlobals.session.BroadcasterPort = FreePort();
+                listed[0] = new BCFBroadcaster("127.0.0.1", FreePort());
+                Feed.Start();
+                WaitStopped();
+            }
+            finally
+            {
+                Assert.True(WELSAVOWebServiceDataOperations.Authenticate(StandInServer.ClientID, StandInServer.User, StandInServer.Password));
+                listed[0] = shipped;
+            }
+        }
+
+        [Fact]
+        public void FeedGoesThroughTheSocksProxyOfTheConnectionSettings()
+        {
+            ProxySettings proxy = WELSAVOGlobals.proxySettings;
+            int proxyPort = FreePort();
+            // Debian's microsocks: SOCKS5 only, here with a user name and password.
+            Process socks = Process.Start(new ProcessStartInfo("microsocks", "-i 127.0.0.1 -p " + proxyPort + " -u feeduser -P feedpass") { UseShellExecute = false });
+            try
+            {
+                if (Feed.Status != FISBCFHandler.BCFHandlerStatus.Stopped)
+                {
+                    StopFeed();
+                }
+                Thread.Sleep(300);
+                proxy.UseProxy = true;
+                proxy.Type = ProxySettings.ProxyType.Socks5;
+                proxy.ProxyHost = "127.0.0.1";
+                proxy.ProxyPort = proxyPort;
+                proxy.ProxyUser = "feeduser";
+                proxy.ProxyPassword = "feedpass";
+                Feed.Start();
+                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                Assert.True(Trade("1562", 0.665f, 100));
+                StopFeed();
+
+                // Without the proxy the feed does not go direct.
+                socks.Kill();
+                socks.WaitForExit();
+                Feed.Start();
+                WaitStopped();
+            }
+            finally
+            {
+                proxy.UseProxy = false;
+                if (!socks.HasExited)
+                {
+                    socks.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void ServerNoticesReachTheStatusBarFlashNewsAndMessages()
+        {
+            EnsureFeedRunning();
+            StatusStrip statusBar = WELSAVOGlobals.mainWindow.Controls.OfType<StatusStrip>().Single();
+            ToolStripItem serverTime = statusBar.Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("Server time"));
+            string before = serverTime.Text;
+            Assert.True(WaitFor(() => serverTime.Text != before));
+            Assert.True(Math.Abs((WELSAVOGlobals.mainWindow.ServerDateTime - DateTime.Now).TotalSeconds) < 5);
+
+            program.Server.Send("announce Extended hours | Trading closes at 17:30 today | Exchange");
+            Assert.True(WaitFor(() => FlashNews().Contains("Trading closes at 17:30 today\r\n\r\n- Exchange")));
+
+            string message = null;
+            WhenShown("WELSAVO Message", f =>
+            {
+                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                message = text == null ? "" : (string)text.GetValue(f);
+                f.Close();
+            });
+            program.Server.Send("breaker MYX020000000 1450.10 1451.12 1612.35");
+            Assert.True(WaitFor(() => message != null));
+            Assert.Contains("Index ISIN: MYX020000000\r\nIndex Value at Trigger: 1450.10\r\nThreshold Value: 1451.12", message);
+        }
+
+        /// <summary>The text of the newest flash news, as the flash news window shows it.</summary>
+        private static string FlashNews()
+        {
+            Form flash = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Flash News" && f.Visible);
+            return flash == null ? "" : All<TextBox>(flash).Single().Text;
+        }
+
+        private static System.Collections.Generic.IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T)
+                {
+                    yield return (T)c;
+                }
+                foreach (T t in All<T>(c))
+                {
+                    yield return t;
+                }
+            }
+        }
+
+        [Fact]
+        public void SuspensionFrozenAndResumptionPopUpInTheFlashNews()
+        {
+            EnsureFeedRunning();
+            Instrument instr = Share("1023");
+            program.Server.Send("status 1023 A");
+            Assert.True(WaitFor(() => "A".Equals(instr.Fields[613])));
+
+            program.Server.Send("status 1023 IS");
+            Assert.True(WaitFor(() => FlashNews().StartsWith("Stock Suspension / Trading Halt Notification")));
+            Assert.Contains("Code: 1023", FlashNews());
+            Assert.Contains("Order Entry: Forbidden", FlashNews());
+            program.Server.Send("status 1023 A");
+            Assert.True(WaitFor(() => FlashNews().StartsWith("Stock Resumption Notification")));
+
+            program.Server.Send("status 1023 AG");
+            Assert.True(WaitFor(() => FlashNews().StartsWith("Stock Frozen Notification") && FlashNews().Contains("Order Entry: Authorized")));
+            // Leaving a frozen state raises no resumption notice.
+            program.Server.Send("status 1023 A");
+            Assert.True(WaitFor(() => "A".Equals(instr.Fields[613])));
+            Thread.Sleep(300);
+            Application.DoEvents();
+            Assert.StartsWith("Stock Frozen Notification", FlashNews());
+        }
+
+        [Fact]
+        public void NewsOfTheDayMarksTheStock()
+        {
+            EnsureFeedRunning();
+            Instrument instr = Share("1066");
+            instr.Fields.Remove(627);
+            program.Server.Send("news 1 20 1066 Board meeting on dividends | The board meets next week.");
+            Assert.True(WaitFor(() => instr.Fields.ContainsKey(627)));
+            Assert.Equal("*", instr.Fields[627].ToString().Trim());
+        }
+
+        [Fact]
+        public void QueuePricesFollowTheFeedAndF4PicksTheInstrument()
+        {
+            EnsureFeedRunning();
+            Instrument instr = Share("1082");
+            WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
+            WELSAVOWorksheetViewContainer container;
+            DataGridView view = (DataGridView)OpenView("fisview:///queueprices/default", out container);
+            Assert.Equal("Queue Prices - PALMAJU", container.Title);
+            Assert.Equal("Best 1", view.Rows[0].Cells[0].Value);
+
+            Assert.True(Trade("1082", 21.80f, 700));
+            Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1]) && Equals(view.Rows[0].Cells[2].Value, instr.Fields[2])));
+
+            instr = Share("1155");
+            PickInDialog("Select Instrument", instr);
+            PressKey(view, Keys.F4);
+            Assert.Equal("Queue Prices - GELOMBANG", container.Title);
+            Assert.True(Trade("1155", 1.25f, 900));
+            Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1])));
+            view.FindForm().Close();
+        }
+
+        [Fact]
+        public void TrackingListsTheTradesLiveAndF4LoadsPastDays()
+        {
+            EnsureFeedRunning();
+            Instrument instr = Share("1295");
+            WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
+            WELSAVOWorksheetViewContainer container;
+            DataGridView view = (DataGridView)OpenView("fisview:///tracking/default", out container);
+            Assert.True(WaitFor(() => !container.Busy));
+            int today = view.RowCount;
+            int last = view.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Last").Index;
+
+            Assert.True(Trade("1295", 2.81f, 1300));
+            Assert.True(WaitFor(() => view.RowCount > today && Equals(view.Rows[0].Cells[last].Value, instr.Fields[1])));
+
+            PickInDialog("Select Instrument", instr, f =>
+            {
+                Find<RadioButton>(f, "pastSoManyDaysRadioButton").Checked = true;
+                Find<NumericUpDown>(f, "pastSoManyDaysNumericUpDown").Value = 7;
+            });
+            int withToday = view.RowCount;
+            PressKey(view, Keys.F4);
+            Assert.True(WaitFor(() => !container.Busy && view.RowCount > withToday));
+            view.FindForm().Close();
+        }
+
+        [Fact]
+        public void BusinessDoneSumsTheTradesPerPrice()
+        {
+            EnsureFeedRunning();
+            WELSAVOGlobals.userDataCache.SelectedInstrument = Share("1338");
+            WELSAVOWorksheetViewContainer container;
+            DataGridView view = (DataGridView)OpenView("fisview:///businessdone/default", out container);
+            Assert.Equal("Business Done - PUNCAKJY", container.Title);
+            Func<int, int, long> volume = (row, column) => Convert.ToInt64(view.Rows[row].Cells[column].Value);
+            Func<int> totals = () => Enumerable.Range(0, view.RowCount).Single(r => Equals(view.Rows[r].Cells[0].Value, "Avg.Price")) + 1;
+            Assert.True(WaitFor(() => view.RowCount > 3));
+            long total = volume(totals(), 3);
+
+            Assert.True(Trade("1338", 0.995f, 5000));
+            Assert.True(WaitFor(() => volume(totals(), 3) >= total + 5000));
+            int price = Enumerable.Range(0, view.RowCount).First(r => Equals(view.Rows[r].Cells[0].Value, 0.995f));
+            Assert.True(volume(price, 1) >= 5000 && volume(price, 3) >= 5000);
+            view.FindForm().Close();
+        }
+
+        [Fact]
+        public void ScoreboardsCountTheMarketLive()
+        {
+            EnsureFeedRunning();
+            WELSAVOWorksheetViewContainer container;
+            DataGridView score = (DataGridView)OpenView("fisview:///scoreboard/ctp1b/default", out container);
+            DataGridView detailed = (DataGridView)OpenView("fisview:///detailedscoreboard/ctp1b/default", out container);
+            Func<DataGridView, DataGridViewRow, string, int> count = (grid, row, header) =>
+                Convert.ToInt32(row.Cells[grid.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == header).Index].Value);
+            Func<DataGridViewRow> total = () => detailed.Rows.Cast<DataGridViewRow>().Single(r => Equals(r.Cells[0].Value, "Total"));
+            Assert.True(WaitFor(() => count(score, score.Rows[0], "Up") > 0 && count(detailed, total(), "Up") > 0));
+
+            // A share's first trade takes it out of "Not traded" (trades never put one back).
+            Instrument untraded = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values
+                .First(i => i.Fields.ContainsKey(602) && i.Fields.ContainsKey(7) && !i.Fields.ContainsKey(204) && !i.IsSpecial);
+            int notTraded = count(score, score.Rows[0], "Not traded"), notTradedTotal = count(detailed, total(), "Not traded");
+            Assert.True(Trade((string)untraded.Fields[601], (float)untraded.Fields[7], 100));
+            Assert.True(WaitFor(() => count(score, score.Rows[0], "Not traded") < notTraded && count(detailed, total(), "Not traded") < notTradedTotal));
+            score.FindForm().Close();
+            detailed.FindForm().Close();
+        }
+
+        [Fact]
+        public void DetailsFillTheTemplateAndFollowTheInstrument()
+        {
+            EnsureFeedRunning();
+            Instrument instr = Share("1015");
+            WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
+            WELSAVOWorksheetViewContainer container;
+            Control view = OpenView("fisview:///detailshtml/default", out container);
+            Func<string> page = () => (string)view.GetType().GetField("pageText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            Func<string> lastCell = () => "id=\"fid_1\">" + Last(instr).ToString("F3") + "</td>";
+            Assert.True(WaitFor(() => container.Title == "Details -- KRISBANK"));
+            Assert.Contains("<td id=\"fid_602\">KRISBANK</td>", page());
+
+            Assert.True(Trade("1015", 9.55f, 300));
+            Assert.True(WaitFor(() => page().Contains(lastCell())));
+
+            ((IFISWorksheetView)view).ZoomIn();
+            ((IFISWorksheetView)view).ZoomIn();
+            Assert.Contains("font-size:13px;", page());
+            Assert.Contains(lastCell(), page());
+
+            PickInDialog("Select Instrument", Share("1171"));
+            view.GetType().GetMethod("FindSymbol").Invoke(view, null);
+            Assert.Equal("Details -- BINARIA", container.Title);
+            Assert.Contains("<td id=\"fid_601\">1171</td>", page());
+            view.FindForm().Close();
+        }
+
+        [Fact]
+        public void DdeServesAndAdvisesWhileSwitchedOn()
+        {
+            EnsureFeedRunning();
+            ToolStripMenuItem dde = WELSAVOGlobals.mainWindow.MainMenuStrip.Items.Cast<ToolStripMenuItem>()
+                .SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).Single(i => i.Text == "DD&E Server");
+            if (WELSAVOGlobals.uiConfigCache.DDEEnabled)
+            {
+                dde.PerformClick();
+            }
+            dde.PerformClick();
+            Assert.True(WELSAVOGlobals.uiConfigCache.DDEEnabled);
+
+            Instrument instr = Share("1171");
+            DdeClient client = new DdeClient("WELSAVO", "1&1&1171");
+            client.Connect();
+            Assert.Equal(instr.Fields[602] + "\0", Encoding.ASCII.GetString(client.Request("602", 1)));
+            Assert.Equal("NOINSTR\0", Request("1&1&" + instr.Key.Replace("1171", "0000"), "1"));
+            Assert.Equal("ERROR\0", Request("1&1", "1"));
+            Assert.Throws<NDde.DdeException>(() => client.Request("1", 13));
+
+            System.Collections.Generic.List<string> advised = new System.Collections.Generic.List<string>();
+            client.Advise += (s, e) => advised.Add(e.Item + "=" + Encoding.ASCII.GetString(e.Data));
+            client.StartAdvise("1", 1);
+            Assert.True(Trade("1171", 0.42f, 200));
+            Assert.Contains("1=0.42\0", advised);
+
+            dde.PerformClick();
+            Assert.False(WELSAVOGlobals.uiConfigCache.DDEEnabled);
+            Assert.False(client.IsConnected);
+            Assert.Throws<NDde.DdeException>(() => new DdeClient("WELSAVO", "1&1&1171").Connect());
+        }
+
+        private static string Request(string topic, string item)
+        {
+            DdeClient client = new DdeClient("WELSAVO", topic);
+            client.Connect();
+            try
+            {
+                return Encoding.ASCII.GetString(client.Request(item, 1));
+            }
+            finally
+            {
+                client.Disconnect();
+            }
         }
     }
 }

@@ -15,10 +15,20 @@ namespace FenneDor.View.CustomControls
             InitializeComponent();
         }
 
+        private string documentText = "";
+
+        /// <summary>
+        /// The HTML handed over, as shown; read back from here because some browser engines
+        /// (Mono's) give no DocumentText back.
+        /// </summary>
         public string DocumentText
         {
-            get { return webBrowser.DocumentText; }
-            set { webBrowser.DocumentText = value; }
+            get { return documentText; }
+            set
+            {
+                documentText = value;
+                webBrowser.DocumentText = value;
+            }
         }
 
         private void InitializeComponent()

@@ -392,8 +392,9 @@ namespace FenneDor.View.CustomControls
                     FavoritesCollectionNode selectedParentNode = (FavoritesCollectionNode)favoritesTreeView.SelectedNode.Parent;
                     InstrumentNode instrNode = (InstrumentNode)favoritesTreeView.SelectedNode;
                     // Only the cache changes here. The tree child disappears only when a
-                    // CollectionChange rebuild runs.
-                    WELSAVOGlobals.userDataCache.RemoveFavoriteInstrument(((FavoritesCollectionNode)(selectedParentNode)).FavoritesCollection.Name, instrNode.Instrument);
+                    // CollectionChange rebuild runs. The collection is named by the node text, as
+                    // for drops, because a node added here holds a placeholder collection.
+                    WELSAVOGlobals.userDataCache.RemoveFavoriteInstrument(selectedParentNode.Text, instrNode.Instrument);
                 }
             }
         }

@@ -707,6 +707,8 @@ namespace FenneDor.View.CustomControls
             // unsubscribing.
             portfolioInstrumentsGridView.RowCount = selectedPortfolioPageSummary.PortfolioInstrumentList.Count + 1;
             portfolioInstrumentsGridView.Refresh();
+            // The page's counter count and totals change with its holdings.
+            portfolioSummaryGridVew.Refresh();
         }
 
         private void splitContainer1_Panel1_Paint(object sender, PaintEventArgs e)

@@ -91,6 +91,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             this.reloadStriptButton.Name = "reloadStriptButton";
             this.reloadStriptButton.Size = new Size(22, 20);
             this.reloadStriptButton.Text = "toolStripButton1";
+            this.reloadStriptButton.Click += new EventHandler(this.reloadStriptButton_Click);
             // 
             // biqFilterButton
             // 
@@ -1295,6 +1296,11 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         private void biqFilterButton_Click(object sender, EventArgs e)
         {
             ArchivedDataFilterButtonEventHandler(sender, e);
+        }
+
+        private void reloadStriptButton_Click(object sender, EventArgs e)
+        {
+            LoadArchivedData();
         }
 
     }

@@ -44,6 +44,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         private int selectedNewsCategoryID = 0;
         private string selectedNewsText = "";
 
+        /// <summary>
+        /// The HTML last handed to the story browser, which is what Save News writes. Some
+        /// browser engines (Mono's) give no DocumentText back.
+        /// </summary>
+        private string newsDetailsText = "";
+
         private int newsSearchID = 0;
 
         private int searchResultsPageCount = 0;
@@ -122,8 +128,8 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         private int sourceID = 0;
 
         /// <summary>
-        /// Only the first element is used for detailed-news calls and category checks. The full
-        /// array goes to initiateSearch.
+        /// Only the first element is used for category checks. The full array goes to
+        /// initiateSearch.
         /// </summary>
         private int[] categoryID = {0};
 
@@ -513,9 +519,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                 selectedNewsID = newsID;
 
-                // This path passes the view's sourceID and categoryID[0], not the newsSourceID and
-                // newsCategoryID arguments. categoryID must hold at least one element.
-                selectedNewsText = WELSAVOGlobals.webService.getDetailedNews(WELSAVOGlobals.session.SessionID, sourceID, categoryID[0], selectedNewsID);
+                selectedNewsText = WELSAVOGlobals.webService.getDetailedNews(WELSAVOGlobals.session.SessionID, selectedNewsSourceID, selectedNewsCategoryID, selectedNewsID);
 
                 UpdateDetailedNews();
             }
@@ -542,10 +546,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 selectedNewsID = newsID;
 
                 // CancelAsync only sets CancellationPending. The DoWork handler never checks it,
-                // so a download already in progress runs to the end.
+                // so a download already in progress runs to the end, and its completion then
+                // starts the download of the story chosen last.
                 if (detailedNewsDownloaderBackgroundWorker.IsBusy)
                 {
                     detailedNewsDownloaderBackgroundWorker.CancelAsync();
+                    return;
                 }
 
                 // The selection fields above are written before the worker starts. DoWork reads
@@ -635,9 +641,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                 UpdateBusyStatus();
 
-                // Uses the source and category of the selected headline. LoadDetailedNews uses the
-                // view's own sourceID and categoryID[0] instead.
-                selectedNewsText = WELSAVOGlobals.webService.getDetailedNews(WELSAVOGlobals.session.SessionID, selectedNewsSourceID, selectedNewsCategoryID, selectedNewsID);
+                // The id fetched goes to the completion, which compares it with the selection.
+                string newsID = selectedNewsID;
+                e.Result = newsID;
+
+                // Uses the source and category of the selected headline.
+                selectedNewsText = WELSAVOGlobals.webService.getDetailedNews(WELSAVOGlobals.session.SessionID, selectedNewsSourceID, selectedNewsCategoryID, newsID);
 
                 // A null text becomes an empty string so the browser shows a blank page. It also
                 // keeps the cache from holding null.
@@ -648,8 +657,11 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
 
                 // Writing the text back into the cache lets a later selection of the same story
-                // skip the web call.
-                AddDetailedNewsToDataCache();
+                // skip the web call. A story chosen meanwhile is not cached with this text.
+                if (newsID == selectedNewsID)
+                {
+                    AddDetailedNewsToDataCache();
+                }
 
             }
             catch (Exception ex)
@@ -693,7 +705,15 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             {
                 if (!e.Cancelled)
                 {
-                    UpdateDetailedNews();
+                    // Another story was chosen while this one downloaded: that one is fetched now.
+                    if ((string)e.Result != selectedNewsID)
+                    {
+                        detailedNewsDownloaderBackgroundWorker.RunWorkerAsync();
+                    }
+                    else
+                    {
+                        UpdateDetailedNews();
+                    }
                 }
             }
             catch (Exception ex)
@@ -948,13 +968,13 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                     // stories opened from recent headlines.
                     if (searchKeyword != null && searchKeyword.Trim() != "")
                     {
-                        newsDetailsWebBrowser.DocumentText = WELSAVODataRenderingUtils.HighlightKewords(selectedNewsText, searchKeyword);
+                        newsDetailsWebBrowser.DocumentText = newsDetailsText = WELSAVODataRenderingUtils.HighlightKewords(selectedNewsText, searchKeyword);
                     }
                     else
                     {
                         // The text is loaded as HTML into the browser, and the save button later
                         // writes out this same DocumentText.
-                        newsDetailsWebBrowser.DocumentText = selectedNewsText;
+                        newsDetailsWebBrowser.DocumentText = newsDetailsText = selectedNewsText;
                     }
                 }
             }
@@ -1219,10 +1239,9 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                 if (s.ShowDialog() == DialogResult.OK && s.FileName != "")
                 {
-                    // The file holds the browser's current HTML, including any keyword
-                    // highlighting.
+                    // The file holds the HTML shown, including any keyword highlighting.
                     System.IO.StreamWriter sw = new System.IO.StreamWriter(s.FileName);
-                    sw.Write(newsDetailsWebBrowser.DocumentText);
+                    sw.Write(newsDetailsText);
                     sw.Flush();
                     sw.Close();
                 }
@@ -1594,10 +1613,10 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                         {
                             iCurRow--;
 
-                            // With MultiSelect off, selecting this row clears the old one and
-                            // raises SelectionChanged. That event loads the story. The current row
-                            // is not scrolled into view.
-                            recentHeadlinesGridView.Rows[iCurRow].Selected = true;
+                            // Moving the current cell selects only this row (setting Selected
+                            // keeps the old row selected on some platforms) and raises
+                            // SelectionChanged. That event loads the story.
+                            recentHeadlinesGridView.CurrentCell = recentHeadlinesGridView.Rows[iCurRow].Cells[0];
                         }
                     }
                     else
@@ -1623,7 +1642,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                         {
                             iCurRow--;
 
-                            searchResultsGridView.Rows[iCurRow].Selected = true;
+                            searchResultsGridView.CurrentCell = searchResultsGridView.Rows[iCurRow].Cells[0];
                         }
                     }
                     else
@@ -1659,7 +1678,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                         {
                             iCurRow++;
 
-                            recentHeadlinesGridView.Rows[iCurRow].Selected = true;
+                            recentHeadlinesGridView.CurrentCell = recentHeadlinesGridView.Rows[iCurRow].Cells[0];
                         }
                     }
                     else
@@ -1683,7 +1702,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                         {
                             iCurRow++;
 
-                            searchResultsGridView.Rows[iCurRow].Selected = true;
+                            searchResultsGridView.CurrentCell = searchResultsGridView.Rows[iCurRow].Cells[0];
                         }
                     }
                     else

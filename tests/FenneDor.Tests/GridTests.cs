@@ -1,0 +1,292 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using FenneDor.Config.GridViewDefinitions;
+using FenneDor.Controller;
+using FenneDor.Data.Market;
+using FenneDor.Data.User.Favorites;
+using FenneDor.Globals;
+using FenneDor.Plugins;
+using FenneDor.Utils;
+using FenneDor.View;
+using FenneDor.View.CustomControls;
+using FenneDor.View.CustomControls.Dialog;
+using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
+using Xunit;
+
+namespace FenneDor.Tests
+{
+    [Collection("Program")]
+    public class GridTests
+    {
+        private readonly ProgramFixture program;
+        private readonly WELSAVOMainWindow window;
+
+        public GridTests(ProgramFixture program)
+        {
+            this.program = program;
+            window = Ui.Window(program);
+        }
+
+        private WELSAVOBlinkableStandardDataGridView OpenGrid(WELSAVOWorksheetBasePanel cell, string uri)
+        {
+            return (WELSAVOBlinkableStandardDataGridView)window.NewView(cell, "Grid", uri);
+        }
+
+        private static Instrument Row(WELSAVOStandardDataGridView grid, int row)
+        {
+            return WELSAVOGlobals.stdGridViewDataProvider.GetInstrumentAt(grid, row);
+        }
+
+        /// <summary>The row's context menu, as a right click on the row opens it.</summary>
+        private static ContextMenuStrip RowMenu(WELSAVOStandardDataGridView grid, int row)
+        {
+            grid.ContextMenuStrip.Close();
+            grid.ClearSelection();
+            grid.Rows[row].Selected = true;
+            Rectangle cell = grid.GetCellDisplayRectangle(0, row, true);
+            Cursor.Position = grid.PointToScreen(new Point(cell.X + 5, cell.Y + cell.Height / 2));
+            grid.ContextMenuStrip.Show(grid, grid.PointToClient(Cursor.Position));
+            return grid.ContextMenuStrip;
+        }
+
+        private static ToolStripMenuItem Item(ContextMenuStrip menu, string text)
+        {
+            return menu.Items.OfType<ToolStripMenuItem>().First(i => i.Text == text);
+        }
+
+        [Fact]
+        public void RowsComeSortedFilteredAndLimitedAsTheDefinitionSays()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                Assert.Equal(WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Count + 1, quotes.RowCount);
+                Assert.True(string.CompareOrdinal(Row(quotes, 0).Fields[602].ToString(), Row(quotes, 1).Fields[602].ToString()) < 0);
+
+                cell.SplitHorizontally();
+                WELSAVOBlinkableStandardDataGridView gainers = OpenGrid(((WELSAVOWorksheetSplitViewContainer)cell.ChildControl).WorksheetBasePanel2, "fisview:///stddatagrid/ctp1b/topgainers20");
+                Assert.Equal(21, gainers.RowCount);
+                for (int r = 0; r < 20; r++)
+                {
+                    Assert.True(WELSAVOGlobals.definitions.GetFieldFilterResult(1, gainers.FilterID, Row(gainers, r)));
+                    Assert.True(r == 0 || Comparer.Default.Compare(gainers.SortByField.GetValue(Row(gainers, r - 1)), gainers.SortByField.GetValue(Row(gainers, r))) >= 0);
+                }
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        [Fact]
+        public void ModeKeysSwitchTheColumnsAndTheTitle()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                Ui.Key(quotes, 'm');
+                Assert.Equal("Grid -- Depth", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
+                string[] shown = quotes.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
+                Assert.Equal(new[] { "Symbol", "BQty", "Bid", "Ask", "AQty", "BQty2", "Bid2", "Ask2", "AQty2", "BQty3", "Bid3", "Ask3", "AQty3" }, shown);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        /// <summary>
+        /// A trade from the feed blinks its row once however often the filtered grid was sorted,
+        /// and a new instrument from the feed becomes a row.
+        /// </summary>
+        [Fact]
+        public void LiveUpdatesBlinkOnceAndNewInstrumentsAreAdded()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            FISBCFHandler feed = WELSAVOGlobals.bcfHandler;
+            bool started = feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped;
+            try
+            {
+                if (started)
+                {
+                    feed.Start();
+                }
+                Assert.True(Ui.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                WELSAVOBlinkableStandardDataGridView gainers = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/topgainers20");
+                for (int i = 0; i < 3; i++)
+                {
+                    Ui.Raise(gainers, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(4, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                }
+                Instrument top = Row(gainers, 0);
+                FieldInfo handlers = typeof(Instrument).GetField("blinkCellHandlers", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Single(((Delegate)handlers.GetValue(top)).GetInvocationList(),
+                    d => d.Target is WELSAVOStdGridViewDataProvider.StandardGridViewInfo && ((WELSAVOStdGridViewDataProvider.StandardGridViewInfo)d.Target).StdGridView == gainers);
+
+                IList blinking = (IList)typeof(WELSAVOBlinkableStandardDataGridView).GetField("activeBlinkCells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gainers);
+                program.Server.Send("price " + top.Fields[601].ToString().Trim() + " " + ((float)top.Fields[1] + 0.005f).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                Assert.True(Ui.WaitFor(() => blinking.Count > 0));
+
+                Ui.CloseWorksheet(cell);
+                cell = Ui.NewWorksheet(window);
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                int rows = quotes.RowCount;
+                program.Server.Send("send 1 1 0=W6NEW|601=9996|602=W6NEW|603=W6 NEW BHD|1=1.5|7=1.4");
+                Assert.True(Ui.WaitFor(() => quotes.RowCount == rows + 1));
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+                if (started)
+                {
+                    feed.Stop();
+                }
+            }
+        }
+
+        [Fact]
+        public void RowMenuAddsToFavoritesAndTickerAndOpensTheRowsViews()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOGlobals.userDataCache.NewFavoriteCollection("Menu list");
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                Instrument instr = Row(quotes, 2);
+
+                ((ToolStripMenuItem)RowMenu(quotes, 2).Items[0]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Menu list").PerformClick();
+                Assert.Contains(instr, WELSAVOGlobals.userDataCache.GetFavoriteCollection("Menu list").Instruments);
+                Item(RowMenu(quotes, 2), "Add to Ticker").PerformClick();
+                Assert.Same(instr, WELSAVOGlobals.userDataCache.QuotesTickerInstrList.Last().Instrument);
+
+                Type[] views = { typeof(WELSAVOQueuePricesDataGridView), typeof(WELSAVOTrackingDataGridView), typeof(WELSAVOBusinessDoneDataGridView),
+                    typeof(WELSAVODetailsHTMLView), typeof(WELSAVOIntradayChartView), typeof(WELSAVOHistoricalChartView), typeof(WELSAVONewsView2) };
+                string[] items = { "Queue Prices", "Tracking", "Business Done", "Details", "Intraday Chart", "Historical Chart", "News and Announcements" };
+                for (int i = 0; i < items.Length; i++)
+                {
+                    WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(cell);
+                    Item(RowMenu(quotes, 2), items[i]).PerformClick();
+                    WELSAVOWorksheetBasePanel opened = (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl;
+                    Assert.IsType(views[i], Ui.View<Control>(opened));
+                    Ui.CloseWorksheet(opened);
+                }
+
+                WELSAVOAlertEdit editor = null;
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    editor = Ui.Content<WELSAVOAlertEdit>(dialog);
+                    dialog.Dispose();
+                });
+                Item(RowMenu(quotes, 2), "Set Alert").PerformClick();
+                Assert.Same(instr, editor.SelectedInstrument);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+                WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Menu list");
+            }
+        }
+
+        [Fact]
+        public void CustomizedColumnsAndTheirFactoryRestore()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            StdDataGridViewInfo definition = WELSAVOGlobals.definitions.StdGridViewInfoList[Ui.QuotesUri].Clone;
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    CustomizeStandardGridView customize = Ui.Content<CustomizeStandardGridView>(dialog);
+                    TreeView fields = (TreeView)customize.Controls["selectedFieldsTreeView"];
+                    fields.SelectedNode = fields.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Code");
+                    ((Button)customize.Controls["deleteFromTargetButton"]).PerformClick();
+                    ((Button)customize.Controls["okButton"]).PerformClick();
+                });
+                Item(RowMenu(quotes, 0), "Customize...").PerformClick();
+                Assert.DoesNotContain(quotes.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Code");
+
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    CustomizeStandardGridView customize = Ui.Content<CustomizeStandardGridView>(dialog);
+                    Ui.WhenShown<Form>(message => message.Close(), form => form.GetType().Name == "MessageBoxForm");
+                    ((Button)customize.Controls["restoreButton"]).PerformClick();
+                    ((Button)customize.Controls["okButton"]).PerformClick();
+                });
+                Item(RowMenu(quotes, 0), "Customize...").PerformClick();
+                Assert.Contains(quotes.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Code");
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+                WELSAVOGlobals.definitions.StdGridViewInfoList[Ui.QuotesUri] = definition;
+            }
+        }
+
+        [Fact]
+        public void F4FindsTheSymbolAndSelectsItsRow()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                Instrument wanted = Row(quotes, 30);
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    Ui.All(dialog).OfType<TextBox>().First().Text = wanted.Fields[602].ToString().Trim();
+                    Ui.Click(dialog, "&Find");
+                });
+                Ui.Raise(quotes, "OnKeyDown", new KeyEventArgs(Keys.F4));
+                Assert.Equal(30, quotes.SelectedRows[0].Index);
+                Assert.Same(wanted, WELSAVOGlobals.userDataCache.SelectedInstrument);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        [Fact]
+        public void FavoritesGridTakesDropsDeletesAndEditsItsList()
+        {
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            FavoritesCollection list = WELSAVOGlobals.userDataCache.NewFavoriteCollection("Grid list");
+            Instrument first = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.ElementAt(0);
+            Instrument second = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.ElementAt(1);
+            try
+            {
+                WELSAVOGlobals.userDataCache.AddFavoriteInstrument("Grid list", first);
+                WELSAVOFavoritesDataGridView grid = (WELSAVOFavoritesDataGridView)window.NewView(cell, "Grid list", FavoritesCollectionNode.FavoritesViewUri);
+                Assert.Equal(2, grid.RowCount);
+
+                Ui.Raise(grid, "OnDragDrop", Ui.Drop(second));
+                Assert.Equal(new[] { first, second }, list.Instruments);
+                Assert.Equal(3, grid.RowCount);
+
+                Item(RowMenu(grid, 0), "Delete").PerformClick();
+                Assert.Equal(new[] { second }, list.Instruments);
+
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    ListBox listed = Ui.All(dialog).OfType<ListBox>().First();
+                    listed.SelectedIndex = 0;
+                    Ui.Click(dialog, "&Remove");
+                    Ui.Click(dialog, "&OK");
+                });
+                Item(RowMenu(grid, 0), "Edit Favorites List").PerformClick();
+                Assert.Empty(list.Instruments);
+                Assert.Equal(1, grid.RowCount);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+                WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Grid list");
+            }
+        }
+    }
+}

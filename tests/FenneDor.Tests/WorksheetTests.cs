@@ -1,0 +1,555 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using FenneDor.Controller;
+using FenneDor.Data.Market;
+using FenneDor.Data.Ui;
+using FenneDor.Globals;
+using FenneDor.Utils;
+using FenneDor.View;
+using FenneDor.View.CustomControls;
+using FenneDor.View.CustomControls.Dock.DockViews;
+using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
+using WeifenLuo.WinFormsUI.Docking;
+using Xunit;
+
+namespace FenneDor.Tests
+{
+    /// <summary>
+    /// The main window as Program.Main opens it after the login, and ways to drive its controls
+    /// as the user does: menu commands, raised control events, and modal dialogs answered from a
+    /// timer while they are open.
+    /// </summary>
+    internal static class Ui
+    {
+        public const string QuotesUri = "fisview:///stddatagrid/ctp1b/quotes";
+
+        public static WELSAVOMainWindow Window(ProgramFixture program)
+        {
+            program.EnsureLoggedIn();
+            if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
+            {
+                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
+                WELSAVOGlobals.packageManager.PerformInitialLocks();
+                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
+                WELSAVOGlobals.mainWindow.Show();
+                Application.DoEvents();
+            }
+            return WELSAVOGlobals.mainWindow;
+        }
+
+        /// <summary>A new worksheet through File → New Worksheet; its cell.</summary>
+        public static WELSAVOWorksheetBasePanel NewWorksheet(WELSAVOMainWindow window)
+        {
+            Menu(window, "&File", "&New Worksheet").PerformClick();
+            Application.DoEvents();
+            return (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl;
+        }
+
+        public static void CloseWorksheet(WELSAVOWorksheetBasePanel cell)
+        {
+            cell.FindForm().Close();
+            Application.DoEvents();
+        }
+
+        public static ToolStripMenuItem Menu(WELSAVOMainWindow window, string menu, string item)
+        {
+            ToolStripMenuItem top = window.MainMenuStrip.Items.OfType<ToolStripMenuItem>().First(i => i.Text == menu);
+            return top.DropDownItems.OfType<ToolStripMenuItem>().First(i => i.Text == item);
+        }
+
+        /// <summary>The view in the cell's container.</summary>
+        public static T View<T>(WELSAVOWorksheetBasePanel cell) where T : Control
+        {
+            return (T)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
+        }
+
+        /// <summary>Raises a control's event the way WinForms does, through its On... method.</summary>
+        public static void Raise(Control control, string onMethod, EventArgs e)
+        {
+            Type type = control.GetType();
+            MethodInfo method = null;
+            while (method == null)
+            {
+                method = type.GetMethod(onMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                type = type.BaseType;
+            }
+            method.Invoke(control, new object[] { e });
+        }
+
+        public static DragEventArgs Drop(object data)
+        {
+            return new DragEventArgs(new DataObject(data), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
+        }
+
+        public static void Key(Control control, char c)
+        {
+            Raise(control, "OnKeyPress", new KeyPressEventArgs(c));
+            Application.DoEvents();
+        }
+
+        /// <summary>The title bar of a view container (its ToolStrip).</summary>
+        public static ToolStrip TitleBar(WELSAVOWorksheetViewContainer container)
+        {
+            return (ToolStrip)container.TopToolStripPanel.Controls[0];
+        }
+
+        public static ToolStripItem Option(WELSAVOWorksheetViewContainer container, string text)
+        {
+            return TitleBar(container).Items.OfType<ToolStripDropDownButton>().First().DropDownItems.Cast<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        /// <summary>
+        /// Runs answer on the first form of type T shown from now on (a modal dialog is answered
+        /// from inside its own message loop).
+        /// </summary>
+        public static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        public static T Content<T>(Form dialog) where T : Control
+        {
+            return dialog.Controls.OfType<T>().First();
+        }
+
+        public static void Click(Control parent, string text)
+        {
+            All(parent).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c))
+                {
+                    yield return d;
+                }
+            }
+        }
+
+        public static bool WaitFor(Func<bool> condition)
+        {
+            for (int i = 0; i < 200 && !condition(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+    }
+
+    [Collection("Program")]
+    public class WorksheetTests
+    {
+        private readonly ProgramFixture program;
+        private readonly WELSAVOMainWindow window;
+
+        public WorksheetTests(ProgramFixture program)
+        {
+            this.program = program;
+            window = Ui.Window(program);
+        }
+
+        [Fact]
+        public void CellsSplitAreWalkedAndDeleted()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            try
+            {
+                Control quotes = window.NewView(root, "Quotes", Ui.QuotesUri);
+                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(root);
+                Ui.Menu(window, "&Worksheet", "Split &Horizontally").PerformClick();
+
+                WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)root.ChildControl;
+                Assert.Equal(Orientation.Vertical, split.Orientation);
+                Assert.Same(quotes, Ui.View<Control>(split.WorksheetBasePanel1));
+                Assert.Null(split.WorksheetBasePanel2.ChildControl);
+
+                // Next cell goes from the first pane to the second; the empty pane splits too.
+                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(split.WorksheetBasePanel1);
+                Ui.Menu(window, "&Worksheet", "Next &Cell").PerformClick();
+                Assert.Same(split.WorksheetBasePanel2, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
+                Ui.Menu(window, "&Worksheet", "Split &Vertically").PerformClick();
+                Assert.Equal(Orientation.Horizontal, ((WELSAVOWorksheetSplitViewContainer)split.WorksheetBasePanel2.ChildControl).Orientation);
+
+                // Deleting the second pane moves the quotes back into the root cell.
+                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(split.WorksheetBasePanel2);
+                Ui.Menu(window, "&Worksheet", "&Delete View").PerformClick();
+                Assert.True(split.IsDisposed);
+                Assert.Same(root, ((WELSAVOWorksheetViewContainer)root.ChildControl).WorksheetBasePanel);
+                Assert.Same(quotes, Ui.View<Control>(root));
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+            }
+        }
+
+        [Fact]
+        public void DroppedNodesOpenTheirViewsAndViewsPassOtherDropsToTheirCell()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOGlobals.userDataCache.NewFavoriteCollection("Drop list");
+            try
+            {
+                root.SplitHorizontally();
+                WELSAVOWorksheetBasePanel cell = ((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2;
+                Ui.Raise(cell, "OnDragDrop", Ui.Drop(new MarketFeatureTreeNode("fisview:///queueprices/default", "Queue Prices")));
+                Assert.IsType<WELSAVOQueuePricesDataGridView>(Ui.View<Control>(cell));
+
+                // The queue prices grid, made in a cell that was split since, hands a favorites
+                // collection on to the cell it is in now.
+                Ui.Raise(Ui.View<Control>(cell), "OnDragDrop", Ui.Drop(new FavoritesCollectionNode(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Drop list"))));
+                Assert.IsType<WELSAVOFavoritesDataGridView>(Ui.View<Control>(cell));
+                Assert.Equal("Drop list -- Price", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+                WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Drop list");
+            }
+        }
+
+        [Fact]
+        public void KeySequencesOpenTheirViewInTheCellOrReplaceTheView()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            try
+            {
+                Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
+                WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
+                Ui.Key(root, 'q');
+                WELSAVOQueuePricesDataGridView queue = Ui.View<WELSAVOQueuePricesDataGridView>(root);
+                Assert.Equal(instr.Stringize, queue.SaveParams["Instrument"]);
+
+                // A grid shortcut typed on the view replaces it in its container.
+                Ui.Key(queue, '1');
+                Assert.True(Ui.WaitFor(() => Ui.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
+                Assert.Equal("Quotes", ((WELSAVOWorksheetViewContainer)root.ChildControl).Title);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+            }
+        }
+
+        [Fact]
+        public void TitleBarClosesTheViewAndFollowsTheVisibilitySetting()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOUiConfigCache config = WELSAVOGlobals.uiConfigCache;
+            WELSAVOWorksheetViewTitlebarVisibility before = config.WELSAVOWorksheetViewTitlebarVisibility;
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", Ui.QuotesUri);
+                WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
+
+                config.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AlwaysHidden;
+                Assert.False(Ui.TitleBar(container).Visible);
+                config.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AlwaysVisible;
+                Assert.True(Ui.TitleBar(container).Visible);
+
+                // Close empties the cell and disposes the grid with its blink timer.
+                Ui.TitleBar(container).Items.OfType<ToolStripButton>().First(b => b.Text == "Close").PerformClick();
+                Assert.Null(root.ChildControl);
+                Assert.True(quotes.IsDisposed);
+                Assert.False(WELSAVOGlobals.stdGridViewDataProvider.StdGridViewInfoList.ContainsKey(quotes.UniqueViewID));
+            }
+            finally
+            {
+                config.WELSAVOWorksheetViewTitlebarVisibility = before;
+                Ui.CloseWorksheet(root);
+            }
+        }
+
+        [Fact]
+        public void OptionsSaveExportZoomAndAppearance()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", Ui.QuotesUri);
+                WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
+                Instrument first = WELSAVOGlobals.stdGridViewDataProvider.GetInstrumentAt(quotes, 0);
+                string symbol = first.Fields[602].ToString().Trim();
+
+                // Save by extension, as Options → Save does with the chosen file.
+                quotes.Save(file + ".csv");
+                string[] csv = File.ReadAllLines(file + ".csv");
+                Assert.StartsWith("Symbol,Code,Last,", csv[0]);
+                Assert.StartsWith(symbol + ",", csv[1]);
+                quotes.Save(file + ".htm");
+                Assert.Contains("<TD>" + symbol + "</TD>", File.ReadAllText(file + ".htm"));
+                quotes.Save(file + ".txt");
+                Assert.StartsWith("Symbol", File.ReadAllLines(file + ".txt")[0]);
+
+                Assert.True(Ui.Option(container, "Export DDE Formulae").Available);
+                Assert.Contains("=welsavo|'1&1&" + first.Key + "'!'602'", quotes.GetDDEFormulaeForAllCells().Split('\n')[1]);
+
+                float size = quotes.DefaultCellStyle.Font.Size;
+                Ui.Option(container, "Zoom In").PerformClick();
+                Assert.Equal(size + 1, quotes.DefaultCellStyle.Font.Size);
+                Ui.Option(container, "Reset Zoom").PerformClick();
+                Assert.Equal(WELSAVOGlobals.uiConfigCache.DefaultViewStyle.Font.Size, quotes.DefaultCellStyle.Font.Size);
+
+                // Apply copies the dialog's values (the view's look when it opened) to the view.
+                Color back2 = quotes.BackColor2;
+                Ui.WhenShown<WELSAVODialog>(dialog =>
+                {
+                    quotes.BackColor2 = Color.Olive;
+                    Ui.Click(dialog, "&Apply");
+                });
+                Ui.Option(container, "Appearance").PerformClick();
+                Assert.Equal(back2.ToArgb(), quotes.BackColor2.ToArgb());
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+                foreach (string ext in new[] { ".csv", ".htm", ".txt" })
+                {
+                    File.Delete(file + ext);
+                }
+            }
+        }
+
+        [Fact]
+        public void InstrumentDroppedOnDetailsViewIsShown()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            try
+            {
+                window.NewView(root, "Details", "fisview:///detailshtml/ctp1b");
+                WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
+                Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
+                Ui.Raise(container, "OnDragDrop", Ui.Drop(instr));
+                Assert.Equal("Details -- " + instr, container.Title);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+            }
+        }
+
+        [Fact]
+        public void TemplateSavedAndLoadedRebuildsTheWorksheet()
+        {
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel copy = Ui.NewWorksheet(window);
+            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N") + ".fwt");
+            try
+            {
+                window.NewView(root, "Quotes", Ui.QuotesUri);
+                Ui.Key(Ui.View<Control>(root), 'm');
+                root.SplitVertically();
+                window.NewView(((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2, "Queue Prices", "fisview:///queueprices/default");
+
+                Assert.True(WELSAVOUiController.SaveWorksheetTemplate(root, file, "Two views"));
+                Assert.Equal("Two views", WELSAVOUiController.LoadWorksheetTemplate(copy, file));
+
+                WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)copy.ChildControl;
+                Assert.Equal(Orientation.Horizontal, split.Orientation);
+                Assert.Equal("Quotes -- Depth", ((WELSAVOWorksheetViewContainer)split.WorksheetBasePanel1.ChildControl).Title);
+                Assert.IsType<WELSAVOQueuePricesDataGridView>(Ui.View<Control>(split.WorksheetBasePanel2));
+            }
+            finally
+            {
+                Ui.CloseWorksheet(root);
+                Ui.CloseWorksheet(copy);
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void NextAndPreviousWorksheet()
+        {
+            WELSAVOWorksheetBasePanel first = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel second = Ui.NewWorksheet(window);
+            try
+            {
+                Ui.Menu(window, "&Worksheet", "&Previous Worksheet").PerformClick();
+                Assert.Same(first, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
+                Ui.Menu(window, "&Worksheet", "Ne&xt Worksheet").PerformClick();
+                Assert.Same(second, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
+            }
+            finally
+            {
+                Ui.CloseWorksheet(first);
+                Ui.CloseWorksheet(second);
+            }
+        }
+
+        private static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                yield return node;
+                foreach (TreeNode child in Nodes(node.Nodes))
+                {
+                    yield return child;
+                }
+            }
+        }
+
+        private WELSAVODockableForm Docked<T>() where T : Control
+        {
+            return window.CentralDockManager.Contents.OfType<WELSAVODockableForm>().First(f => f.ChildControl.GetType() == typeof(T));
+        }
+
+        [Fact]
+        public void MarketFeaturesTreeIsPrunedOpensViewsAndEscapeHidesIt()
+        {
+            List<int> features = WELSAVOGlobals.session.FeatureIDList;
+            features.Remove(101);
+            WELSAVOMarketFeaturesExplorer pruned = new WELSAVOMarketFeaturesExplorer();
+            features.Add(101);
+            Assert.DoesNotContain(Nodes(pruned.Controls.OfType<TreeView>().First().Nodes), n => n.Text == "Quotes");
+
+            WELSAVODockableForm form = window.marketFeaturesExplorerDockableForm;
+            TreeView tree = form.ChildControl.Controls.OfType<TreeView>().First();
+            MarketFeatureTreeNode quotes = (MarketFeatureTreeNode)Nodes(tree.Nodes).First(n => n.Text == "Quotes");
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                Ui.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(quotes, MouseButtons.Left, 1, 40, 0));
+                Assert.Equal(Ui.QuotesUri, Ui.View<WELSAVOBlinkableStandardDataGridView>(cell).Uri);
+
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Assert.True(form.IsHidden);
+            }
+            finally
+            {
+                form.Show();
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        [Fact]
+        public void NewsExplorerEscapeHidesItsOwnPanel()
+        {
+            WELSAVODockableForm news = Docked<WELSAVONewsExplorer>();
+            try
+            {
+                Ui.Raise(news.ChildControl.Controls.OfType<TreeView>().First(), "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Assert.True(news.IsHidden);
+                Assert.False(window.marketFeaturesExplorerDockableForm.IsHidden);
+            }
+            finally
+            {
+                news.Show();
+            }
+        }
+
+        [Fact]
+        public void FavoritesExplorerAddsRenamesTakesDropsOpensAndDeletes()
+        {
+            WELSAVOFavoritesExplorer explorer = (WELSAVOFavoritesExplorer)window.favoritesExplorerDockableForm.ChildControl;
+            TreeView tree = explorer.Controls.OfType<TreeView>().First();
+            Button[] buttons = Ui.All(explorer).OfType<Button>().OrderBy(b => b.TabIndex).ToArray();
+            Instrument instr = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.First();
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                buttons[0].PerformClick();
+                TreeNode node = tree.SelectedNode;
+                Ui.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Explorer list"));
+                Assert.NotNull(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
+
+                buttons[1].PerformClick();
+                Ui.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Renamed list"));
+                Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
+
+                Rectangle bounds = node.Bounds;
+                Point drop = tree.PointToScreen(new Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
+                Ui.Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(instr), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(new[] { instr }, WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
+                Assert.Same(instr, ((InstrumentNode)node.Nodes[0]).Instrument);
+
+                Ui.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 40, 0));
+                Assert.Equal(2, Ui.View<WELSAVOFavoritesDataGridView>(cell).RowCount);
+
+                tree.SelectedNode = node.Nodes[0];
+                buttons[2].PerformClick();
+                Assert.Empty(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
+                tree.SelectedNode = node;
+                Ui.WhenShown<Form>(message => Ui.Click(message, "Yes"), form => form.GetType().Name == "MessageBoxForm");
+                buttons[2].PerformClick();
+                Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list"));
+                Assert.DoesNotContain(node, tree.Nodes.Cast<TreeNode>());
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        [Fact]
+        public void SymbolsExplorerListsThePackagesInstrumentsAndOpensTheirDetails()
+        {
+            TreeView tree = Docked<WELSAVOSymbolsExplorer>().ChildControl.Controls.OfType<TreeView>().First();
+            Assert.Equal(WELSAVOGlobals.marketDataCache.FilteredMarketsListAsPerPackage.Count, tree.Nodes.Count);
+            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            try
+            {
+                tree.Nodes[0].Expand();
+                InstrumentNode node = (InstrumentNode)tree.Nodes[0].Nodes[0];
+                tree.SelectedNode = node;
+                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Assert.Same(node.Instrument, WELSAVOGlobals.userDataCache.SelectedInstrument);
+                Assert.IsType<WELSAVODetailsHTMLView>(Ui.View<Control>(cell));
+            }
+            finally
+            {
+                Ui.CloseWorksheet(cell);
+            }
+        }
+
+        /// <summary>
+        /// Closing the window saves the worksheets and the dock layout; the next window opens them
+        /// again, with the explorers where they were.
+        /// </summary>
+        [Fact]
+        public void WorksheetsAndLayoutAreRestoredAtTheNextStart()
+        {
+            foreach (IDockContent document in window.CentralDockManager.DocumentsToArray())
+            {
+                ((Form)document).Close();
+            }
+            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            window.NewView(root, "Quotes", Ui.QuotesUri);
+            ((WELSAVODockableForm)root.Parent).TabText = "Saved sheet";
+            Ui.NewWorksheet(window);
+            window.marketFeaturesExplorerDockableForm.DockState = DockState.DockRight;
+
+            window.Close();
+            WELSAVOMainWindow next = Ui.Window(program);
+
+            WELSAVODockableForm[] sheets = next.CentralDockManager.DocumentsToArray().Cast<WELSAVODockableForm>().ToArray();
+            Assert.Equal(2, sheets.Length);
+            Assert.Equal("Saved sheet", sheets[0].TabText);
+            Assert.IsType<WELSAVOBlinkableStandardDataGridView>(Ui.View<Control>((WELSAVOWorksheetBasePanel)sheets[0].ChildControl));
+            Assert.Same(sheets[1], DockUtils.GetActiveDocument(next.CentralDockManager));
+            Assert.Equal(DockState.DockRight, next.marketFeaturesExplorerDockableForm.DockState);
+            next.marketFeaturesExplorerDockableForm.DockState = DockState.DockLeft;
+        }
+    }
+}
