@@ -29,6 +29,8 @@ namespace FenneDor.View
             FlashNewsItem item = new FlashNewsItem(time, news);
             newsListBox.Items.Insert(0, item);
             newsListBox.SelectedIndex = 0;
+            // Mono keeps index 0 selected across the insert and raises no change for it.
+            newsTextBox.Text = item.Text;
         }
 
         void newsListBox_SelectedIndexChanged(object sender, EventArgs e)

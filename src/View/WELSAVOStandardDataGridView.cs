@@ -742,6 +742,8 @@ namespace FenneDor.View
         {
             if (disposing)
             {
+                // Mono's Dispose selects row 0, which would publish that row as the selection.
+                this.SelectionChanged -= new EventHandler(WELSAVOStandardDataGridView_SelectionChanged);
                 // Unregistering stops the provider from holding and updating this grid after
                 // disposal.
                 WELSAVOGlobals.stdGridViewDataProvider.UnregisterStandardGridView(this);

@@ -69,10 +69,13 @@ namespace FenneDor.Tests
             }
         }
 
-        /// <summary>A suspended share: the server's own trading leaves it alone.</summary>
-        private static Instrument Quiet(int n)
+        /// <summary>A share not traded today, suspended so that the server's own trading leaves it alone.</summary>
+        private Instrument Quiet(int n)
         {
-            return Stocks.Where(i => i.Fields.ContainsKey(613) && ("" + i.Fields[613]).StartsWith("I")).Skip(n).First();
+            Instrument quiet = Stocks.Where(i => !i.Fields.ContainsKey(205) && !("" + i.Fields[613]).StartsWith("I")).Skip(n).First();
+            program.Server.Send("status " + quiet.Key + " I");
+            Pump(() => ("" + quiet.Fields[613]) == "I");
+            return quiet;
         }
 
         /// <summary>A shown worksheet cell, as a worksheet holds it.</summary>
@@ -510,9 +513,12 @@ namespace FenneDor.Tests
             {
                 Menu(view, study.Key);
                 Assert.Equal(study.Value, chart.Drawings.Last().StudyType);
+                if (study.Value == StudyType.byFibonacciFan)
+                {
+                    // the fan is given its ratios once drawn
+                    Assert.Equal(new[] { 0.236, 0.382, 0.5, 0.618, 1.0 }, chart.Drawings.Last().Params.OrderBy(p => p.Key).Select(p => p.Value));
+                }
             }
-            // the fan is given its ratios once drawn
-            Assert.Equal(new[] { 0.236, 0.382, 0.5, 0.618, 1.0 }, chart.Drawings.Last(d => d.StudyType == StudyType.byFibonacciFan).Params.OrderBy(p => p.Key).Select(p => p.Value));
             Menu(view, "Draw Solid Rectangle");
             Assert.Equal("Test z-Order Back", chart.Drawings.Last().Name);
             Menu(view, "Add Text");
@@ -619,8 +625,9 @@ namespace FenneDor.Tests
                 Menu(view, "Zoom In");
             }
             Assert.True(bar.Visible);
-            Assert.Equal(chart.RecordCount - chart.VisibleRecordCount, bar.Maximum);
             Assert.Equal(chart.FirstVisibleRecord, bar.Value);
+            // the thumb can reach the last records
+            Assert.Equal(chart.FirstVisibleRecord, bar.Maximum - bar.LargeChange + 1);
 
             int visible = chart.VisibleRecordCount;
             bar.Value = 3;
@@ -654,6 +661,7 @@ namespace FenneDor.Tests
             Assert.Equal("Historical Chart - Monthly - " + instr, Title(restored));
             Assert.Equal(WELSAVOHistoricalChartView.ChartBarStyle.LineChart, restored.BarStyle);
             Assert.Null(Series(restored, ".open"));
+            Assert.Equal(ServerBars(instr, restored).Select(b => double.Parse(b[4], CultureInfo.InvariantCulture)), Series(restored, ".close").Values);
             Assert.Equal(System.Drawing.Color.Navy.ToArgb(), Chart(restored).ChartBackColor.ToArgb());
             Assert.Equal(System.Drawing.Color.Olive.ToArgb(), Chart(restored).Gridcolor.ToArgb());
 
@@ -669,7 +677,7 @@ namespace FenneDor.Tests
             Instrument instr = Stocks.ElementAt(3);
             WELSAVOHistoricalChartView view = Open<WELSAVOHistoricalChartView>(Historical, instr);
             WELSAVOWorksheetBasePanel cell = view.WorksheetBasePanel;
-            Raise(view, "OnKeyPress", new KeyPressEventArgs('I'));
+            Raise(Chart(view), "OnKeyPress", new KeyPressEventArgs('I'));
             WELSAVOIntradayChartView intraday = (WELSAVOIntradayChartView)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
             Loaded(intraday);
             Assert.Equal("Intraday Chart - Tick - " + instr, Title(intraday));
@@ -707,11 +715,12 @@ namespace FenneDor.Tests
             Reload(view);
             Assert.Equal("Intraday Chart - 5 Min - " + instr, Title(view));
 
-            // every trade up to the last bar's end is in the bars
+            // every trade up to the last bar's end is in the bars, but for those in the midday break
             double[] times = Series(view, ".close").JDates.ToArray();
             Assert.True(times.Length > 10);
             List<Dictionary<int, object>> trades = WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(day)
-                .Where(t => view.GetJDateTime(t[401].ToString()) <= times.Last() + 1e-6).ToList();
+                .Where(t => view.GetJDateTime(t[401].ToString()) <= times.Last() + 1e-6)
+                .Where(t => string.CompareOrdinal(t[401].ToString().Substring(8), "123000") <= 0 || string.CompareOrdinal(t[401].ToString().Substring(8), "143000") >= 0).ToList();
             Assert.Equal((double)trades.Max(t => (float)t[1]), Series(view, ".high").Values.Max());
             Assert.Equal((double)trades.Min(t => (float)t[1]), Series(view, ".low").Values.Min());
             Assert.Equal((double)(float)trades[0][1], Series(view, ".open").Values[0]);

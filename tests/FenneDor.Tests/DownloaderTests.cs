@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using FenneDor.Config.FieldDefinitions;
 using FenneDor.Controller;
 using FenneDor.Data.Market;
-using FenneDor.Data.User;
 using FenneDor.Data.User.Downloader;
 using FenneDor.Data.User.QuotesTicker;
 using FenneDor.Globals;
@@ -28,7 +27,7 @@ namespace FenneDor.Tests
         public DownloaderTests(ProgramFixture program)
         {
             this.program = program;
-            program.EnsureLoggedIn();
+            SettingsTests.LogIn(program);
         }
 
         private static FieldInfo Field(int fid)

@@ -60,9 +60,18 @@ namespace FenneDor.Tests
         {
             if (Feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
             {
-                Feed.Start();
+                StartFeed();
             }
-            Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+        }
+
+        /// <summary>
+        /// Starts the feed and waits for the broadcasts: the server sends its login image first
+        /// and only then takes the connection into its broadcasts.
+        /// </summary>
+        private static void StartFeed()
+        {
+            Feed.Start();
+            Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running && Feed.TotalPacketsRead > 40));
         }
 
         /// <summary>
@@ -76,14 +85,9 @@ namespace FenneDor.Tests
             Assert.True(WELSAVOWebServiceDataOperations.Authenticate(StandInServer.ClientID, StandInServer.User, StandInServer.Password));
         }
 
-        /// <summary>
-        /// The status follows the reader; the processor thread ends a moment later, and a Start
-        /// before that would see its exit signal.
-        /// </summary>
         private static void WaitStopped()
         {
             Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped));
-            Thread.Sleep(300);
         }
 
         private static Instrument Share(string code)
@@ -97,9 +101,23 @@ namespace FenneDor.Tests
         }
 
         /// <summary>
-        /// Has the server trade the share and tells whether the cache took the price (the stand-in
-        /// also trades at random, so the price may not stay).
+        /// Has the server trade the share one tick above its last price and tells whether the
+        /// cache took that price (the stand-in also trades at random, so it may not stay).
         /// </summary>
+        private bool Trade(string code, int qty)
+        {
+            float price;
+            return Trade(code, qty, out price);
+        }
+
+        private bool Trade(string code, int qty, out float price)
+        {
+            Instrument instr = Share(code);
+            decimal last = (decimal)(float)(instr.Fields.ContainsKey(1) ? instr.Fields[1] : instr.Fields[7]);
+            price = (float)(last + (last < 1 ? 0.005m : last < 10 ? 0.01m : last < 100 ? 0.02m : 0.1m));
+            return Trade(code, price, qty);
+        }
+
         private bool Trade(string code, float price, int qty)
         {
             Instrument instr = Share(code);
@@ -185,6 +203,10 @@ namespace FenneDor.Tests
         [Fact]
         public void FeedRunsIntoTheCacheShowsItsStatusAndStops()
         {
+            if (Feed.Status != FISBCFHandler.BCFHandlerStatus.Stopped)
+            {
+                StopFeed();
+            }
             FISBCFStatusView statusView = new FISBCFStatusView();
             int connected = 0, stopped = 0;
             EventHandler onConnected = (s, e) => connected++, onStopped = (s, e) => stopped++;
@@ -192,14 +214,10 @@ namespace FenneDor.Tests
             Feed.Stopped += onStopped;
             try
             {
-                if (Feed.Status != FISBCFHandler.BCFHandlerStatus.Stopped)
-                {
-                    StopFeed();
-                }
-                Feed.Start();
-                Assert.True(WaitFor(() => connected == 1 && Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                StartFeed();
+                Assert.Equal(1, connected);
 
-                Assert.True(Trade("1001", 8.95f, 4000));
+                Assert.True(Trade("1001", 4000));
                 Assert.True(Feed.TotalPacketsRead > 0 && Feed.TotalBytesRead > Feed.TotalPacketsRead * 24);
                 ListView list = (ListView)statusView.Controls[0];
                 Assert.True(WaitFor(() => list.Items[0].SubItems[1].Text == "Running" && list.Items[3].SubItems[1].Text != "0"));
@@ -207,7 +225,7 @@ namespace FenneDor.Tests
                 StopFeed();
                 Assert.Equal(1, stopped);
                 float last = Last(Share("1001"));
-                program.Server.Send("price 1001 9.05 4000");
+                program.Server.Send("price 1001 " + (last + 1).ToString(System.Globalization.CultureInfo.InvariantCulture) + " 4000");
                 Thread.Sleep(500);
                 Assert.Equal(last, Last(Share("1001")));
                 Assert.True(WaitFor(() => list.Items[0].SubItems[1].Text == "Stopped"));
@@ -235,9 +253,8 @@ namespace FenneDor.Tests
                 WELSAVOGlobals.session.BroadcasterPort = FreePort();
                 WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
                 WELSAVOGlobals.session.BackupBroadcasterPort = program.Server.FeedPort;
-                Feed.Start();
-                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
-                Assert.True(Trade("1562", 0.67f, 100));
+                StartFeed();
+                Assert.True(Trade("1562", 100));
                 StopFeed();
 
                 // Both down: the broadcasters of WELSAVOConnectionInfo.xml.
@@ -245,9 +262,7 @@ namespace FenneDor.Tests
                 WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
                 WELSAVOGlobals.session.BackupBroadcasterPort = FreePort();
                 listed[0] = new BCFBroadcaster("127.0.0.1", program.Server.FeedPort);
-                Feed.Start();
-
-                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                StartFeed();
                 StopFeed();
 
                 // Nothing reachable: the reader gives up.
@@ -283,9 +298,8 @@ namespace FenneDor.Tests
                 proxy.ProxyPort = proxyPort;
                 proxy.ProxyUser = "feeduser";
                 proxy.ProxyPassword = "feedpass";
-                Feed.Start();
-                Assert.True(WaitFor(() => Feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
-                Assert.True(Trade("1562", 0.665f, 100));
+                StartFeed();
+                Assert.True(Trade("1562", 100));
                 StopFeed();
 
                 // Without the proxy the feed does not go direct.
@@ -398,14 +412,14 @@ namespace FenneDor.Tests
             Assert.Equal("Queue Prices - PALMAJU", container.Title);
             Assert.Equal("Best 1", view.Rows[0].Cells[0].Value);
 
-            Assert.True(Trade("1082", 21.80f, 700));
+            Assert.True(Trade("1082", 700));
             Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1]) && Equals(view.Rows[0].Cells[2].Value, instr.Fields[2])));
 
             instr = Share("1155");
             PickInDialog("Select Instrument", instr);
             PressKey(view, Keys.F4);
             Assert.Equal("Queue Prices - GELOMBANG", container.Title);
-            Assert.True(Trade("1155", 1.25f, 900));
+            Assert.True(Trade("1155", 900));
             Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1])));
             view.FindForm().Close();
         }
@@ -422,7 +436,7 @@ namespace FenneDor.Tests
             int today = view.RowCount;
             int last = view.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "Last").Index;
 
-            Assert.True(Trade("1295", 2.81f, 1300));
+            Assert.True(Trade("1295", 1300));
             Assert.True(WaitFor(() => view.RowCount > today && Equals(view.Rows[0].Cells[last].Value, instr.Fields[1])));
 
             PickInDialog("Select Instrument", instr, f =>
@@ -443,16 +457,17 @@ namespace FenneDor.Tests
             WELSAVOGlobals.userDataCache.SelectedInstrument = Share("1338");
             WELSAVOWorksheetViewContainer container;
             DataGridView view = (DataGridView)OpenView("fisview:///businessdone/default", out container);
-            Assert.Equal("Business Done - PUNCAKJY", container.Title);
+            Assert.True(WaitFor(() => container.Title == "Business Done - PUNCAKJY"));
             Func<int, int, long> volume = (row, column) => Convert.ToInt64(view.Rows[row].Cells[column].Value);
             Func<int> totals = () => Enumerable.Range(0, view.RowCount).Single(r => Equals(view.Rows[r].Cells[0].Value, "Avg.Price")) + 1;
             Assert.True(WaitFor(() => view.RowCount > 3));
             long total = volume(totals(), 3);
 
-            Assert.True(Trade("1338", 0.995f, 5000));
+            float price;
+            Assert.True(Trade("1338", 5000, out price));
             Assert.True(WaitFor(() => volume(totals(), 3) >= total + 5000));
-            int price = Enumerable.Range(0, view.RowCount).First(r => Equals(view.Rows[r].Cells[0].Value, 0.995f));
-            Assert.True(volume(price, 1) >= 5000 && volume(price, 3) >= 5000);
+            int traded = Enumerable.Range(0, view.RowCount).First(r => Equals(view.Rows[r].Cells[0].Value, price));
+            Assert.True(volume(traded, 1) >= 5000 && volume(traded, 3) >= 5000);
             view.FindForm().Close();
         }
 
@@ -491,7 +506,7 @@ namespace FenneDor.Tests
             Assert.True(WaitFor(() => container.Title == "Details -- KRISBANK"));
             Assert.Contains("<td id=\"fid_602\">KRISBANK</td>", page());
 
-            Assert.True(Trade("1015", 9.55f, 300));
+            Assert.True(Trade("1015", 300));
             Assert.True(WaitFor(() => page().Contains(lastCell())));
 
             ((IFISWorksheetView)view).ZoomIn();
@@ -530,8 +545,9 @@ namespace FenneDor.Tests
             System.Collections.Generic.List<string> advised = new System.Collections.Generic.List<string>();
             client.Advise += (s, e) => advised.Add(e.Item + "=" + Encoding.ASCII.GetString(e.Data));
             client.StartAdvise("1", 1);
-            Assert.True(Trade("1171", 0.42f, 200));
-            Assert.Contains("1=0.42\0", advised);
+            float price;
+            Assert.True(Trade("1171", 200, out price));
+            Assert.Contains("1=" + price + "\0", advised);
 
             dde.PerformClick();
             Assert.False(WELSAVOGlobals.uiConfigCache.DDEEnabled);

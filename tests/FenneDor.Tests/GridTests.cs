@@ -28,7 +28,7 @@ namespace FenneDor.Tests
         public GridTests(ProgramFixture program)
         {
             this.program = program;
-            window = Ui.Window(program);
+            window = WorksheetUi.Window(program);
         }
 
         private WELSAVOBlinkableStandardDataGridView OpenGrid(WELSAVOWorksheetBasePanel cell, string uri)
@@ -61,10 +61,10 @@ namespace FenneDor.Tests
         [Fact]
         public void RowsComeSortedFilteredAndLimitedAsTheDefinitionSays()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 Assert.Equal(WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Count + 1, quotes.RowCount);
                 Assert.True(string.CompareOrdinal(Row(quotes, 0).Fields[602].ToString(), Row(quotes, 1).Fields[602].ToString()) < 0);
 
@@ -79,25 +79,30 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
         [Fact]
         public void ModeKeysSwitchTheColumnsAndTheTitle()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
-                Ui.Key(quotes, 'm');
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
+                // A click selects the cell and leaves the keys with the grid.
+                quotes.Focus();
+                WorksheetUi.Raise(quotes, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
+                Assert.Same(cell, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
+                Assert.True(quotes.Focused);
+                WorksheetUi.Key(quotes, 'm');
                 Assert.Equal("Grid -- Depth", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
                 string[] shown = quotes.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
                 Assert.Equal(new[] { "Symbol", "BQty", "Bid", "Ask", "AQty", "BQty2", "Bid2", "Ask2", "AQty2", "BQty3", "Bid3", "Ask3", "AQty3" }, shown);
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
@@ -108,7 +113,7 @@ namespace FenneDor.Tests
         [Fact]
         public void LiveUpdatesBlinkOnceAndNewInstrumentsAreAdded()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             FISBCFHandler feed = WELSAVOGlobals.bcfHandler;
             bool started = feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped;
             try
@@ -117,11 +122,11 @@ namespace FenneDor.Tests
                 {
                     feed.Start();
                 }
-                Assert.True(Ui.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                Assert.True(WorksheetUi.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
                 WELSAVOBlinkableStandardDataGridView gainers = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/topgainers20");
                 for (int i = 0; i < 3; i++)
                 {
-                    Ui.Raise(gainers, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(4, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    WorksheetUi.Raise(gainers, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(4, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 }
                 Instrument top = Row(gainers, 0);
                 FieldInfo handlers = typeof(Instrument).GetField("blinkCellHandlers", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -130,18 +135,18 @@ namespace FenneDor.Tests
 
                 IList blinking = (IList)typeof(WELSAVOBlinkableStandardDataGridView).GetField("activeBlinkCells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gainers);
                 program.Server.Send("price " + top.Fields[601].ToString().Trim() + " " + ((float)top.Fields[1] + 0.005f).ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Assert.True(Ui.WaitFor(() => blinking.Count > 0));
+                Assert.True(WorksheetUi.WaitFor(() => blinking.Count > 0));
 
-                Ui.CloseWorksheet(cell);
-                cell = Ui.NewWorksheet(window);
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                WorksheetUi.CloseWorksheet(cell);
+                cell = WorksheetUi.NewWorksheet(window);
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 int rows = quotes.RowCount;
                 program.Server.Send("send 1 1 0=W6NEW|601=9996|602=W6NEW|603=W6 NEW BHD|1=1.5|7=1.4");
-                Assert.True(Ui.WaitFor(() => quotes.RowCount == rows + 1));
+                Assert.True(WorksheetUi.WaitFor(() => quotes.RowCount == rows + 1));
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
                 if (started)
                 {
                     feed.Stop();
@@ -152,11 +157,11 @@ namespace FenneDor.Tests
         [Fact]
         public void RowMenuAddsToFavoritesAndTickerAndOpensTheRowsViews()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             WELSAVOGlobals.userDataCache.NewFavoriteCollection("Menu list");
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 Instrument instr = Row(quotes, 2);
 
                 ((ToolStripMenuItem)RowMenu(quotes, 2).Items[0]).DropDownItems.Cast<ToolStripItem>().First(i => i.Text == "Menu list").PerformClick();
@@ -172,14 +177,14 @@ namespace FenneDor.Tests
                     WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(cell);
                     Item(RowMenu(quotes, 2), items[i]).PerformClick();
                     WELSAVOWorksheetBasePanel opened = (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl;
-                    Assert.IsType(views[i], Ui.View<Control>(opened));
-                    Ui.CloseWorksheet(opened);
+                    Assert.IsType(views[i], WorksheetUi.View<Control>(opened));
+                    WorksheetUi.CloseWorksheet(opened);
                 }
 
                 WELSAVOAlertEdit editor = null;
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
-                    editor = Ui.Content<WELSAVOAlertEdit>(dialog);
+                    editor = WorksheetUi.Content<WELSAVOAlertEdit>(dialog);
                     dialog.Dispose();
                 });
                 Item(RowMenu(quotes, 2), "Set Alert").PerformClick();
@@ -187,7 +192,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
                 WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Menu list");
             }
         }
@@ -195,14 +200,14 @@ namespace FenneDor.Tests
         [Fact]
         public void CustomizedColumnsAndTheirFactoryRestore()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
-            StdDataGridViewInfo definition = WELSAVOGlobals.definitions.StdGridViewInfoList[Ui.QuotesUri].Clone;
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            StdDataGridViewInfo definition = WELSAVOGlobals.definitions.StdGridViewInfoList[WorksheetUi.QuotesUri].Clone;
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
-                    CustomizeStandardGridView customize = Ui.Content<CustomizeStandardGridView>(dialog);
+                    CustomizeStandardGridView customize = WorksheetUi.Content<CustomizeStandardGridView>(dialog);
                     TreeView fields = (TreeView)customize.Controls["selectedFieldsTreeView"];
                     fields.SelectedNode = fields.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Code");
                     ((Button)customize.Controls["deleteFromTargetButton"]).PerformClick();
@@ -211,10 +216,10 @@ namespace FenneDor.Tests
                 Item(RowMenu(quotes, 0), "Customize...").PerformClick();
                 Assert.DoesNotContain(quotes.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Code");
 
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
-                    CustomizeStandardGridView customize = Ui.Content<CustomizeStandardGridView>(dialog);
-                    Ui.WhenShown<Form>(message => message.Close(), form => form.GetType().Name == "MessageBoxForm");
+                    CustomizeStandardGridView customize = WorksheetUi.Content<CustomizeStandardGridView>(dialog);
+                    WorksheetUi.WhenShown<Form>(message => message.Close(), form => form.GetType().Name == "MessageBoxForm");
                     ((Button)customize.Controls["restoreButton"]).PerformClick();
                     ((Button)customize.Controls["okButton"]).PerformClick();
                 });
@@ -223,38 +228,38 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
-                WELSAVOGlobals.definitions.StdGridViewInfoList[Ui.QuotesUri] = definition;
+                WorksheetUi.CloseWorksheet(cell);
+                WELSAVOGlobals.definitions.StdGridViewInfoList[WorksheetUi.QuotesUri] = definition;
             }
         }
 
         [Fact]
         public void F4FindsTheSymbolAndSelectsItsRow()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, Ui.QuotesUri);
+                WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 Instrument wanted = Row(quotes, 30);
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
-                    Ui.All(dialog).OfType<TextBox>().First().Text = wanted.Fields[602].ToString().Trim();
-                    Ui.Click(dialog, "&Find");
+                    WorksheetUi.All(dialog).OfType<TextBox>().First().Text = wanted.Fields[602].ToString().Trim();
+                    WorksheetUi.Click(dialog, "&Find");
                 });
-                Ui.Raise(quotes, "OnKeyDown", new KeyEventArgs(Keys.F4));
+                WorksheetUi.Raise(quotes, "OnKeyDown", new KeyEventArgs(Keys.F4));
                 Assert.Equal(30, quotes.SelectedRows[0].Index);
                 Assert.Same(wanted, WELSAVOGlobals.userDataCache.SelectedInstrument);
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
         [Fact]
         public void FavoritesGridTakesDropsDeletesAndEditsItsList()
         {
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             FavoritesCollection list = WELSAVOGlobals.userDataCache.NewFavoriteCollection("Grid list");
             Instrument first = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.ElementAt(0);
             Instrument second = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.ElementAt(1);
@@ -264,19 +269,19 @@ namespace FenneDor.Tests
                 WELSAVOFavoritesDataGridView grid = (WELSAVOFavoritesDataGridView)window.NewView(cell, "Grid list", FavoritesCollectionNode.FavoritesViewUri);
                 Assert.Equal(2, grid.RowCount);
 
-                Ui.Raise(grid, "OnDragDrop", Ui.Drop(second));
+                WorksheetUi.Raise(grid, "OnDragDrop", WorksheetUi.Drop(second));
                 Assert.Equal(new[] { first, second }, list.Instruments);
                 Assert.Equal(3, grid.RowCount);
 
                 Item(RowMenu(grid, 0), "Delete").PerformClick();
                 Assert.Equal(new[] { second }, list.Instruments);
 
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
-                    ListBox listed = Ui.All(dialog).OfType<ListBox>().First();
+                    ListBox listed = WorksheetUi.All(dialog).OfType<ListBox>().First();
                     listed.SelectedIndex = 0;
-                    Ui.Click(dialog, "&Remove");
-                    Ui.Click(dialog, "&OK");
+                    WorksheetUi.Click(dialog, "&Remove");
+                    WorksheetUi.Click(dialog, "&OK");
                 });
                 Item(RowMenu(grid, 0), "Edit Favorites List").PerformClick();
                 Assert.Empty(list.Instruments);
@@ -284,7 +289,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
                 WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Grid list");
             }
         }

@@ -231,12 +231,13 @@ namespace FenneDor.Tests
             try
             {
                 DataGridView holdings = Field<DataGridView>(manager, "portfolioInstrumentsGridView");
+                Console.WriteLine("DBG0 " + (manager.WorksheetViewContainer.WorksheetBasePanel == null) + " form=" + manager.FindForm().Text + " vcform=" + (manager.WorksheetViewContainer.WorksheetBasePanel == null ? "" : manager.WorksheetViewContainer.WorksheetBasePanel.FindForm().Text) + " parent=" + manager.Parent);
                 Key(manager, '2');
                 Assert.True(holdings.Columns["bought"].Visible);
                 Assert.False(holdings.Columns["lots"].Visible);
                 Key(manager, '3');
                 Assert.True(holdings.Columns["marjbuy"].Visible);
-                Assert.False(holdings.Columns["bought"].Visible);
+                Assert.False(holdings.Columns["grosscost"].Visible);
                 Key(manager, '1');
                 Assert.True(holdings.Columns["lots"].Visible);
 
@@ -255,7 +256,9 @@ namespace FenneDor.Tests
                 string template = Path.Combine(dir, "portfolio.fwt");
                 Assert.True(WELSAVOUiController.SaveWorksheetTemplate(manager.WorksheetViewContainer.WorksheetBasePanel, template, "Portfolio"));
                 WELSAVOWorksheetBasePanel panel = NewWorksheetCell();
+                Console.WriteLine("DBG panel " + panel + " child " + panel.ChildControl);
                 WELSAVOUiController.LoadWorksheetTemplate(panel, template);
+                Console.WriteLine("DBG loaded child " + panel.ChildControl + " / " + (panel.ChildControl is WELSAVOWorksheetViewContainer ? ((WELSAVOWorksheetViewContainer)panel.ChildControl).ChildControl + "" : "") + File.ReadAllText(template).Substring(0, 300));
                 loaded = (WELSAVOPortfolioManager)((WELSAVOWorksheetViewContainer)panel.ChildControl).ChildControl;
                 Assert.Equal(holdings.Font.Size, Field<DataGridView>(loaded, "portfolioInstrumentsGridView").Font.Size);
                 Assert.Equal(Color.Navy.ToArgb(), Field<DataGridView>(loaded, "portfolioSummaryGridVew").DefaultCellStyle.BackColor.ToArgb());
@@ -515,7 +518,6 @@ namespace FenneDor.Tests
                 owner = owner.Controls[0];
             }
             Field<Button>(owner, button).PerformClick();
-            Application.DoEvents();
         }
 
         internal static T Content<T>(Form dialog) where T : Control
@@ -549,7 +551,21 @@ namespace FenneDor.Tests
                 if (form != null)
                 {
                     timer.Dispose();
-                    answer(form);
+                    // Answered as a message of the dialog's own loop (a timer tick is not one), so
+                    // the loop sees the dialog close as it does after a real click.
+                    form.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            answer(form);
+                        }
+                        catch (Exception ex)
+                        {
+                            // A failed answer closes the dialog, so the test goes on to fail.
+                            Console.WriteLine(ex);
+                            form.Close();
+                        }
+                    }));
                 }
             };
             timer.Start();

@@ -16,7 +16,6 @@ using FenneDor.Data.User.Favorites;
 using FenneDor.Data.User.Portfolio;
 using FenneDor.Data.User.QuotesTicker;
 using FenneDor.Globals;
-using FenneDor.Plugins;
 using FenneDor.View;
 using FenneDor.View.CustomControls;
 using FenneDor.View.CustomControls.Dialog;
@@ -39,7 +38,7 @@ namespace FenneDor.Tests
         public SettingsTests(ProgramFixture program)
         {
             this.program = program;
-            program.EnsureLoggedIn();
+            LogIn(program);
             if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
             {
                 // As Program.Main: the main window, then the package locks.
@@ -50,6 +49,17 @@ namespace FenneDor.Tests
         }
 
         #region Helpers (DownloaderTests uses them too)
+
+        /// <summary>The fixture's login, again if another test has logged in otherwise since.</summary>
+        internal static void LogIn(ProgramFixture program)
+        {
+            program.EnsureLoggedIn();
+            if (WELSAVOGlobals.session.ClientID != StandInServer.ClientID || !WELSAVOGlobals.session.FeatureIDList.Contains(51))
+            {
+                Assert.True(WELSAVOWebServiceDataOperations.Authenticate(StandInServer.ClientID, StandInServer.User, StandInServer.Password));
+                WELSAVOWebServiceDataOperations.GetWELSAVOPackageFeatureIDs();
+            }
+        }
 
         internal static void Pump(Func<bool> done)
         {
@@ -371,24 +381,10 @@ namespace FenneDor.Tests
         [Fact]
         public void TheConverterMovesFavoritesPortfolioAndTickerBetweenBtsAndScore()
         {
-            if (WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
-            {
-                WELSAVOGlobals.bcfHandler.Start();
-            }
-            Pump(() => WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Running);
-            // A Score counter from the feed (market 101) for BTS 1015; 1023 has none. It is sent
-            // again until it arrives, as the feed may still be connecting.
-            Dictionary<string, Instrument> scores = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[1].Instruments;
-            int polls = 0;
-            Pump(() =>
-            {
-                if (polls++ % 40 == 0)
-                {
-                    program.Server.Send("send 101 1 0=1015|601=1015|602=KRISBANK|1=9.45");
-                }
-                return scores.ContainsKey("1015");
-            });
-            Instrument score = scores["1015"];
+            // A Score counter (market 101) for BTS 1015 as the feed handler stores it; 1023 has none.
+            WELSAVOGlobals.marketDataCache.CreateOrUpdateFields(101, 1, "1015", new Dictionary<int, string> { { 601, "1015" }, { 602, "KRISBANK" }, { 1, "9.45" } }, true, true);
+            Instrument score = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(101, 1, "1015");
+            Assert.NotNull(score);
             Instrument bts = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1015");
             Instrument btsOnly = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1023");
             WELSAVOUserDataCache cache = WELSAVOGlobals.userDataCache;

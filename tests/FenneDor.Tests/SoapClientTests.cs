@@ -52,8 +52,10 @@ namespace FenneDor.Tests
             });
             server.Start();
             WELSAVOWebServiceService saved = WELSAVOGlobals.webService;
+            WELSAVOSession savedSession = WELSAVOGlobals.session;
             try
             {
+                WELSAVOGlobals.session = new WELSAVOSession();
                 WELSAVOGlobals.webService = new WELSAVOWebServiceService();
                 WELSAVOGlobals.webService.Url = "http://127.0.0.1:" + port + "/welsavo14/services/WELSAVOWebService";
                 call(WELSAVOGlobals.webService.Url);
@@ -62,6 +64,7 @@ namespace FenneDor.Tests
             finally
             {
                 WELSAVOGlobals.webService = saved;
+                WELSAVOGlobals.session = savedSession;
                 listener.Close();
             }
             return body;
@@ -73,7 +76,12 @@ namespace FenneDor.Tests
             string reply = Reply("Login", "<LoginReturn xsi:type=\"ns1:AuthenticationResponse\"><loginStatus xsi:type=\"xsd:string\">WELSAVO-001-00</loginStatus><sessionID xsi:type=\"xsd:string\">S42</sessionID>"
                 + "<broadcasterIp xsi:type=\"xsd:string\">127.0.0.1</broadcasterIp><broadcasterPort xsi:type=\"xsd:int\">2015</broadcasterPort><backupBroadcasterIp xsi:type=\"xsd:string\">127.0.0.2</backupBroadcasterIp><backupBroadcasterPort xsi:type=\"xsd:int\">2016</backupBroadcasterPort></LoginReturn>");
             bool ok = false;
-            string request = Exchange(reply, url => ok = WELSAVOWebServiceDataOperations.Authenticate("C1", "o'brien", "secret"));
+            WELSAVOSession session = null;
+            string request = Exchange(reply, url =>
+            {
+                ok = WELSAVOWebServiceDataOperations.Authenticate("C1", "o'brien", "secret");
+                session = WELSAVOGlobals.session;
+            });
 
             Assert.True(ok);
             XmlDocument doc = new XmlDocument();
@@ -85,10 +93,10 @@ namespace FenneDor.Tests
             Assert.Equal("C1", login.SelectSingleNode("in0").InnerText);
             Assert.Equal("obrien", login.SelectSingleNode("in1").InnerText);
             Assert.Equal("5ebe2294ecd0e0f08eab7690d2a6ee69", login.SelectSingleNode("in2").InnerText);
-            Assert.Equal("S42", WELSAVOGlobals.session.SessionID);
-            Assert.Equal("127.0.0.1", WELSAVOGlobals.session.BroadcasterIP);
-            Assert.Equal(2015, WELSAVOGlobals.session.BroadcasterPort);
-            Assert.Equal(2016, WELSAVOGlobals.session.BackupBroadcasterPort);
+            Assert.Equal("S42", session.SessionID);
+            Assert.Equal("127.0.0.1", session.BroadcasterIP);
+            Assert.Equal(2015, session.BroadcasterPort);
+            Assert.Equal(2016, session.BackupBroadcasterPort);
         }
 
         [Fact]
@@ -106,12 +114,16 @@ namespace FenneDor.Tests
         public void FeatureIdsArriveAsAnIntArray()
         {
             string reply = Reply("getFenneDorFeaturesIDList", "<getFenneDorFeaturesIDListReturn xsi:type=\"soapenc:Array\" soapenc:arrayType=\"xsd:int[2]\"><item>49</item><item>50</item></getFenneDorFeaturesIDListReturn>");
-            WELSAVOGlobals.session.FeatureIDList.Clear();
-            WELSAVOGlobals.session.SessionID = "S42";
-            string request = Exchange(reply, url => WELSAVOWebServiceDataOperations.GetWELSAVOPackageFeatureIDs());
+            int[] features = null;
+            string request = Exchange(reply, url =>
+            {
+                WELSAVOGlobals.session.SessionID = "S42";
+                WELSAVOWebServiceDataOperations.GetWELSAVOPackageFeatureIDs();
+                features = WELSAVOGlobals.session.FeatureIDList.ToArray();
+            });
 
             Assert.Contains(">S42<", request);
-            Assert.Equal(new[] { 49, 50 }, WELSAVOGlobals.session.FeatureIDList.ToArray());
+            Assert.Equal(new[] { 49, 50 }, features);
         }
     }
 }

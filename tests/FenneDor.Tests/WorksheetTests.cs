@@ -25,7 +25,7 @@ namespace FenneDor.Tests
     /// as the user does: menu commands, raised control events, and modal dialogs answered from a
     /// timer while they are open.
     /// </summary>
-    internal static class Ui
+    internal static class WorksheetUi
     {
         public const string QuotesUri = "fisview:///stddatagrid/ctp1b/quotes";
 
@@ -166,65 +166,65 @@ namespace FenneDor.Tests
         public WorksheetTests(ProgramFixture program)
         {
             this.program = program;
-            window = Ui.Window(program);
+            window = WorksheetUi.Window(program);
         }
 
         [Fact]
         public void CellsSplitAreWalkedAndDeleted()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             try
             {
-                Control quotes = window.NewView(root, "Quotes", Ui.QuotesUri);
+                Control quotes = window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
                 WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(root);
-                Ui.Menu(window, "&Worksheet", "Split &Horizontally").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "Split &Horizontally").PerformClick();
 
                 WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)root.ChildControl;
                 Assert.Equal(Orientation.Vertical, split.Orientation);
-                Assert.Same(quotes, Ui.View<Control>(split.WorksheetBasePanel1));
+                Assert.Same(quotes, WorksheetUi.View<Control>(split.WorksheetBasePanel1));
                 Assert.Null(split.WorksheetBasePanel2.ChildControl);
 
                 // Next cell goes from the first pane to the second; the empty pane splits too.
                 WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(split.WorksheetBasePanel1);
-                Ui.Menu(window, "&Worksheet", "Next &Cell").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "Next &Cell").PerformClick();
                 Assert.Same(split.WorksheetBasePanel2, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
-                Ui.Menu(window, "&Worksheet", "Split &Vertically").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "Split &Vertically").PerformClick();
                 Assert.Equal(Orientation.Horizontal, ((WELSAVOWorksheetSplitViewContainer)split.WorksheetBasePanel2.ChildControl).Orientation);
 
                 // Deleting the second pane moves the quotes back into the root cell.
                 WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(split.WorksheetBasePanel2);
-                Ui.Menu(window, "&Worksheet", "&Delete View").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "&Delete View").PerformClick();
                 Assert.True(split.IsDisposed);
                 Assert.Same(root, ((WELSAVOWorksheetViewContainer)root.ChildControl).WorksheetBasePanel);
-                Assert.Same(quotes, Ui.View<Control>(root));
+                Assert.Same(quotes, WorksheetUi.View<Control>(root));
             }
             finally
             {
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
             }
         }
 
         [Fact]
         public void DroppedNodesOpenTheirViewsAndViewsPassOtherDropsToTheirCell()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             WELSAVOGlobals.userDataCache.NewFavoriteCollection("Drop list");
             try
             {
                 root.SplitHorizontally();
                 WELSAVOWorksheetBasePanel cell = ((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2;
-                Ui.Raise(cell, "OnDragDrop", Ui.Drop(new MarketFeatureTreeNode("fisview:///queueprices/default", "Queue Prices")));
-                Assert.IsType<WELSAVOQueuePricesDataGridView>(Ui.View<Control>(cell));
+                WorksheetUi.Raise(cell, "OnDragDrop", WorksheetUi.Drop(new MarketFeatureTreeNode("fisview:///queueprices/default", "Queue Prices")));
+                Assert.IsType<WELSAVOQueuePricesDataGridView>(WorksheetUi.View<Control>(cell));
 
                 // The queue prices grid, made in a cell that was split since, hands a favorites
                 // collection on to the cell it is in now.
-                Ui.Raise(Ui.View<Control>(cell), "OnDragDrop", Ui.Drop(new FavoritesCollectionNode(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Drop list"))));
-                Assert.IsType<WELSAVOFavoritesDataGridView>(Ui.View<Control>(cell));
+                WorksheetUi.Raise(WorksheetUi.View<Control>(cell), "OnDragDrop", WorksheetUi.Drop(new FavoritesCollectionNode(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Drop list"))));
+                Assert.IsType<WELSAVOFavoritesDataGridView>(WorksheetUi.View<Control>(cell));
                 Assert.Equal("Drop list -- Price", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
             }
             finally
             {
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
                 WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Drop list");
             }
         }
@@ -232,44 +232,44 @@ namespace FenneDor.Tests
         [Fact]
         public void KeySequencesOpenTheirViewInTheCellOrReplaceTheView()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             try
             {
                 Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
                 WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
-                Ui.Key(root, 'q');
-                WELSAVOQueuePricesDataGridView queue = Ui.View<WELSAVOQueuePricesDataGridView>(root);
+                WorksheetUi.Key(root, 'q');
+                WELSAVOQueuePricesDataGridView queue = WorksheetUi.View<WELSAVOQueuePricesDataGridView>(root);
                 Assert.Equal(instr.Stringize, queue.SaveParams["Instrument"]);
 
                 // A grid shortcut typed on the view replaces it in its container.
-                Ui.Key(queue, '1');
-                Assert.True(Ui.WaitFor(() => Ui.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
+                WorksheetUi.Key(queue, '1');
+                Assert.True(WorksheetUi.WaitFor(() => WorksheetUi.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
                 Assert.Equal("Quotes", ((WELSAVOWorksheetViewContainer)root.ChildControl).Title);
             }
             finally
             {
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
             }
         }
 
         [Fact]
         public void TitleBarClosesTheViewAndFollowsTheVisibilitySetting()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             WELSAVOUiConfigCache config = WELSAVOGlobals.uiConfigCache;
             WELSAVOWorksheetViewTitlebarVisibility before = config.WELSAVOWorksheetViewTitlebarVisibility;
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", Ui.QuotesUri);
+                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
                 WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
 
                 config.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AlwaysHidden;
-                Assert.False(Ui.TitleBar(container).Visible);
+                Assert.False(WorksheetUi.TitleBar(container).Visible);
                 config.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AlwaysVisible;
-                Assert.True(Ui.TitleBar(container).Visible);
+                Assert.True(WorksheetUi.TitleBar(container).Visible);
 
                 // Close empties the cell and disposes the grid with its blink timer.
-                Ui.TitleBar(container).Items.OfType<ToolStripButton>().First(b => b.Text == "Close").PerformClick();
+                WorksheetUi.TitleBar(container).Items.OfType<ToolStripButton>().First(b => b.Text == "Close").PerformClick();
                 Assert.Null(root.ChildControl);
                 Assert.True(quotes.IsDisposed);
                 Assert.False(WELSAVOGlobals.stdGridViewDataProvider.StdGridViewInfoList.ContainsKey(quotes.UniqueViewID));
@@ -277,18 +277,18 @@ namespace FenneDor.Tests
             finally
             {
                 config.WELSAVOWorksheetViewTitlebarVisibility = before;
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
             }
         }
 
         [Fact]
         public void OptionsSaveExportZoomAndAppearance()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N"));
             try
             {
-                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", Ui.QuotesUri);
+                WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
                 WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
                 Instrument first = WELSAVOGlobals.stdGridViewDataProvider.GetInstrumentAt(quotes, 0);
                 string symbol = first.Fields[602].ToString().Trim();
@@ -303,28 +303,28 @@ namespace FenneDor.Tests
                 quotes.Save(file + ".txt");
                 Assert.StartsWith("Symbol", File.ReadAllLines(file + ".txt")[0]);
 
-                Assert.True(Ui.Option(container, "Export DDE Formulae").Available);
+                Assert.True(WorksheetUi.Option(container, "Export DDE Formulae").Available);
                 Assert.Contains("=welsavo|'1&1&" + first.Key + "'!'602'", quotes.GetDDEFormulaeForAllCells().Split('\n')[1]);
 
                 float size = quotes.DefaultCellStyle.Font.Size;
-                Ui.Option(container, "Zoom In").PerformClick();
+                WorksheetUi.Option(container, "Zoom In").PerformClick();
                 Assert.Equal(size + 1, quotes.DefaultCellStyle.Font.Size);
-                Ui.Option(container, "Reset Zoom").PerformClick();
+                WorksheetUi.Option(container, "Reset Zoom").PerformClick();
                 Assert.Equal(WELSAVOGlobals.uiConfigCache.DefaultViewStyle.Font.Size, quotes.DefaultCellStyle.Font.Size);
 
                 // Apply copies the dialog's values (the view's look when it opened) to the view.
                 Color back2 = quotes.BackColor2;
-                Ui.WhenShown<WELSAVODialog>(dialog =>
+                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
                 {
                     quotes.BackColor2 = Color.Olive;
-                    Ui.Click(dialog, "&Apply");
+                    WorksheetUi.Click(dialog, "&Apply");
                 });
-                Ui.Option(container, "Appearance").PerformClick();
+                WorksheetUi.Option(container, "Appearance").PerformClick();
                 Assert.Equal(back2.ToArgb(), quotes.BackColor2.ToArgb());
             }
             finally
             {
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
                 foreach (string ext in new[] { ".csv", ".htm", ".txt" })
                 {
                     File.Delete(file + ext);
@@ -335,31 +335,31 @@ namespace FenneDor.Tests
         [Fact]
         public void InstrumentDroppedOnDetailsViewIsShown()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             try
             {
                 window.NewView(root, "Details", "fisview:///detailshtml/ctp1b");
                 WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
                 Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
-                Ui.Raise(container, "OnDragDrop", Ui.Drop(instr));
+                WorksheetUi.Raise(container, "OnDragDrop", WorksheetUi.Drop(instr));
                 Assert.Equal("Details -- " + instr, container.Title);
             }
             finally
             {
-                Ui.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(root);
             }
         }
 
         [Fact]
         public void TemplateSavedAndLoadedRebuildsTheWorksheet()
         {
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
-            WELSAVOWorksheetBasePanel copy = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel copy = WorksheetUi.NewWorksheet(window);
             string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N") + ".fwt");
             try
             {
-                window.NewView(root, "Quotes", Ui.QuotesUri);
-                Ui.Key(Ui.View<Control>(root), 'm');
+                window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
+                WorksheetUi.Key(WorksheetUi.View<Control>(root), 'm');
                 root.SplitVertically();
                 window.NewView(((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2, "Queue Prices", "fisview:///queueprices/default");
 
@@ -369,12 +369,12 @@ namespace FenneDor.Tests
                 WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)copy.ChildControl;
                 Assert.Equal(Orientation.Horizontal, split.Orientation);
                 Assert.Equal("Quotes -- Depth", ((WELSAVOWorksheetViewContainer)split.WorksheetBasePanel1.ChildControl).Title);
-                Assert.IsType<WELSAVOQueuePricesDataGridView>(Ui.View<Control>(split.WorksheetBasePanel2));
+                Assert.IsType<WELSAVOQueuePricesDataGridView>(WorksheetUi.View<Control>(split.WorksheetBasePanel2));
             }
             finally
             {
-                Ui.CloseWorksheet(root);
-                Ui.CloseWorksheet(copy);
+                WorksheetUi.CloseWorksheet(root);
+                WorksheetUi.CloseWorksheet(copy);
                 File.Delete(file);
             }
         }
@@ -382,19 +382,19 @@ namespace FenneDor.Tests
         [Fact]
         public void NextAndPreviousWorksheet()
         {
-            WELSAVOWorksheetBasePanel first = Ui.NewWorksheet(window);
-            WELSAVOWorksheetBasePanel second = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel first = WorksheetUi.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel second = WorksheetUi.NewWorksheet(window);
             try
             {
-                Ui.Menu(window, "&Worksheet", "&Previous Worksheet").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "&Previous Worksheet").PerformClick();
                 Assert.Same(first, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
-                Ui.Menu(window, "&Worksheet", "Ne&xt Worksheet").PerformClick();
+                WorksheetUi.Menu(window, "&Worksheet", "Ne&xt Worksheet").PerformClick();
                 Assert.Same(second, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
             }
             finally
             {
-                Ui.CloseWorksheet(first);
-                Ui.CloseWorksheet(second);
+                WorksheetUi.CloseWorksheet(first);
+                WorksheetUi.CloseWorksheet(second);
             }
         }
 
@@ -427,19 +427,19 @@ namespace FenneDor.Tests
             WELSAVODockableForm form = window.marketFeaturesExplorerDockableForm;
             TreeView tree = form.ChildControl.Controls.OfType<TreeView>().First();
             MarketFeatureTreeNode quotes = (MarketFeatureTreeNode)Nodes(tree.Nodes).First(n => n.Text == "Quotes");
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
-                Ui.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(quotes, MouseButtons.Left, 1, 40, 0));
-                Assert.Equal(Ui.QuotesUri, Ui.View<WELSAVOBlinkableStandardDataGridView>(cell).Uri);
+                WorksheetUi.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(quotes, MouseButtons.Left, 1, 40, 0));
+                Assert.Equal(WorksheetUi.QuotesUri, WorksheetUi.View<WELSAVOBlinkableStandardDataGridView>(cell).Uri);
 
-                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                WorksheetUi.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.True(form.IsHidden);
             }
             finally
             {
                 form.Show();
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
@@ -449,7 +449,7 @@ namespace FenneDor.Tests
             WELSAVODockableForm news = Docked<WELSAVONewsExplorer>();
             try
             {
-                Ui.Raise(news.ChildControl.Controls.OfType<TreeView>().First(), "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                WorksheetUi.Raise(news.ChildControl.Controls.OfType<TreeView>().First(), "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.True(news.IsHidden);
                 Assert.False(window.marketFeaturesExplorerDockableForm.IsHidden);
             }
@@ -464,41 +464,41 @@ namespace FenneDor.Tests
         {
             WELSAVOFavoritesExplorer explorer = (WELSAVOFavoritesExplorer)window.favoritesExplorerDockableForm.ChildControl;
             TreeView tree = explorer.Controls.OfType<TreeView>().First();
-            Button[] buttons = Ui.All(explorer).OfType<Button>().OrderBy(b => b.TabIndex).ToArray();
+            Button[] buttons = WorksheetUi.All(explorer).OfType<Button>().OrderBy(b => b.TabIndex).ToArray();
             Instrument instr = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.First();
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
                 buttons[0].PerformClick();
                 TreeNode node = tree.SelectedNode;
-                Ui.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Explorer list"));
+                WorksheetUi.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Explorer list"));
                 Assert.NotNull(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
 
                 buttons[1].PerformClick();
-                Ui.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Renamed list"));
+                WorksheetUi.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Renamed list"));
                 Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
 
                 Rectangle bounds = node.Bounds;
                 Point drop = tree.PointToScreen(new Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
-                Ui.Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(instr), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                WorksheetUi.Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(instr), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal(new[] { instr }, WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
                 Assert.Same(instr, ((InstrumentNode)node.Nodes[0]).Instrument);
 
-                Ui.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 40, 0));
-                Assert.Equal(2, Ui.View<WELSAVOFavoritesDataGridView>(cell).RowCount);
+                WorksheetUi.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 40, 0));
+                Assert.Equal(2, WorksheetUi.View<WELSAVOFavoritesDataGridView>(cell).RowCount);
 
                 tree.SelectedNode = node.Nodes[0];
                 buttons[2].PerformClick();
                 Assert.Empty(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
                 tree.SelectedNode = node;
-                Ui.WhenShown<Form>(message => Ui.Click(message, "Yes"), form => form.GetType().Name == "MessageBoxForm");
+                WorksheetUi.WhenShown<Form>(message => WorksheetUi.Click(message, "Yes"), form => form.GetType().Name == "MessageBoxForm");
                 buttons[2].PerformClick();
                 Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list"));
                 Assert.DoesNotContain(node, tree.Nodes.Cast<TreeNode>());
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
@@ -507,19 +507,19 @@ namespace FenneDor.Tests
         {
             TreeView tree = Docked<WELSAVOSymbolsExplorer>().ChildControl.Controls.OfType<TreeView>().First();
             Assert.Equal(WELSAVOGlobals.marketDataCache.FilteredMarketsListAsPerPackage.Count, tree.Nodes.Count);
-            WELSAVOWorksheetBasePanel cell = Ui.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
                 tree.Nodes[0].Expand();
                 InstrumentNode node = (InstrumentNode)tree.Nodes[0].Nodes[0];
                 tree.SelectedNode = node;
-                Ui.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                WorksheetUi.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Same(node.Instrument, WELSAVOGlobals.userDataCache.SelectedInstrument);
-                Assert.IsType<WELSAVODetailsHTMLView>(Ui.View<Control>(cell));
+                Assert.IsType<WELSAVODetailsHTMLView>(WorksheetUi.View<Control>(cell));
             }
             finally
             {
-                Ui.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(cell);
             }
         }
 
@@ -534,19 +534,19 @@ namespace FenneDor.Tests
             {
                 ((Form)document).Close();
             }
-            WELSAVOWorksheetBasePanel root = Ui.NewWorksheet(window);
-            window.NewView(root, "Quotes", Ui.QuotesUri);
+            WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
+            window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
             ((WELSAVODockableForm)root.Parent).TabText = "Saved sheet";
-            Ui.NewWorksheet(window);
+            WorksheetUi.NewWorksheet(window);
             window.marketFeaturesExplorerDockableForm.DockState = DockState.DockRight;
 
             window.Close();
-            WELSAVOMainWindow next = Ui.Window(program);
+            WELSAVOMainWindow next = WorksheetUi.Window(program);
 
             WELSAVODockableForm[] sheets = next.CentralDockManager.DocumentsToArray().Cast<WELSAVODockableForm>().ToArray();
             Assert.Equal(2, sheets.Length);
             Assert.Equal("Saved sheet", sheets[0].TabText);
-            Assert.IsType<WELSAVOBlinkableStandardDataGridView>(Ui.View<Control>((WELSAVOWorksheetBasePanel)sheets[0].ChildControl));
+            Assert.IsType<WELSAVOBlinkableStandardDataGridView>(WorksheetUi.View<Control>((WELSAVOWorksheetBasePanel)sheets[0].ChildControl));
             Assert.Same(sheets[1], DockUtils.GetActiveDocument(next.CentralDockManager));
             Assert.Equal(DockState.DockRight, next.marketFeaturesExplorerDockableForm.DockState);
             next.marketFeaturesExplorerDockableForm.DockState = DockState.DockLeft;

@@ -124,8 +124,10 @@ namespace FenneDor.View.CustomControls
                 selectedWorksheetBasePanel.Selected = true;
                 selectedWorksheetBasePanel.Refresh();
                 // Select gives keyboard focus so KeyPress reaches this panel and is passed on to
-                // shortcuts.
-                selectedWorksheetBasePanel.Select();
+                // shortcuts. A view in the panel that has the focus keeps it (Mono's Select would
+                // take it from the view, whose own keys would then never arrive).
+                if (!selectedWorksheetBasePanel.ContainsFocus)
+                    selectedWorksheetBasePanel.Select();
 
             }
             catch (Exception ex)

@@ -51,6 +51,13 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         private InputSymbol selectInstrumentUserControl = null;
         private FenneDor.Data.Market.Instrument instrument;
         private WebBrowser detailsWebBrowser;
+
+        /// <summary>
+        /// The page source last handed to the browser. Zooming rewrites it; where the browser has
+        /// no document to write into (Mono's WebBrowser loads nothing and reads back empty), the
+        /// field values are written into it instead.
+        /// </summary>
+        private string pageText = "";
         #endregion
 
         #region Delegates
@@ -105,6 +112,10 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 if (this.InvokeRequired)
                 {
                     this.BeginInvoke(new ChangeValueDelegate(RefreshField), fid);
+                }
+                else if (detailsWebBrowser.Document == null)
+                {
+                    this.Reload();
                 }
                 else
                 {
@@ -200,6 +211,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                     fidList.Clear();
 
+                    if (detailsWebBrowser.Document == null)
+                    {
+                        ShowPage(System.Text.RegularExpressions.Regex.Replace(pageText, "(<td[^>]*\\bid=\"fid_([0-9]+)\"[^>]*>)([^<]*)(</td>)", FillCell));
+                        return;
+                    }
+
                     foreach (HtmlElement element in detailsWebBrowser.Document.GetElementsByTagName("td"))
                     {
                         if (element != null && element.Id != null && element.Id.StartsWith("fid_"))
@@ -245,6 +262,43 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             }
         }
 
+        /// <summary>
+        /// One "fid_N" cell of the page source, written as Reload writes it into a document.
+        /// </summary>
+        private string FillCell(System.Text.RegularExpressions.Match cell)
+        {
+            int fid = int.Parse(cell.Groups[2].Value);
+            fidList.Add(fid);
+            object value = WELSAVOGlobals.definitions.GetFieldDisplayValueWithNoException(fid, instrument);
+            string text = cell.Groups[3].Value;
+            if (value == null)
+            {
+                text = "";
+            }
+            else if (fid > 0 && fid < 200)
+            {
+                if (value.GetType() == typeof(float))
+                {
+                    text = ((float)value).ToString("F3");
+                }
+                if (value.GetType() == typeof(double))
+                {
+                    text = ((double)value).ToString("F3");
+                }
+            }
+            else
+            {
+                text = System.Net.WebUtility.HtmlEncode(value.ToString());
+            }
+            return cell.Groups[1].Value + text + cell.Groups[4].Value;
+        }
+
+        private void ShowPage(string html)
+        {
+            pageText = html;
+            detailsWebBrowser.DocumentText = html;
+        }
+
         #endregion
 
         #region Constructors
@@ -269,7 +323,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // DocumentText loads asynchronously, and Document is usable only after
                 // DocumentCompleted. For that reason the cached instrument is only stored here and
                 // is applied there.
-                detailsWebBrowser.DocumentText = content;
+                ShowPage(content);
 
                 detailsWebBrowser.PreviewKeyDown += new PreviewKeyDownEventHandler(detailsWebBrowser_PreviewKeyDown);                
 
@@ -352,7 +406,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
         private void WELSAVODetailsHTMLView_Load(object sender, EventArgs e)
         {
-            
+            // A browser that never completes a document (Mono's) gets the cached instrument
+            // here; DocumentCompleted applies it otherwise.
+            if (instrument != null && detailsWebBrowser.Document == null)
+            {
+                this.SetInstrument(instrument);
+            }
         }
 
         #endregion
@@ -469,13 +528,13 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             {
                 zoomLevel = zoomLevel + 1;
 
-                String content = detailsWebBrowser.DocumentText;
+                String content = pageText;
                 content = System.Text.RegularExpressions.Regex.Replace(content, "font-size:[0-9]+px;",
                  "font-size:" + (zoomLevel + normalZoomFontSize) + "px;");
 
                 // Replacing the document drops the written values. DocumentCompleted then
                 // re-applies the instrument to fill the cells again.
-                detailsWebBrowser.DocumentText = content;
+                ShowPage(content);
             }
             catch (Exception ex)
             {
@@ -491,11 +550,11 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 {
                     zoomLevel = zoomLevel - 1;
 
-                    String content = detailsWebBrowser.DocumentText;
+                    String content = pageText;
                     content = System.Text.RegularExpressions.Regex.Replace(content, "font-size:\\s*[0-9]+px;",
                      "font-size:" + (zoomLevel + normalZoomFontSize) + "px;");
 
-                    detailsWebBrowser.DocumentText = content;
+                    ShowPage(content);
                 }
             }
             catch (Exception ex)
@@ -510,12 +569,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             {
                 zoomLevel = 0;
 
-                String content = detailsWebBrowser.DocumentText;
+                String content = pageText;
 
                 content = System.Text.RegularExpressions.Regex.Replace(content, "font-size:\\s*[0-9]+px;",
                  "font-size:" + (zoomLevel + normalZoomFontSize) + "px;");
 
-                detailsWebBrowser.DocumentText = content;
+                ShowPage(content);
             }
             catch (Exception ex)
             {
@@ -530,11 +589,11 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         {
             try
             {
-                String content = detailsWebBrowser.DocumentText;
+                String content = pageText;
                 content = System.Text.RegularExpressions.Regex.Replace(content, "font-size:[0-9]+px;",
                  "font-size:" + (zoomLevel + normalZoomFontSize) + "px;");
 
-                detailsWebBrowser.DocumentText = content;
+                ShowPage(content);
             }
             catch (Exception ex)
             {
@@ -584,13 +643,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         {
             if (disposing)
             {
+                if (instrument != null)
+                {
+                    instrument.ValueChange -= new EventHandler(instr_ValueChange);
+                }
                 if (components != null)
                 {
-                    if (instrument != null)
-                    {
-                        instrument.ValueChange -= new EventHandler(instr_ValueChange);
-                    }
-
                     components.Dispose();
                 }
             }

@@ -56,6 +56,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         protected List<BarData> barData = new List<BarData>();
         private int tempVisibleRecords = 0;
         private int techIndCount = 1;
+        private bool reloadPending = false;
 
         private System.Windows.Forms.MenuStrip chartMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
@@ -203,6 +204,8 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                 this.KeyPress += new KeyPressEventHandler(WELSAVOHistoricalChartView_KeyPress);
                 this.chartViewToolStripContainer.KeyPress +=new KeyPressEventHandler(WELSAVOHistoricalChartView_KeyPress);
+                // The chart holds the focus, so its keys are forwarded as well.
+                this.stockChartX.KeyPress += new KeyPressEventHandler(WELSAVOHistoricalChartView_KeyPress);
 
                 // A single instrument dialog is created once and reused by F4, the Quick Load
                 // button and FindSymbol.
@@ -1037,6 +1040,15 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         {
             try
             {
+                // A load asked for meanwhile (a restored worksheet's parameters, a dialog) replaces
+                // this one.
+                if (reloadPending)
+                {
+                    reloadPending = false;
+                    this.Busy = false;
+                    this.LoadDefaultInstrumentChart();
+                    return;
+                }
                 if (e.Cancelled == false)
                 {
                     LoadChart(defaultInstrument);
@@ -1831,15 +1843,19 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         {
             try
             {
-
+                // While a load runs, the worker is busy filling barData; the new load follows
+                // when it completes.
+                if (backgroundWorker.IsBusy)
+                {
+                    reloadPending = true;
+                    return;
+                }
                 barData.Clear();
                 if (defaultInstrument == null)
                 {
                     return;
                 }
                 Busy = true;
-                // RunWorkerAsync throws if the worker is still running; the catch only logs it,
-                // and Busy stays true until that earlier run completes.
                 backgroundWorker.RunWorkerAsync(defaultInstrument);
 
             }
@@ -2289,9 +2305,10 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             try
             {
                 hScrollBar1.Minimum = 1;
-                // The maximum is the number of records that do not fit, for example 200 records
-                // with 50 visible gives 150.
-                hScrollBar1.Maximum = (stockChartX.RecordCount - stockChartX.VisibleRecordCount);
+                // The bar spans the records and its thumb the visible ones, so the first visible
+                // record runs from 1 to, for 200 records with 50 visible, 151.
+                hScrollBar1.Maximum = stockChartX.RecordCount;
+                hScrollBar1.LargeChange = stockChartX.VisibleRecordCount;
                 hScrollBar1.Value = stockChartX.FirstVisibleRecord;
                 if (stockChartX.FirstVisibleRecord == 1 && stockChartX.LastVisibleRecord == stockChartX.RecordCount)
                 {
