@@ -24,9 +24,10 @@ namespace FenneDor.Tests
     /// cache, the server notices, the live views and the DDE server.
     /// </summary>
     [Collection("Program")]
-    public class FeedTests
+    public class FeedTests : IDisposable
     {
         private readonly ProgramFixture program;
+        private readonly System.Collections.Generic.List<Form> forms = new System.Collections.Generic.List<Form>();
 
         public FeedTests(ProgramFixture program)
         {
@@ -38,6 +39,14 @@ namespace FenneDor.Tests
                 WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
                 WELSAVOGlobals.packageManager.PerformInitialLocks();
                 WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in forms)
+            {
+                form.Close();
             }
         }
 
@@ -114,19 +123,13 @@ namespace FenneDor.Tests
         {
             Instrument instr = Share(code);
             decimal last = (decimal)(float)(instr.Fields.ContainsKey(1) ? instr.Fields[1] : instr.Fields[7]);
-            price = (float)(last + (last < 1 ? 0.005m : last < 10 ? 0.01m : last < 100 ? 0.02m : 0.1m));
-            return Trade(code, price, qty);
-        }
-
-        private bool Trade(string code, float price, int qty)
-        {
-            Instrument instr = Share(code);
+            float traded = price = (float)(last + (last < 1 ? 0.005m : last < 10 ? 0.01m : last < 100 ? 0.02m : 0.1m));
             bool seen = false;
-            EventHandler onChange = (s, e) => seen |= ((Commons.Events.BlinkCellEventArgs)e).FID == 1 && Equals(instr.Fields[1], price);
+            EventHandler onChange = (s, e) => seen |= ((Commons.Events.BlinkCellEventArgs)e).FID == 1 && Equals(instr.Fields[1], traded);
             instr.ValueChange += onChange;
             try
             {
-                program.Server.Send("price " + code + " " + price.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
+                program.Server.Send("price " + code + " " + traded.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
                 return WaitFor(() => seen);
             }
             finally
@@ -136,9 +139,10 @@ namespace FenneDor.Tests
         }
 
         /// <summary>Opens a view as the main window's NewView does, in a shown form.</summary>
-        private static Control OpenView(string uri, out WELSAVOWorksheetViewContainer container)
+        private Control OpenView(string uri, out WELSAVOWorksheetViewContainer container)
         {
             Form form = new Form { Width = 900, Height = 600 };
+            forms.Add(form);
             WELSAVOWorksheetBasePanel panel = new WELSAVOWorksheetBasePanel { Dock = DockStyle.Fill };
             form.Controls.Add(panel);
             container = new WELSAVOWorksheetViewContainer(panel, "view", null);
@@ -421,7 +425,6 @@ namespace FenneDor.Tests
             Assert.Equal("Queue Prices - GELOMBANG", container.Title);
             Assert.True(Trade("1155", 900));
             Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1])));
-            view.FindForm().Close();
         }
 
         [Fact]
@@ -447,7 +450,6 @@ namespace FenneDor.Tests
             int withToday = view.RowCount;
             PressKey(view, Keys.F4);
             Assert.True(WaitFor(() => !container.Busy && view.RowCount > withToday));
-            view.FindForm().Close();
         }
 
         [Fact]
@@ -468,7 +470,6 @@ namespace FenneDor.Tests
             Assert.True(WaitFor(() => volume(totals(), 3) >= total + 5000));
             int traded = Enumerable.Range(0, view.RowCount).First(r => Equals(view.Rows[r].Cells[0].Value, price));
             Assert.True(volume(traded, 1) >= 5000 && volume(traded, 3) >= 5000);
-            view.FindForm().Close();
         }
 
         [Fact]
@@ -487,10 +488,8 @@ namespace FenneDor.Tests
             Instrument untraded = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values
                 .First(i => i.Fields.ContainsKey(602) && i.Fields.ContainsKey(7) && !i.Fields.ContainsKey(204) && !i.IsSpecial);
             int notTraded = count(score, score.Rows[0], "Not traded"), notTradedTotal = count(detailed, total(), "Not traded");
-            Assert.True(Trade((string)untraded.Fields[601], (float)untraded.Fields[7], 100));
+            Assert.True(Trade((string)untraded.Fields[601], 100));
             Assert.True(WaitFor(() => count(score, score.Rows[0], "Not traded") < notTraded && count(detailed, total(), "Not traded") < notTradedTotal));
-            score.FindForm().Close();
-            detailed.FindForm().Close();
         }
 
         [Fact]
@@ -518,7 +517,6 @@ namespace FenneDor.Tests
             view.GetType().GetMethod("FindSymbol").Invoke(view, null);
             Assert.Equal("Details -- BINARIA", container.Title);
             Assert.Contains("<td id=\"fid_601\">1171</td>", page());
-            view.FindForm().Close();
         }
 
         [Fact]

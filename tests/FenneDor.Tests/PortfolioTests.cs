@@ -16,6 +16,7 @@ using FenneDor.View;
 using FenneDor.View.CustomControls;
 using FenneDor.View.CustomControls.Dialog;
 using Xunit;
+using static FenneDor.Tests.Drive;
 
 namespace FenneDor.Tests
 {
@@ -28,7 +29,6 @@ namespace FenneDor.Tests
     public class PortfolioTests
     {
         private const string Code = "1818";
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 
         private readonly ProgramFixture program;
         private readonly WELSAVOMainWindow window;
@@ -63,9 +63,10 @@ namespace FenneDor.Tests
                 summary.CurrentCell = summary.Rows[row].Cells[0];
 
                 object before = holdings.Rows[0].Cells["last"].Value;
-                program.Server.Send("price 1/1 " + Code + (4.5.Equals(before) ? " 4.60" : " 4.50"));
-                Assert.True(WaitFor(() => !before.Equals(holdings.Rows[0].Cells["last"].Value)));
+                FeedTrade(program.Server, Code, 4.5.Equals(before) ? "4.60" : "4.50");
+                Application.DoEvents();
                 double last = (double)holdings.Rows[0].Cells["last"].Value;
+                Assert.NotEqual(before, last);
                 Assert.Equal(Math.Round((last - 1.0) * 200, 2), summary.Rows[row].Cells["change"].Value);
                 Assert.Equal(Math.Round(last * 200, 2), summary.Rows[row].Cells["value"].Value);
 
@@ -100,6 +101,7 @@ namespace FenneDor.Tests
                 {
                     WhenMessage(text => refused = text);
                     Click(dlg, "okButton");
+                    Assert.NotNull(refused);
                     Click(dlg, "cancelButton");
                 });
                 Click(manager, "addPortfolioButton");
@@ -170,6 +172,7 @@ namespace FenneDor.Tests
                     // OK with no trade is refused.
                     WhenMessage(text => refused = text);
                     Click(edit, "okButton");
+                    Assert.NotNull(refused);
 
                     // The price comes from the live last price, the margin from lots × price × 100.
                     EnterTrade(edit, "2", null, "5");
@@ -231,14 +234,13 @@ namespace FenneDor.Tests
             try
             {
                 DataGridView holdings = Field<DataGridView>(manager, "portfolioInstrumentsGridView");
-                Console.WriteLine("DBG0 " + (manager.WorksheetViewContainer.WorksheetBasePanel == null) + " form=" + manager.FindForm().Text + " vcform=" + (manager.WorksheetViewContainer.WorksheetBasePanel == null ? "" : manager.WorksheetViewContainer.WorksheetBasePanel.FindForm().Text) + " parent=" + manager.Parent);
-                Key(manager, '2');
+                Key(holdings, '2');
                 Assert.True(holdings.Columns["bought"].Visible);
                 Assert.False(holdings.Columns["lots"].Visible);
-                Key(manager, '3');
+                Key(holdings, '3');
                 Assert.True(holdings.Columns["marjbuy"].Visible);
                 Assert.False(holdings.Columns["grosscost"].Visible);
-                Key(manager, '1');
+                Key(holdings, '1');
                 Assert.True(holdings.Columns["lots"].Visible);
 
                 float size = holdings.Font.Size;
@@ -256,9 +258,8 @@ namespace FenneDor.Tests
                 string template = Path.Combine(dir, "portfolio.fwt");
                 Assert.True(WELSAVOUiController.SaveWorksheetTemplate(manager.WorksheetViewContainer.WorksheetBasePanel, template, "Portfolio"));
                 WELSAVOWorksheetBasePanel panel = NewWorksheetCell();
-                Console.WriteLine("DBG panel " + panel + " child " + panel.ChildControl);
+                Assert.Null(panel.ChildControl);
                 WELSAVOUiController.LoadWorksheetTemplate(panel, template);
-                Console.WriteLine("DBG loaded child " + panel.ChildControl + " / " + (panel.ChildControl is WELSAVOWorksheetViewContainer ? ((WELSAVOWorksheetViewContainer)panel.ChildControl).ChildControl + "" : "") + File.ReadAllText(template).Substring(0, 300));
                 loaded = (WELSAVOPortfolioManager)((WELSAVOWorksheetViewContainer)panel.ChildControl).ChildControl;
                 Assert.Equal(holdings.Font.Size, Field<DataGridView>(loaded, "portfolioInstrumentsGridView").Font.Size);
                 Assert.Equal(Color.Navy.ToArgb(), Field<DataGridView>(loaded, "portfolioSummaryGridVew").DefaultCellStyle.BackColor.ToArgb());
@@ -406,7 +407,7 @@ namespace FenneDor.Tests
         {
             window.newWorksheet("Template");
             Application.DoEvents();
-            return (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)window.CentralDockManager.ActiveDocument).ChildControl;
+            return (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)window.CentralDockManager.DocumentsToArray().Last()).ChildControl;
         }
 
         /// <summary>Closes the worksheet the view is in.</summary>
@@ -453,12 +454,29 @@ namespace FenneDor.Tests
             return (Color)Reflect(manager, "GetPortfolioSummaryGridViewPaintColor", row, column);
         }
 
-        private static void Key(Control control, char c)
+        private static double[] Round(params double[] values)
+        {
+            return values.Select(v => Math.Round(v, 6)).ToArray();
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Drives the program's controls the way a user does: private controls and handlers reached by
+    /// name, events raised through their On... methods, modal dialogs and message boxes answered
+    /// while they are open.
+    /// </summary>
+    internal static class Drive
+    {
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        internal static void Key(Control control, char c)
         {
             Raise(control, "OnKeyPress", new KeyPressEventArgs(c));
         }
 
-        private static void EnsureFeedRunning()
+        internal static void EnsureFeedRunning()
         {
             if (WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
             {
@@ -480,12 +498,7 @@ namespace FenneDor.Tests
             throw new MissingFieldException(owner.GetType().Name, name);
         }
 
-        private static double[] Round(params double[] values)
-        {
-            return values.Select(v => Math.Round(v, 6)).ToArray();
-        }
-
-        private static Delegate[] Handlers(object owner, string eventName)
+        internal static Delegate[] Handlers(object owner, string eventName)
         {
             Delegate handlers = Field<Delegate>(owner, eventName);
             return handlers == null ? new Delegate[0] : handlers.GetInvocationList();
@@ -541,7 +554,7 @@ namespace FenneDor.Tests
             });
         }
 
-        private static void WhenShown(Func<Form, bool> which, Action<Form> answer)
+        internal static void WhenShown(Func<Form, bool> which, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 50;
@@ -551,6 +564,7 @@ namespace FenneDor.Tests
                 if (form != null)
                 {
                     timer.Dispose();
+                    CloseIfStillOpen(form);
                     // Answered as a message of the dialog's own loop (a timer tick is not one), so
                     // the loop sees the dialog close as it does after a real click.
                     form.BeginInvoke(new MethodInvoker(delegate
@@ -563,7 +577,10 @@ namespace FenneDor.Tests
                         {
                             // A failed answer closes the dialog, so the test goes on to fail.
                             Console.WriteLine(ex);
-                            form.Close();
+                            if (!form.IsDisposed)
+                            {
+                                form.Close();
+                            }
                         }
                     }));
                 }
@@ -571,16 +588,49 @@ namespace FenneDor.Tests
             timer.Start();
         }
 
-        internal static bool WaitFor(Func<bool> condition)
+        /// <summary>A dialog a failed test leaves open is closed after a while, so the test fails instead of hanging.</summary>
+        private static void CloseIfStillOpen(Form form)
         {
-            for (int i = 0; i < 200 && !condition(); i++)
+            System.Windows.Forms.Timer watchdog = new System.Windows.Forms.Timer();
+            watchdog.Interval = 15000;
+            watchdog.Tick += delegate
+            {
+                watchdog.Dispose();
+                if (!form.IsDisposed && form.Visible)
+                {
+                    form.Close();
+                }
+            };
+            watchdog.Start();
+        }
+
+        /// <summary>
+        /// A trade of a market 1 share at price through the stand-in feed, waited for until the
+        /// share shows it. Sent again if a just started feed connection missed it.
+        /// </summary>
+        internal static void FeedTrade(StandInServer server, string code, string price)
+        {
+            Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, code);
+            float last = float.Parse(price, System.Globalization.CultureInfo.InvariantCulture);
+            for (int i = 0; i < 5; i++)
+            {
+                server.Send("price 1/1 " + code + " " + price);
+                if (WaitFor(() => last.Equals(instr.Fields[1]), 40))
+                {
+                    return;
+                }
+            }
+            Assert.Equal(last, instr.Fields[1]);
+        }
+
+        internal static bool WaitFor(Func<bool> condition, int tries = 200)
+        {
+            for (int i = 0; i < tries && !condition(); i++)
             {
                 Application.DoEvents();
                 Thread.Sleep(50);
             }
             return condition();
         }
-
-        #endregion
     }
 }

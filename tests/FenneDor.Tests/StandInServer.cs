@@ -36,7 +36,14 @@ namespace FenneDor.Tests
             ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" --soap-port " + SoapPort + " --feed-port " + FeedPort + " --accounts \"" + accounts + "\" --tick 300");
             start.UseShellExecute = false;
             start.RedirectStandardInput = true;
+            // Its output is read here, so it does not hold the test host's own output open.
+            start.RedirectStandardOutput = true;
+            start.RedirectStandardError = true;
             process = Process.Start(start);
+            process.OutputDataReceived += delegate { };
+            process.ErrorDataReceived += delegate { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             for (int i = 0; i < 200; i++)
             {
                 try
@@ -75,6 +82,7 @@ namespace FenneDor.Tests
             try
             {
                 process.Kill();
+                process.WaitForExit(5000);
             }
             catch (InvalidOperationException)
             {
