@@ -119,7 +119,7 @@ namespace MarketServer
                     if (n <= 0) break;
                     if (Encoding.ASCII.GetString(buf, 0, n).Contains("logout"))
                     {
-                        lock (data.Sync) accounts.Logout(conn.Session.Id);
+                        // The feed's logout ends the feed connection; the web session stays.
                         Log.Info("feed: logout " + conn.Session.Id);
                         break;
                     }

@@ -38,8 +38,8 @@ namespace MarketServer
             201, 202, 203, 204, 205, 401 }.Concat(Depth).ToArray();
         public static readonly int[] OtherFids = { 0, 601, 602, 603, 607, 608, 424, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 180, 201, 202, 203, 204, 205, 401 };
         static readonly int[] BuyingInFids = { 0, 601, 602, 603, 1, 2, 3, 7, 9, 201, 202, 203, 204, 205, 401, 170, 570 };
-        static readonly int[] OddLotFids = { 0, 601, 602, 603, 1, 2, 3, 7, 9, 10, 201, 202, 203, 204, 205, 401, 171, 172, 173, 174, 374, 375, 376, 377 };
-        static readonly int[] DbtFids = { 0, 601, 602, 603, 1, 5, 6, 10, 201, 204, 401, 631 };
+        static readonly int[] OddLotFids = { 0, 601, 602, 603, 618, 620, 1, 2, 3, 7, 9, 10, 201, 202, 203, 204, 205, 401, 171, 172, 173, 174, 374, 375, 376, 377 };
+        static readonly int[] DbtFids = { 0, 601, 602, 603, 618, 620, 1, 5, 6, 10, 201, 204, 401, 631 };
         static readonly int[] FundamentalFids = { 0, 100, 101, 102, 103, 104, 105, 106, 107, 108, 109, 110, 111, 112, 113, 114, 115, 116, 117, 118 };
 
         /// <summary>The fields the service sends for the instruments of a market segment.</summary>
@@ -241,6 +241,8 @@ namespace MarketServer
             Add(p);
             p.Lot = segment == 4 || segment == 5 ? 1 : segment == 6 ? 100000 : 100;
             p.Static[603] = s.Long;
+            p.Static[618] = s.Get(618);
+            p.Static[620] = s.Get(620);
             if (segment == 3 || segment == 5) p.Static[570] = Today.ToString("yyyyMMdd");
             return p;
         }
