@@ -290,7 +290,7 @@ namespace FenneDor.Tests
         #region Historical chart
 
         /// <summary>Job 1: shortcut H on a quote grid row.</summary>
-        [Fact(Skip = "Under Mono the quote grid publishes row 0 as the selection while the shortcut replaces it; not mended yet")]
+        [Fact]
         public void ShortcutHOnAQuotesRowChartsThatRow()
         {
             WELSAVOWorksheetBasePanel cell = NewCell();

@@ -382,8 +382,12 @@ namespace FenneDor.View.CustomControls
                 // it is disposed.
                 if (childControl != null)
                 {
+                    // Mono's grids select their first row again when they leave the cell, which
+                    // would change the selected instrument the new view is opened for.
+                    Data.Market.Instrument selected = WELSAVOGlobals.userDataCache.SelectedInstrument;
                     Controls.Remove(childControl);
                     childControl.Dispose();
+                    WELSAVOGlobals.userDataCache.SelectedInstrument = selected;
                 }
 
                 childControl = newChildControl;
