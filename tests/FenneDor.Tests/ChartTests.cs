@@ -36,13 +36,7 @@ namespace FenneDor.Tests
         {
             this.program = program;
             program.EnsureLoggedIn();
-            if (WELSAVOGlobals.mainWindow == null)
-            {
-                // As Program.Main: the main window, then the package locks.
-                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
-                WELSAVOGlobals.packageManager.PerformInitialLocks();
-                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
-            }
+            program.EnsureMainWindow(false);
             if (WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
             {
                 WELSAVOGlobals.bcfHandler.Start();

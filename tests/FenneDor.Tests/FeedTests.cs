@@ -33,13 +33,7 @@ namespace FenneDor.Tests
         {
             this.program = program;
             program.EnsureLoggedIn();
-            // As Program.Main does after the start-up download.
-            if (WELSAVOGlobals.mainWindow == null)
-            {
-                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
-                WELSAVOGlobals.packageManager.PerformInitialLocks();
-                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
-            }
+            program.EnsureMainWindow(false);
         }
 
         public void Dispose()

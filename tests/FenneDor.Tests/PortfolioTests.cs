@@ -37,15 +37,7 @@ namespace FenneDor.Tests
         {
             this.program = program;
             program.EnsureLoggedIn();
-            if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
-            {
-                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
-                WELSAVOGlobals.packageManager.PerformInitialLocks();
-                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
-                WELSAVOGlobals.mainWindow.Show();
-                Application.DoEvents();
-            }
-            window = WELSAVOGlobals.mainWindow;
+            window = program.EnsureMainWindow(true);
         }
 
         [Fact]

@@ -68,6 +68,27 @@ namespace FenneDor.Tests
             loggedIn = true;
         }
 
+        /// <summary>
+        /// The main window as Program.Main builds it after the start-up download: the window, then
+        /// the package locks and the package's markets; shown when asked. A window still open from
+        /// an earlier test is kept.
+        /// </summary>
+        public WELSAVOMainWindow EnsureMainWindow(bool show)
+        {
+            if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
+            {
+                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
+                WELSAVOGlobals.packageManager.PerformInitialLocks();
+                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
+                if (show)
+                {
+                    WELSAVOGlobals.mainWindow.Show();
+                    System.Windows.Forms.Application.DoEvents();
+                }
+            }
+            return WELSAVOGlobals.mainWindow;
+        }
+
         public void Dispose()
         {
             Server.Dispose();

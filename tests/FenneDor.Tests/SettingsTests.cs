@@ -39,13 +39,7 @@ namespace FenneDor.Tests
         {
             this.program = program;
             LogIn(program);
-            if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
-            {
-                // As Program.Main: the main window, then the package locks.
-                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
-                WELSAVOGlobals.packageManager.PerformInitialLocks();
-                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
-            }
+            program.EnsureMainWindow(false);
         }
 
         #region Helpers (DownloaderTests uses them too)

@@ -32,15 +32,7 @@ namespace FenneDor.Tests
         public static WELSAVOMainWindow Window(ProgramFixture program)
         {
             program.EnsureLoggedIn();
-            if (WELSAVOGlobals.mainWindow == null || WELSAVOGlobals.mainWindow.IsDisposed)
-            {
-                WELSAVOGlobals.mainWindow = new WELSAVOMainWindow();
-                WELSAVOGlobals.packageManager.PerformInitialLocks();
-                WELSAVOGlobals.marketDataCache.PopulateFilteredMarketsListAsPerPackage();
-                WELSAVOGlobals.mainWindow.Show();
-                Application.DoEvents();
-            }
-            return WELSAVOGlobals.mainWindow;
+            return program.EnsureMainWindow(true);
         }
 
         /// <summary>A new worksheet through File → New Worksheet; its cell.</summary>
