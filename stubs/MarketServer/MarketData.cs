@@ -87,7 +87,9 @@ namespace MarketServer
             }
             foreach (string[] r in Read(dir, "news.txt"))
             {
-                AddNews(Today.AddDays(-int.Parse(r[0])).Add(DateTime.ParseExact(r[1], "HHmmss", null).TimeOfDay), int.Parse(r[2]), int.Parse(r[3]),
+                // A headline of today whose hour has not come yet is yesterday's, so none is in the future.
+                DateTime time = Today.AddDays(-int.Parse(r[0])).Add(DateTime.ParseExact(r[1], "HHmmss", null).TimeOfDay);
+                AddNews(time > DateTime.Now ? time.AddDays(-1) : time, int.Parse(r[2]), int.Parse(r[3]),
                     r[4], r[5].Replace("{YEAR}", Today.Year.ToString()), r[6]);
             }
             foreach (string[] r in Read(dir, "archived.txt"))

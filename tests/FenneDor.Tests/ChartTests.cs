@@ -749,10 +749,6 @@ namespace FenneDor.Tests
         [Fact]
         public void LiveTradesAreAddedAsMinuteBars()
         {
-            if (DateTime.Now.TimeOfDay < new TimeSpan(9, 10, 0))
-            {
-                return; // today's bars start at 09:00
-            }
             Instrument instr = Quiet(1);
             WELSAVOIntradayChartView view = Open<WELSAVOIntradayChartView>(Intraday, instr);
             view.Resolution = WELSAVOIntradayChartView.ChartResolution.Minute;
@@ -762,9 +758,10 @@ namespace FenneDor.Tests
             Assert.True(timer.Enabled);
             Assert.Equal(60000, timer.Interval);
 
-            string today = DateTime.Today.ToString("yyyyMMdd");
+            // The trades are stamped in yesterday's morning session, whose bars have ended at any hour.
+            string day = DateTime.Today.AddDays(-1).ToString("yyyyMMdd");
             Action<int, string, string, int> trade = (no, time, price, qty) =>
-                program.Server.Send("send 1 1 0=" + instr.Key + "|1=" + price + "|201=" + qty + "|205=" + no + "|401=" + today + time);
+                program.Server.Send("send 1 1 0=" + instr.Key + "|1=" + price + "|201=" + qty + "|205=" + no + "|401=" + day + time);
             trade(1, "090030", "2.000", 100);
             trade(2, "090210", "2.100", 200);
             Pump(() => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count == 2);
