@@ -7,29 +7,14 @@ namespace System.Deployment.Application
 {
     public sealed class ApplicationDeployment
     {
-        private readonly string dataDirectory;
-        private readonly Version currentVersion;
-
-        private ApplicationDeployment(string dataDirectory, Version currentVersion)
-        {
-            this.dataDirectory = dataDirectory;
-            this.currentVersion = currentVersion;
-        }
-
         public static ApplicationDeployment CurrentDeployment
         {
             get { throw new InvalidDeploymentException("Application identity is not set."); }
         }
 
-        public string DataDirectory
-        {
-            get { return dataDirectory; }
-        }
+        public string DataDirectory { get; }
 
-        public Version CurrentVersion
-        {
-            get { return currentVersion; }
-        }
+        public Version CurrentVersion { get; }
     }
 
     public class InvalidDeploymentException : SystemException

@@ -78,10 +78,5 @@ namespace MarketServer
             Session s;
             return id != null && sessions.TryGetValue(id, out s) ? s : null;
         }
-
-        public bool Logout(string id)
-        {
-            return id != null && sessions.Remove(id);
-        }
     }
 }

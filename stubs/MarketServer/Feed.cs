@@ -140,15 +140,6 @@ namespace MarketServer
             }
         }
 
-        /// <summary>Closes the feed connections of a session (web service logOut).</summary>
-        public void Close(string sessionId)
-        {
-            lock (conns)
-            {
-                foreach (Conn c in conns.Where(c => c.Session.Id == sessionId)) c.Socket.Close();
-            }
-        }
-
         static void Send(Conn c, byte[] body)
         {
             byte[] rec = new byte[body.Length + 24];

@@ -88,7 +88,7 @@ Commands on standard input (one a line; end of input is harmless, the server kee
                 accounts = new Accounts(accountsFile ?? Path.Combine(dataDir, "accounts.txt"));
                 feed = new Feed(data, accounts);
                 feed.Start(feedPort, tick);
-                new WebService(data, accounts, feed, feedPort).Start(soapPort);
+                new WebService(data, accounts, feedPort).Start(soapPort);
             }
             catch (Exception ex)
             {

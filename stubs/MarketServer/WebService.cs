@@ -62,7 +62,6 @@ namespace MarketServer
 
         readonly MarketData data;
         readonly Accounts accounts;
-        readonly Feed feed;
         readonly int feedPort;
         readonly HttpListener listener = new HttpListener();
         readonly Dictionary<string, Func<Call, string>> methods = new Dictionary<string, Func<Call, string>>();
@@ -70,11 +69,10 @@ namespace MarketServer
         int nextSearchId = 1;
         const int PageSize = 20;
 
-        public WebService(MarketData data, Accounts accounts, Feed feed, int feedPort)
+        public WebService(MarketData data, Accounts accounts, int feedPort)
         {
             this.data = data;
             this.accounts = accounts;
-            this.feed = feed;
             this.feedPort = feedPort;
             Register();
         }
@@ -256,13 +254,6 @@ namespace MarketServer
                     Str("broadcasterIp", s == null ? null : "127.0.0.1"), Int("broadcasterPort", s == null ? 0 : feedPort),
                     Str("backupBroadcasterIp", null), Int("backupBroadcasterPort", 0));
             }, "Login1");
-            On("logOut", 1, c =>
-            {
-                bool ok = accounts.Logout(c.S(0));
-                feed.Close(c.S(0));
-                return "<logOutReturn xsi:type=\"xsd:boolean\">" + (ok ? "true" : "false") + "</logOutReturn>";
-            });
-            On("getCurrentTime", 0, c => Str("getCurrentTimeReturn", DateTime.Now.ToString("yyyyMMddHHmmss")));
             On("getFenneDorFeaturesIDList", 1, c =>
             {
                 int[] ids = CheckSession(c).Account.Features;

@@ -112,22 +112,6 @@ namespace NDde.Server
             return result.Data;
         }
 
-        public static void Execute(DdeConversation conversation, string command)
-        {
-            if (!Find(conversation.Service).OnExecute(conversation, command).IsProcessed)
-            {
-                throw new DdeException("The command " + command + " was not processed.");
-            }
-        }
-
-        public static void Poke(DdeConversation conversation, string item, byte[] data, int format)
-        {
-            if (!Find(conversation.Service).OnPoke(conversation, item, data, format).IsProcessed)
-            {
-                throw new DdeException("The poke of " + item + " was not processed.");
-            }
-        }
-
         public static void StartAdvise(DdeClient client, DdeConversation conversation, string item, int format)
         {
             if (!Find(conversation.Service).OnStartAdvise(conversation, item, format))
@@ -138,20 +122,6 @@ namespace NDde.Server
             {
                 loops.Add(new AdviseLoop { Client = client, Conversation = conversation, Item = item, Format = format });
             }
-        }
-
-        public static void StopAdvise(DdeConversation conversation, string item)
-        {
-            int removed;
-            lock (sync)
-            {
-                removed = loops.RemoveAll(l => l.Conversation == conversation && l.Item == item);
-            }
-            if (removed == 0)
-            {
-                throw new DdeException("There is no advise loop for " + item + ".");
-            }
-            Find(conversation.Service).OnStopAdvise(conversation, item);
         }
 
         /// <summary>
@@ -172,7 +142,7 @@ namespace NDde.Server
                 byte[] data = server.OnAdvise(topic, item, loop.Format);
                 if (data != null)
                 {
-                    loop.Client.OnAdvise(item, loop.Format, data);
+                    loop.Client.OnAdvise(item, data);
                 }
             }
         }

@@ -5,7 +5,7 @@ using System;
 
 namespace NDde.Server
 {
-    public abstract class DdeServer : IDisposable
+    public abstract class DdeServer
     {
         private readonly string service;
         private bool registered;
@@ -22,11 +22,6 @@ namespace NDde.Server
         public string Service
         {
             get { return service; }
-        }
-
-        public bool IsRegistered
-        {
-            get { return registered; }
         }
 
         public void Register()
@@ -47,14 +42,6 @@ namespace NDde.Server
             }
             DdeHost.Unregister(this);
             registered = false;
-        }
-
-        public void Dispose()
-        {
-            if (registered)
-            {
-                Unregister();
-            }
         }
 
         /// <summary>

@@ -4,38 +4,14 @@ namespace NDde.Server
 {
     public struct ExecuteResult
     {
-        public static readonly ExecuteResult Processed = new ExecuteResult(true);
-        public static readonly ExecuteResult NotProcessed = new ExecuteResult(false);
-
-        private readonly bool processed;
-
-        private ExecuteResult(bool processed)
-        {
-            this.processed = processed;
-        }
-
-        internal bool IsProcessed
-        {
-            get { return processed; }
-        }
+        public static readonly ExecuteResult Processed = new ExecuteResult();
+        public static readonly ExecuteResult NotProcessed = new ExecuteResult();
     }
 
     public struct PokeResult
     {
-        public static readonly PokeResult Processed = new PokeResult(true);
-        public static readonly PokeResult NotProcessed = new PokeResult(false);
-
-        private readonly bool processed;
-
-        private PokeResult(bool processed)
-        {
-            this.processed = processed;
-        }
-
-        internal bool IsProcessed
-        {
-            get { return processed; }
-        }
+        public static readonly PokeResult Processed = new PokeResult();
+        public static readonly PokeResult NotProcessed = new PokeResult();
     }
 
     public struct RequestResult

@@ -28,36 +28,6 @@ namespace Org.Mentalis.Network.ProxySocket
 
         public string ProxyPass { get; set; }
 
-        public new void Connect(EndPoint remoteEP)
-        {
-            if (remoteEP == null)
-            {
-                throw new ArgumentNullException("remoteEP");
-            }
-            if (ProxyType == ProxyTypes.None)
-            {
-                base.Connect(remoteEP);
-                return;
-            }
-            IPEndPoint ipEndPoint = remoteEP as IPEndPoint;
-            if (ipEndPoint != null)
-            {
-                ConnectThroughProxy(ipEndPoint.Address, null, ipEndPoint.Port);
-                return;
-            }
-            DnsEndPoint dnsEndPoint = remoteEP as DnsEndPoint;
-            if (dnsEndPoint == null)
-            {
-                throw new ArgumentException("Only IP and DNS end points can be reached through a proxy.", "remoteEP");
-            }
-            ConnectThroughProxy(null, dnsEndPoint.Host, dnsEndPoint.Port);
-        }
-
-        public new void Connect(IPAddress address, int port)
-        {
-            Connect(new IPEndPoint(address, port));
-        }
-
         /// <summary>
         /// Through a proxy the host name is handed to the proxy to resolve (SOCKS4a / SOCKS5).
         /// </summary>

@@ -51,32 +51,17 @@ namespace NDde.Client
             return DdeHost.Request(Conversation, item, format);
         }
 
-        public void Execute(string command)
-        {
-            DdeHost.Execute(Conversation, command);
-        }
-
-        public void Poke(string item, byte[] data, int format)
-        {
-            DdeHost.Poke(Conversation, item, data, format);
-        }
-
         public void StartAdvise(string item, int format)
         {
             DdeHost.StartAdvise(this, Conversation, item, format);
         }
 
-        public void StopAdvise(string item)
-        {
-            DdeHost.StopAdvise(Conversation, item);
-        }
-
-        internal void OnAdvise(string item, int format, byte[] data)
+        internal void OnAdvise(string item, byte[] data)
         {
             EventHandler<DdeAdviseEventArgs> handler = Advise;
             if (handler != null)
             {
-                handler(this, new DdeAdviseEventArgs(item, format, data));
+                handler(this, new DdeAdviseEventArgs(item, data));
             }
         }
 
@@ -96,24 +81,17 @@ namespace NDde.Client
     public class DdeAdviseEventArgs : EventArgs
     {
         private readonly string item;
-        private readonly int format;
         private readonly byte[] data;
 
-        internal DdeAdviseEventArgs(string item, int format, byte[] data)
+        internal DdeAdviseEventArgs(string item, byte[] data)
         {
             this.item = item;
-            this.format = format;
             this.data = data;
         }
 
         public string Item
         {
             get { return item; }
-        }
-
-        public int Format
-        {
-            get { return format; }
         }
 
         public byte[] Data
