@@ -15,10 +15,12 @@ namespace FenneDor.View
 
         #region Designer
 
-        private System.Windows.Forms.ToolStripMenuItem AddMenuItem(System.Windows.Forms.ToolStripMenuItem menu, string text, System.EventHandler click)
+        private System.Windows.Forms.ToolStripMenuItem AddMenuItem(System.Windows.Forms.ToolStripMenuItem menu, string text, System.EventHandler click, System.Windows.Forms.Keys shortcutKeys = System.Windows.Forms.Keys.None)
         {
             System.Windows.Forms.ToolStripMenuItem item = new System.Windows.Forms.ToolStripMenuItem(text);
             item.Click += click;
+            // Mono's menus take the shortcut keys of an item only when it is added with them.
+            item.ShortcutKeys = shortcutKeys;
             menu.DropDownItems.Add(item);
             return item;
         }
@@ -53,9 +55,8 @@ namespace FenneDor.View
             // 
             // fileToolStripMenuItem
             // 
-            this.newWorksheetToolStripMenuItem = AddMenuItem(this.fileToolStripMenuItem, "&New Worksheet", new System.EventHandler(this.newWorksheetToolStripMenuItem_Click));
+            this.newWorksheetToolStripMenuItem = AddMenuItem(this.fileToolStripMenuItem, "&New Worksheet", new System.EventHandler(this.newWorksheetToolStripMenuItem_Click), System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N);
             this.newWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.filenew;
-            this.newWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.N;
             this.loadTemplateToolStripMenuItem = AddMenuItem(this.fileToolStripMenuItem, "&Load Worksheet Template...", new System.EventHandler(this.loadTemplateToolStripMenuItem_Click));
             this.loadTemplateToolStripMenuItem.Image = FenneDor.Properties.Resources.fileopen;
             this.saveTemplateToolStripMenuItem = AddMenuItem(this.fileToolStripMenuItem, "&Save Worksheet Template...", new System.EventHandler(this.saveTemplateToolStripMenuItem_Click));
@@ -97,18 +98,14 @@ namespace FenneDor.View
             // 
             // worksheetToolStripMenuItem
             // 
-            this.closeWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "C&lose Worksheet", new System.EventHandler(this.closeWorksheetToolStripMenuItem_Click));
+            this.closeWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "C&lose Worksheet", new System.EventHandler(this.closeWorksheetToolStripMenuItem_Click), System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.W);
             this.closeWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.tab_remove;
-            this.closeWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.W;
             this.worksheetToolStripMenuItem.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
-            this.nextWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Ne&xt Worksheet", new System.EventHandler(this.nextWorksheetToolStripMenuItem_Click));
+            this.nextWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Ne&xt Worksheet", new System.EventHandler(this.nextWorksheetToolStripMenuItem_Click), System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.PageDown);
             this.nextWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.forward;
-            this.nextWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.PageDown;
-            this.previousWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "&Previous Worksheet", new System.EventHandler(this.previousWorksheetToolStripMenuItem_Click));
+            this.previousWorksheetToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "&Previous Worksheet", new System.EventHandler(this.previousWorksheetToolStripMenuItem_Click), System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.PageUp);
             this.previousWorksheetToolStripMenuItem.Image = FenneDor.Properties.Resources.back;
-            this.previousWorksheetToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.PageUp;
-            this.nextCellToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Next &Cell", new System.EventHandler(this.nextCellToolStripMenuItem_Click));
-            this.nextCellToolStripMenuItem.ShortcutKeys = System.Windows.Forms.Keys.F6;
+            this.nextCellToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Next &Cell", new System.EventHandler(this.nextCellToolStripMenuItem_Click), System.Windows.Forms.Keys.F6);
             this.worksheetToolStripMenuItem.DropDownItems.Add(new System.Windows.Forms.ToolStripSeparator());
             this.splitHorizontallyToolStripMenuItem = AddMenuItem(this.worksheetToolStripMenuItem, "Split &Horizontally", new System.EventHandler(this.splitHorizontallyToolStripMenuItem_Click));
             this.splitHorizontallyToolStripMenuItem.Image = FenneDor.Properties.Resources.view_right;

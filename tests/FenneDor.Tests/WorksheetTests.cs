@@ -85,6 +85,17 @@ namespace FenneDor.Tests
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// A key with its modifiers as the message loop hands a WM_KEYDOWN to the focused control
+        /// (Control.PreProcessMessage reads the modifiers from the keyboard, so they are given here).
+        /// </summary>
+        public static void Press(Control focused, Keys keyData)
+        {
+            Message msg = Message.Create(focused.Handle, 0x100, (IntPtr)(keyData & Keys.KeyCode), IntPtr.Zero);
+            typeof(Control).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(focused, new object[] { msg, keyData });
+            Application.DoEvents();
+        }
+
         /// <summary>The title bar of a view container (its ToolStrip).</summary>
         public static ToolStrip TitleBar(WELSAVOWorksheetViewContainer container)
         {
@@ -387,6 +398,40 @@ namespace FenneDor.Tests
             {
                 WorksheetUi.CloseWorksheet(first);
                 WorksheetUi.CloseWorksheet(second);
+            }
+        }
+
+        [Fact]
+        public void MenuShortcutKeysRunTheirCommands()
+        {
+            WELSAVOWorksheetBasePanel first = WorksheetUi.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel second = null;
+            try
+            {
+                WorksheetUi.Press(first, Keys.Control | Keys.N);
+                second = (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl;
+                Assert.NotSame(first, second);
+                WorksheetUi.Press(second, Keys.Control | Keys.PageUp);
+                Assert.Same(first, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
+                WorksheetUi.Press(first, Keys.Control | Keys.PageDown);
+                Assert.Same(second, ((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl);
+
+                second.SplitHorizontally();
+                WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)second.ChildControl;
+                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(split.WorksheetBasePanel1);
+                WorksheetUi.Press(split.WorksheetBasePanel1, Keys.F6);
+                Assert.Same(split.WorksheetBasePanel2, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
+
+                WorksheetUi.Press(split.WorksheetBasePanel2, Keys.Control | Keys.W);
+                Assert.True(second.IsDisposed);
+            }
+            finally
+            {
+                WorksheetUi.CloseWorksheet(first);
+                if (second != null && !second.IsDisposed)
+                {
+                    WorksheetUi.CloseWorksheet(second);
+                }
             }
         }
 
