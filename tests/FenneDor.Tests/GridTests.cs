@@ -95,7 +95,9 @@ namespace FenneDor.Tests
                 WorksheetUi.Raise(quotes, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
                 Assert.Same(cell, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
                 Assert.True(quotes.Focused);
-                WorksheetUi.Key(quotes, 'm');
+                // The mode key switches the mode and opens no other grid in its place.
+                WorksheetUi.Key(quotes, '2');
+                Assert.Same(quotes, WorksheetUi.View<Control>(cell));
                 Assert.Equal("Grid -- Depth", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
                 string[] shown = quotes.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
                 Assert.Equal(new[] { "Symbol", "BQty", "Bid", "Ask", "AQty", "BQty2", "Bid2", "Ask2", "AQty2", "BQty3", "Bid3", "Ask3", "AQty3" }, shown);

@@ -245,7 +245,7 @@ namespace FenneDor.Tests
                 Assert.Equal(instr.Stringize, queue.SaveParams["Instrument"]);
 
                 // A grid shortcut typed on the view replaces it in its container.
-                WorksheetUi.Key(queue, '1');
+                WorksheetUi.Key(queue, 'o');
                 Assert.True(WorksheetUi.WaitFor(() => WorksheetUi.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
                 Assert.Equal("Quotes", ((WELSAVOWorksheetViewContainer)root.ChildControl).Title);
             }
@@ -362,7 +362,7 @@ namespace FenneDor.Tests
             try
             {
                 window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
-                WorksheetUi.Key(WorksheetUi.View<Control>(root), 'm');
+                WorksheetUi.Key(WorksheetUi.View<Control>(root), '2');
                 root.SplitVertically();
                 window.NewView(((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2, "Queue Prices", "fisview:///queueprices/default");
 
