@@ -295,7 +295,8 @@ namespace FenneDor.Tests
             grid.CurrentCell = grid.Rows[4].Cells[0];
             Instrument row = WELSAVOGlobals.stdGridViewDataProvider.GetInstrumentAt(grid, 4);
 
-            cell.WELSAVOWorksheetBasePanel_KeyPress(grid, new KeyPressEventArgs('H'));
+            // A key typed on the grid reaches the container through the grid's KeyPress.
+            Raise(grid, "OnKeyPress", new KeyPressEventArgs('H'));
             WELSAVOHistoricalChartView view = (WELSAVOHistoricalChartView)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
             Loaded(view);
             Assert.Equal("fisview:///chart/historical", view.Uri);

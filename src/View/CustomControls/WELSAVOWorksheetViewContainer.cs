@@ -78,7 +78,13 @@ namespace FenneDor.View.CustomControls
                     // The previous child is taken out of the panel before the new one is stored,
                     // so only one view ever sits in ContentPanel.
                     if (childControl != null)
+                    {
+                        // Mono's grids select their first row again when they leave the cell, which
+                        // would change the selected instrument the new view is opened for.
+                        Data.Market.Instrument selected = WELSAVOGlobals.userDataCache.SelectedInstrument;
                         ContentPanel.Controls.Remove(childControl);
+                        WELSAVOGlobals.userDataCache.SelectedInstrument = selected;
+                    }
                     childControl = value;
                     if (value != null)
                     {
