@@ -600,10 +600,13 @@ namespace FenneDor.Tests
             Field<ContextMenuStrip>(view, "drawingObjectContextMenuStrip").Items[0].PerformClick();
             Assert.Empty(chart.Drawings);
 
-            // the price series gets no menu
-            RightClick(view, ObjectType.ChartSeries, chart.Symbol + ".high");
-            Field<ContextMenuStrip>(view, "seriesContextMenuStrip").Items[0].PerformClick();
-            Assert.NotNull(Series(view, ".high"));
+            // the price series, the line's ".close" among them, get no menu
+            foreach (string price in new[] { ".high", ".close" })
+            {
+                RightClick(view, ObjectType.ChartSeries, chart.Symbol + price);
+                Field<ContextMenuStrip>(view, "seriesContextMenuStrip").Items[0].PerformClick();
+                Assert.NotNull(Series(view, price));
+            }
         }
 
         /// <summary>Job 12: the scroll bar follows the zoom and scrolls the visible records.</summary>

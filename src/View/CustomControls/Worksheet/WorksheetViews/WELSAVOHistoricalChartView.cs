@@ -1110,9 +1110,9 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // the control is added before the menu is shown.
                 Point location = new Point(e.x + stockChartX.Left, e.y + stockChartX.Top);
                 selectedObject = e.name;
-                // The base price series named with ".last", ".high" or ".low" get no menu, so they
+                // The base price series named with ".close", ".high" or ".low" get no menu, so they
                 // cannot be removed from here.
-                if (selectedObject.Contains(".last") || selectedObject.Contains(".high") || selectedObject.Contains(".low"))
+                if (selectedObject.Contains(".close") || selectedObject.Contains(".high") || selectedObject.Contains(".low"))
                 {
                     selectedObject = null;
                     return;
