@@ -1,6 +1,6 @@
 // Stand-in for the market data service: the streaming feed broadcaster. Records are
 // STX + 22-byte header (body length big-endian at [4..5], [3] = 22, sequence at [7..10]) + body + ETX;
-// the body is FS market GS group, then RS field US value for each field.
+// the body is one or more groups: FS market GS group, then RS field US value for each field.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,7 +103,8 @@ namespace MarketServer
                     }
                     session.FeedConnections++;
                     conn = new Conn { Socket = socket, Session = session };
-                    image = new[] { 2, 6, 7, 8 }.SelectMany(m => data.Segment(m, 1)).Select(i => Message(i, MarketData.OtherFids)).ToList();
+                    image = new[] { 2, 6, 7, 8 }.SelectMany(m => data.Segment(m, 1)).Select(i => Message(i, MarketData.OtherFids))
+                        .Concat(new[] { 1, 2, 3, 4, 5 }.SelectMany(s => data.Segment(1, s)).Select(i => Score(i, MarketData.ScoreFids))).ToList();
                 }
                 Log.Info("feed: login " + sid);
                 socket.ReceiveTimeout = 0;
@@ -216,10 +217,25 @@ namespace MarketServer
             return Message(i.Market, i.Segment, fids.Select(f => new KeyValuePair<int, string>(f, i.Get(f))).Where(f => f.Value != ""));
         }
 
-        /// <summary>The key and the fields that change with trading.</summary>
+        /// <summary>
+        /// The Score market's (101) record of a market 1 instrument: those of the fields that the Score
+        /// market carries, under its Score key, the number in an index key ("MYX020000000" is 200) or a
+        /// share's code ("MYN1015-----" is 1015).
+        /// </summary>
+        public static byte[] Score(Instr i, IEnumerable<int> fids)
+        {
+            string key = i.Segment == 2 ? int.Parse(i.Key.Substring(3, 4)).ToString() : i.Code;
+            return Message(101, i.Segment, fids.Where(MarketData.ScoreFids.Contains)
+                .Select(f => new KeyValuePair<int, string>(f, f == 0 ? key : i.Get(f))).Where(f => f.Value != ""));
+        }
+
+        /// <summary>The key and the fields that change with trading; a market 1 instrument of segments 1 to 5
+        /// is followed by its Score record.</summary>
         public static byte[] Update(Instr i)
         {
-            return Message(i, MarketData.Fids(i.Market, i.Segment).Where(f => f == 0 || Dynamic.Contains(f)));
+            IEnumerable<int> fids = MarketData.Fids(i.Market, i.Segment).Where(f => f == 0 || Dynamic.Contains(f));
+            byte[] own = Message(i, fids);
+            return i.Market == 1 && i.Segment <= 5 ? own.Concat(Score(i, fids)).ToArray() : own;
         }
 
         /// <summary>One round of trading: a few shares, a future, another market, now and then a part segment and the indices.</summary>

@@ -375,16 +375,22 @@ namespace FenneDor.Tests
         [Fact]
         public void TheConverterMovesFavoritesPortfolioAndTickerBetweenBtsAndScore()
         {
-            // A Score counter (market 101) for BTS 1015 as the feed handler stores it; 1023 has none.
-            WELSAVOGlobals.marketDataCache.CreateOrUpdateFields(101, 1, "1015", new Dictionary<int, string> { { 601, "1015" }, { 602, "KRISBANK" }, { 1, "9.45" } }, true, true);
-            Instrument score = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(101, 1, "1015");
-            Assert.NotNull(score);
+            // The feed carries the Score counters (market 101) of the BTS shares and indices, and their trades.
+            Drive.EnsureFeedRunning();
+            Drive.FeedTrade(program.Server, "1015", "9.45");
+            MarketSegment scoreShares = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[1];
+            Pump(() => scoreShares.Instruments.ContainsKey("1015") && 9.45f.Equals(scoreShares.Instruments["1015"].Fields[1]));
+            Instrument score = scoreShares.Instruments["1015"];
+            Instrument scoreOther = scoreShares.Instruments["1023"];
+            Instrument scoreIndex = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[2].Instruments["200"];
             Instrument bts = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1015");
-            Instrument btsOnly = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1023");
+            Instrument btsOther = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1023");
+            Instrument btsIndex = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[2].Instruments["MYX020000000"];
             WELSAVOUserDataCache cache = WELSAVOGlobals.userDataCache;
             FavoritesCollection favorites = cache.NewFavoriteCollection("Converted");
             cache.AddFavoriteInstrument("Converted", bts);
-            cache.AddFavoriteInstrument("Converted", btsOnly);
+            cache.AddFavoriteInstrument("Converted", btsOther);
+            cache.AddFavoriteInstrument("Converted", btsIndex);
             PortfolioPageSummary page = cache.CreateNewPortfolioPageSummary("Converted");
             PortfolioInstrument holding = new PortfolioInstrument();
             holding.Instrument = bts;
@@ -400,7 +406,7 @@ namespace FenneDor.Tests
                 List<string> messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
-                Assert.Equal(new[] { score }, favorites.Instruments);
+                Assert.Equal(new[] { score, scoreOther, scoreIndex }, favorites.Instruments);
                 Assert.Same(score, holding.Instrument);
                 Assert.Same(score, unit.Instrument);
                 Assert.Equal(9.45f, unit.Last);
@@ -409,7 +415,7 @@ namespace FenneDor.Tests
                 messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
-                Assert.Equal(new[] { bts }, favorites.Instruments);
+                Assert.Equal(new[] { bts, btsOther, btsIndex }, favorites.Instruments);
                 Assert.Same(bts, holding.Instrument);
                 Assert.Same(bts, unit.Instrument);
                 Reflect.Click(converter, "cancelButton_Click");
