@@ -324,6 +324,36 @@ namespace FenneDor.Tests
         }
 
         [Fact]
+        public void ALoginWithoutSavingThePasswordOffersItsUserAtTheNextLogin()
+        {
+            WELSAVOUserDataCache cache = WELSAVOGlobals.userDataCache;
+            try
+            {
+                WELSAVOGlobals.userDataCache = new WELSAVOUserDataCache();
+                WELSAVOLogin login = new WELSAVOLogin();
+                new WELSAVODialog(login, "Login");
+                Reflect.Field<TextBox>(login, "userNameTextBox").Text = StandInServer.User;
+                Reflect.Field<TextBox>(login, "passwordTextBox").Text = StandInServer.Password;
+                Reflect.Click(login, "loginButton_Click");
+                Assert.False(login.Exit);
+                WELSAVOGlobals.userDataCache.SavePasswords();
+
+                WELSAVOGlobals.userDataCache = new WELSAVOUserDataCache();
+                WELSAVOGlobals.userDataCache.LoadSavedPasswords();
+                login = new WELSAVOLogin();
+                WELSAVODialog dialog = new WELSAVODialog(login, "Login");
+                dialog.Show();
+                Assert.Equal(StandInServer.User, Reflect.Field<TextBox>(login, "userNameTextBox").Text);
+                Assert.Equal("", Reflect.Field<TextBox>(login, "passwordTextBox").Text);
+                dialog.Dispose();
+            }
+            finally
+            {
+                WELSAVOGlobals.userDataCache = cache;
+            }
+        }
+
+        [Fact]
         public void TheSettingsDialogAppliesTransparencyAndTitlebarsAtOnceAndSavesThem()
         {
             WELSAVOUiConfigCache ui = WELSAVOGlobals.uiConfigCache;

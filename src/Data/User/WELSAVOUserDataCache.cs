@@ -1582,6 +1582,11 @@ namespace FenneDor.Data.User
             return userSavedPasswords.LastLogin;
         }
 
+        public void SetLastLogin(string user)
+        {
+            userSavedPasswords.LastLogin = user;
+        }
+
         public string GetSavedPassword(string user)
         {
             if(userSavedPasswords.UserPasswordList.ContainsKey(user)) {

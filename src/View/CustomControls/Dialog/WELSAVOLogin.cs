@@ -194,7 +194,7 @@ namespace FenneDor.View.CustomControls.Dialog
 
         /// <summary>
         /// The parent must be a WELSAVODialog. Enter and Esc map to Login and Exit. The last user
-        /// who saved a password is offered, with that password.
+        /// who logged in is offered, with the password if it was saved.
         /// </summary>
         private void WELSAVOLogin_Load(object sender, EventArgs e)
         {
@@ -262,6 +262,7 @@ namespace FenneDor.View.CustomControls.Dialog
 
                 if (WELSAVOWebServiceDataOperations.Authenticate(WELSAVOGlobals.session.ClientID, user, password))
                 {
+                    WELSAVOGlobals.userDataCache.SetLastLogin(user);
                     if (savePasswordCheckBox.Checked)
                     {
                         WELSAVOGlobals.userDataCache.SavePassword(user, password);
