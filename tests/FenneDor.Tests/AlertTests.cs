@@ -118,6 +118,28 @@ namespace FenneDor.Tests
         }
 
         [Fact]
+        public void AnAlertTestsTheWholeFeedRecordAndNotTheTradeBefore()
+        {
+            EnsureFeedRunning();
+            FeedTrade(program.Server, Code, "2.50");
+            WELSAVOAlert alert = Watch(Share(), Unit(1, ComparisonOperator.GreaterThanOrEqualTo, "2.4"), Unit(201, ComparisonOperator.GreaterThan, "100"));
+            object firedAt = null;
+            alert.StatusChange += (s, e) => firedAt = Share().Fields[1];
+            try
+            {
+                // Above where the server's own trading takes TASIK: 2.45 x 50 holds only with the quantity of the trade before.
+                program.Server.Send("price 1/1 " + Code + " 2.45 50");
+                program.Server.Send("price 1/1 " + Code + " 2.48 200");
+                Assert.True(WaitFor(() => alert.Status == AlertStatus.ConditionMet));
+                Assert.Equal(2.48f, firedAt);
+            }
+            finally
+            {
+                alert.Deactivate();
+            }
+        }
+
+        [Fact]
         public void ConditionRulesDecideWhenAnAlertFires()
         {
             Instrument instr = new Instrument(WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1], "MYNALERTRULES");

@@ -88,6 +88,17 @@ namespace FenneDor.Data.Market
             }
         }
 
+        /// <summary>
+        /// Raised once a whole record of fields is stored, after the ValueChange of each field.
+        /// </summary>
+        public event EventHandler RecordChange;
+
+        public void RecordChanged()
+        {
+            if (RecordChange != null)
+                RecordChange(this, EventArgs.Empty);
+        }
+
         public Dictionary<int, object> Fields
         {
             get
@@ -155,6 +166,7 @@ namespace FenneDor.Data.Market
             {
                 Fields[fid] = newValue;
                 ValueChanged(fid);
+                RecordChanged();
             }
         }
 

@@ -238,6 +238,7 @@ namespace FenneDor.Data.Market
                         WELSAVOExceptions.LogToConsole(ex);
                     }
                 }
+                instrument.RecordChanged();
 
                 if (tracking)
                 {

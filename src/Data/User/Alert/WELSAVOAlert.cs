@@ -8,10 +8,10 @@ using FenneDor.Globals;
 namespace FenneDor.Data.User.Alert
 {
     /// <summary>
-    /// A price alert on one instrument. Once activated it tests its condition on every value
-    /// change of the instrument; the first time every condition unit holds, the status becomes
-    /// ConditionMet, watching stops and the actions run. Value changes arrive on the feed
-    /// thread, so StatusChange may be raised there too.
+    /// A price alert on one instrument. Once activated it tests its condition on every record
+    /// stored for the instrument, with all of the record's fields; the first time every condition
+    /// unit holds, the status becomes ConditionMet, watching stops and the actions run. Records
+    /// arrive on the feed thread, so StatusChange may be raised there too.
     /// </summary>
     public class WELSAVOAlert
     {
@@ -45,10 +45,10 @@ namespace FenneDor.Data.User.Alert
                 lock (statusLock)
                 {
                     if (status == AlertStatus.Active && instrument != null)
-                        instrument.ValueChange -= new EventHandler(instrument_ValueChange);
+                        instrument.RecordChange -= new EventHandler(instrument_RecordChange);
                     instrument = value;
                     if (status == AlertStatus.Active && instrument != null)
-                        instrument.ValueChange += new EventHandler(instrument_ValueChange);
+                        instrument.RecordChange += new EventHandler(instrument_RecordChange);
                 }
             }
         }
@@ -78,7 +78,7 @@ namespace FenneDor.Data.User.Alert
             {
                 if (instrument == null || status == AlertStatus.Active)
                     return;
-                instrument.ValueChange += new EventHandler(instrument_ValueChange);
+                instrument.RecordChange += new EventHandler(instrument_RecordChange);
                 status = AlertStatus.Active;
             }
             StatusChanged();
@@ -89,7 +89,7 @@ namespace FenneDor.Data.User.Alert
             lock (statusLock)
             {
                 if (instrument != null)
-                    instrument.ValueChange -= new EventHandler(instrument_ValueChange);
+                    instrument.RecordChange -= new EventHandler(instrument_RecordChange);
                 if (status == AlertStatus.Inactive)
                     return;
                 status = AlertStatus.Inactive;
@@ -97,7 +97,7 @@ namespace FenneDor.Data.User.Alert
             StatusChanged();
         }
 
-        private void instrument_ValueChange(object sender, EventArgs e)
+        private void instrument_RecordChange(object sender, EventArgs e)
         {
             try
             {
@@ -105,7 +105,7 @@ namespace FenneDor.Data.User.Alert
                 {
                     if (status != AlertStatus.Active || !IsConditionMet())
                         return;
-                    instrument.ValueChange -= new EventHandler(instrument_ValueChange);
+                    instrument.RecordChange -= new EventHandler(instrument_RecordChange);
                     status = AlertStatus.ConditionMet;
                 }
                 StatusChanged();
