@@ -496,16 +496,22 @@ namespace FenneDor.Tests
             Control view = OpenView("fisview:///detailshtml/default", out container);
             Func<string> page = () => (string)view.GetType().GetField("pageText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
             Func<string> lastCell = () => "id=\"fid_1\">" + Last(instr).ToString("F3") + "</td>";
+            Func<string> sizes = () => string.Join(",", System.Text.RegularExpressions.Regex.Matches(page(), "font-size:[0-9]+px;").Cast<System.Text.RegularExpressions.Match>());
+            string opened = sizes();
             Assert.True(WaitFor(() => container.Title == "Details -- KRISBANK"));
             Assert.Contains("<td id=\"fid_602\">KRISBANK</td>", page());
 
             Assert.True(Trade("1015", 300));
             Assert.True(WaitFor(() => page().Contains(lastCell())));
 
+            // The template's sizes are the view's normal ones: the first zoom changes them, a reset brings them back.
             ((IFISWorksheetView)view).ZoomIn();
+            Assert.NotEqual(opened, sizes());
             ((IFISWorksheetView)view).ZoomIn();
             Assert.Contains("font-size:13px;", page());
             Assert.Contains(lastCell(), page());
+            ((IFISWorksheetView)view).ResetZoom();
+            Assert.Equal(opened, sizes());
 
             PickInDialog("Select Instrument", Share("1171"));
             view.GetType().GetMethod("FindSymbol").Invoke(view, null);
