@@ -143,6 +143,12 @@ namespace FenneDor.Controller
 
                 try
                 {
+                    // Raised on the feed's thread: the rows are re-sorted and redrawn on the grid's.
+                    if (stdGridView.InvokeRequired)
+                    {
+                        stdGridView.BeginInvoke(new EventHandler(instr_ValueChange), sender, e);
+                        return;
+                    }
                     int fieldID = arg.FID;
                     // A change to the sort field itself moves the row. The second test also moves
                     // it when the sort field is computed from the changed field, so both tests can

@@ -154,6 +154,42 @@ namespace FenneDor.Tests
             }
         }
 
+        /// <summary>
+        /// A trade from the feed that outweighs the whole list moves the last of the most active to
+        /// the top, re-sorted and redrawn on the grid's own thread.
+        /// </summary>
+        [Fact]
+        public void LiveTradesReSortTheGridOnItsOwnThread()
+        {
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            FISBCFHandler feed = WELSAVOGlobals.bcfHandler;
+            bool started = feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped;
+            try
+            {
+                if (started)
+                {
+                    feed.Start();
+                }
+                Assert.True(WorksheetUi.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                WELSAVOBlinkableStandardDataGridView active = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/mostactive20");
+                bool offThread = false;
+                active.Invalidated += delegate { offThread |= active.InvokeRequired; };
+                Instrument last = Row(active, 19);
+                long qty = Convert.ToInt64(Row(active, 0).Fields[204]) * 2 + 1000;
+                program.Server.Send("price " + last.Fields[601].ToString().Trim() + " " + Convert.ToString(last.Fields[1], System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
+                Assert.True(WorksheetUi.WaitFor(() => Row(active, 0) == last));
+                Assert.False(offThread);
+            }
+            finally
+            {
+                WorksheetUi.CloseWorksheet(cell);
+                if (started)
+                {
+                    feed.Stop();
+                }
+            }
+        }
+
         [Fact]
         public void RowMenuAddsToFavoritesAndTickerAndOpensTheRowsViews()
         {
