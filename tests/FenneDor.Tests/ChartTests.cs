@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using AxSTOCKCHARTXLib;
 using FenneDor.Controller;
@@ -16,6 +15,7 @@ using FenneDor.View.CustomControls.Dialog;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
 using STOCKCHARTXLib;
 using Xunit;
+using static FenneDor.Tests.Drive;
 
 namespace FenneDor.Tests
 {
@@ -30,25 +30,22 @@ namespace FenneDor.Tests
         private const string Intraday = "fisview:///chart/intraday/ctp1b";
 
         private readonly ProgramFixture program;
-        private readonly List<Form> hosts = new List<Form>();
+        private readonly WELSAVOMainWindow window;
+        private readonly List<Form> worksheets = new List<Form>();
 
         public ChartTests(ProgramFixture program)
         {
             this.program = program;
             program.EnsureLoggedIn();
-            program.EnsureMainWindow(false);
-            if (WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
-            {
-                WELSAVOGlobals.bcfHandler.Start();
-            }
-            Pump(() => WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Running);
+            window = program.EnsureMainWindow(true);
+            EnsureFeedRunning();
         }
 
         public void Dispose()
         {
-            foreach (Form host in hosts)
+            foreach (Form worksheet in worksheets)
             {
-                host.Dispose();
+                WorksheetUi.CloseWorksheet(worksheet);
             }
         }
 
@@ -68,47 +65,31 @@ namespace FenneDor.Tests
         {
             Instrument quiet = Stocks.Where(i => !i.Fields.ContainsKey(205) && !("" + i.Fields[613]).StartsWith("I")).Skip(n).First();
             program.Server.Send("status " + quiet.Key + " I");
-            Pump(() => ("" + quiet.Fields[613]) == "I");
+            Assert.True(WaitFor(() => ("" + quiet.Fields[613]) == "I"));
             return quiet;
         }
 
-        /// <summary>A shown worksheet cell, as a worksheet holds it.</summary>
-        private WELSAVOWorksheetBasePanel NewCell()
+        /// <summary>Opens a view through the main window's NewView (a worksheet closed at the end of the test).</summary>
+        private Control NewView(string name, string uri)
         {
-            Form host = new Form();
-            host.Size = new System.Drawing.Size(800, 600);
-            WELSAVOWorksheetBasePanel panel = new WELSAVOWorksheetBasePanel();
-            host.Controls.Add(panel);
-            host.Show();
-            hosts.Add(host);
-            return panel;
-        }
-
-        /// <summary>Opens a view as NewView does and waits for its first load.</summary>
-        private T Open<T>(string uri, Instrument selected) where T : WELSAVOHistoricalChartView
-        {
-            WELSAVOGlobals.userDataCache.SelectedInstrument = selected;
-            WELSAVOWorksheetViewContainer container = new WELSAVOWorksheetViewContainer(NewCell(), "Chart", null);
-            T view = (T)WELSAVOUiController.GetViewControl(uri, "Chart", container);
-            container.ChildControl = view;
-            Loaded(view);
+            Control view = window.NewView(null, name, uri);
+            worksheets.Add(view.FindForm());
             return view;
         }
 
-        private static void Pump(Func<bool> done)
+        /// <summary>Opens a chart through the main window's NewView and waits for its first load.</summary>
+        private T Open<T>(string uri, Instrument selected) where T : WELSAVOHistoricalChartView
         {
-            for (int i = 0; i < 400 && !done(); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(25);
-            }
-            Assert.True(done());
+            WELSAVOGlobals.userDataCache.SelectedInstrument = selected;
+            T view = (T)NewView("Chart", uri);
+            Loaded(view);
+            return view;
         }
 
         /// <summary>Waits for the view's background load to end.</summary>
         private static void Loaded(WELSAVOHistoricalChartView view)
         {
-            Pump(() => view.Enabled && !view.WorksheetViewContainer.Busy);
+            Assert.True(WaitFor(() => view.Enabled && !view.WorksheetViewContainer.Busy));
         }
 
         private static void Reload(WELSAVOHistoricalChartView view)
@@ -119,28 +100,13 @@ namespace FenneDor.Tests
 
         private static AxStockChartX Chart(Control view)
         {
-            return Find<AxStockChartX>(view).Single();
+            return WorksheetUi.All<AxStockChartX>(view).Single();
         }
 
         private static StockChartXSeries Series(Control view, string suffix)
         {
             AxStockChartX chart = Chart(view);
             return chart.GetSeries(chart.Symbol + suffix);
-        }
-
-        private static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T)
-                {
-                    yield return (T)c;
-                }
-                foreach (T t in Find<T>(c))
-                {
-                    yield return t;
-                }
-            }
         }
 
         private static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
@@ -162,90 +128,23 @@ namespace FenneDor.Tests
         /// <summary>A menu item or tool button of the view, by its text or tool tip.</summary>
         private static ToolStripItem Item(Control view, string text)
         {
-            return Find<ToolStrip>(view).SelectMany(m => Items(m.Items)).First(i => i.Text == text || i.ToolTipText == text);
+            return WorksheetUi.All<ToolStrip>(view).SelectMany(m => Items(m.Items)).First(i => i.Text == text || i.ToolTipText == text);
         }
 
-        /// <summary>Clicks the item; a dialog it opens is answered by OnDialog's action.</summary>
-        private void Menu(Control view, string text)
+        /// <summary>Clicks the item; a dialog it opens is answered by the WhenShown given before.</summary>
+        private static void Menu(Control view, string text)
         {
             Item(view, text).PerformClick();
-            if (dialogTimer != null)
-            {
-                dialogTimer.Dispose();
-                dialogTimer = null;
-            }
-            if (dialogFailure != null)
-            {
-                throw new InvalidOperationException("answering the dialog failed", dialogFailure);
-            }
-        }
-
-        private Timer dialogTimer;
-        private Exception dialogFailure;
-
-        /// <summary>Runs act on the dialog titled title as soon as it shows.</summary>
-        private void OnDialog(string title, Action<Form> act)
-        {
-            dialogTimer = new Timer();
-            dialogTimer.Interval = 50;
-            Timer timer = dialogTimer;
-            timer.Tick += delegate
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    try
-                    {
-                        act(dialog);
-                    }
-                    catch (Exception ex)
-                    {
-                        dialogFailure = ex;
-                        dialog.Close();
-                    }
-                }
-            };
-            timer.Start();
         }
 
         private static void Click(Control parent, string text)
         {
-            Find<Button>(parent).First(b => b.Text.Replace("&", "") == text).PerformClick();
+            WorksheetUi.All<Button>(parent).First(b => b.Text.Replace("&", "") == text).PerformClick();
         }
 
         private static void Check(Control parent, string text)
         {
-            Find<RadioButton>(parent).First(b => b.Text.Replace("&", "") == text).Checked = true;
-        }
-
-        /// <summary>Answers the file dialog (Mono's own form) with path.</summary>
-        private void OnFileDialog(string title, string path)
-        {
-            OnDialog(title, d =>
-            {
-                Find<ComboBox>(d).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                Find<Button>(d).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
-            });
-        }
-
-        /// <summary>Calls a protected On... method, as the control's own input would.</summary>
-        private static void Raise(object target, string method, EventArgs e)
-        {
-            target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
-        }
-
-        private static T Field<T>(object target, string name)
-        {
-            for (Type t = target.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null)
-                {
-                    return (T)f.GetValue(target);
-                }
-            }
-            throw new MissingFieldException(name);
+            WorksheetUi.All<RadioButton>(parent).First(b => b.Text.Replace("&", "") == text).Checked = true;
         }
 
         /// <summary>The chart control reports a right click on the item called name.</summary>
@@ -287,11 +186,9 @@ namespace FenneDor.Tests
         [Fact]
         public void ShortcutHOnAQuotesRowChartsThatRow()
         {
-            WELSAVOWorksheetBasePanel cell = NewCell();
-            WELSAVOWorksheetViewContainer container = new WELSAVOWorksheetViewContainer(cell, "Quotes", null);
-            WELSAVOStandardDataGridView grid = (WELSAVOStandardDataGridView)WELSAVOUiController.GetViewControl("fisview:///stddatagrid/ctp1b/quotes", "Quotes", container);
-            container.ChildControl = grid;
-            Pump(() => grid.RowCount > 5);
+            WELSAVOStandardDataGridView grid = (WELSAVOStandardDataGridView)NewView("Quotes", WorksheetUi.QuotesUri);
+            WELSAVOWorksheetBasePanel cell = grid.WorksheetBasePanel;
+            Assert.True(WaitFor(() => grid.RowCount > 5));
             grid.CurrentCell = grid.Rows[4].Cells[0];
             Instrument row = WELSAVOGlobals.stdGridViewDataProvider.GetInstrumentAt(grid, 4);
 
@@ -340,9 +237,9 @@ namespace FenneDor.Tests
         {
             WELSAVOHistoricalChartView view = Open<WELSAVOHistoricalChartView>(Historical, Stocks.ElementAt(3));
             Instrument other = Stocks.ElementAt(6);
-            OnDialog("Load Historical Chart", d =>
+            WhenShown("Load Historical Chart", d =>
             {
-                Find<WELSAVOHistoricalChartDialog>(d).Single().SelectedInstrument = other;
+                WorksheetUi.All<WELSAVOHistoricalChartDialog>(d).Single().SelectedInstrument = other;
                 Check(d, "Weekly");
                 Check(d, "Past 52 weeks");
                 Check(d, "Bar Chart");
@@ -366,9 +263,9 @@ namespace FenneDor.Tests
             foreach (int n in new[] { 7, 8 })
             {
                 Instrument other = Stocks.ElementAt(n);
-                OnDialog("Select Instrument", d =>
+                WhenShown("Select Instrument", d =>
                 {
-                    Find<InputSymbol>(d).Single().SelectedInstrument = other;
+                    WorksheetUi.All<InputSymbol>(d).Single().SelectedInstrument = other;
                     Click(d, "OK");
                 });
                 if (n == 7)
@@ -463,18 +360,18 @@ namespace FenneDor.Tests
         {
             WELSAVOHistoricalChartView view = Open<WELSAVOHistoricalChartView>(Historical, Stocks.ElementAt(3));
             AxStockChartX chart = Chart(view);
-            OnDialog("Right Drawing Space", d =>
+            WhenShown("Right Drawing Space", d =>
             {
-                Find<NumericUpDown>(d).Single().Value = 40;
+                WorksheetUi.All<NumericUpDown>(d).Single().Value = 40;
                 Click(d, "OK");
             });
             Menu(view, "Right Drawing Space");
             Assert.Equal(40, chart.RightDrawingSpacePixels);
 
             decimal offeredMax = 0;
-            OnDialog("Set Y Scale", d =>
+            WhenShown("Set Y Scale", d =>
             {
-                InputYScale input = Find<InputYScale>(d).Single();
+                InputYScale input = WorksheetUi.All<InputYScale>(d).Single();
                 offeredMax = input.MaxPrice;
                 input.MaxPrice = 100;
                 input.MinPrice = 1;
@@ -486,7 +383,7 @@ namespace FenneDor.Tests
             Assert.True(chart.TryGetYScale(0, out max, out min));
             Assert.Equal(new[] { 100.0, 1.0 }, new[] { max, min });
 
-            OnDialog("Set Y Scale", d => Click(d, "Reset"));
+            WhenShown("Set Y Scale", d => Click(d, "Reset"));
             Menu(view, "Set Y Scale");
             Assert.False(chart.TryGetYScale(0, out max, out min));
         }
@@ -616,7 +513,7 @@ namespace FenneDor.Tests
         {
             WELSAVOHistoricalChartView view = Open<WELSAVOHistoricalChartView>(Historical, Stocks.ElementAt(3));
             AxStockChartX chart = Chart(view);
-            HScrollBar bar = Find<HScrollBar>(view).Single();
+            HScrollBar bar = WorksheetUi.All<HScrollBar>(view).Single();
             Assert.False(bar.Visible);
             for (int i = 0; i < 5; i++)
             {
@@ -651,7 +548,8 @@ namespace FenneDor.Tests
             Assert.True(WELSAVOUiController.SaveWorksheetTemplate(view.WorksheetBasePanel, file, "Charts"));
 
             WELSAVOGlobals.userDataCache.SelectedInstrument = Stocks.ElementAt(1);
-            WELSAVOWorksheetBasePanel cell = NewCell();
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            worksheets.Add(cell.FindForm());
             Assert.Equal("Charts", WELSAVOUiController.LoadWorksheetTemplate(cell, file));
             WELSAVOHistoricalChartView restored = (WELSAVOHistoricalChartView)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
             Loaded(restored);
@@ -739,7 +637,7 @@ namespace FenneDor.Tests
             int before = Series(view, ".last").Values.Count;
 
             program.Server.Send("price 1/1 " + instr.Key + " 1.23 500");
-            Pump(() => Series(view, ".last").Values.Count > before);
+            Assert.True(WaitFor(() => Series(view, ".last").Values.Count > before));
             for (int i = 0; i < 20; i++)
             {
                 Application.DoEvents();
@@ -768,13 +666,13 @@ namespace FenneDor.Tests
                 program.Server.Send("send 1 1 0=" + instr.Key + "|1=" + price + "|201=" + qty + "|205=" + no + "|401=" + day + time);
             trade(1, "090030", "2.000", 100);
             trade(2, "090210", "2.100", 200);
-            Pump(() => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count == 2);
+            Assert.True(WaitFor(() => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count == 2));
             Raise(timer, "OnTick", EventArgs.Empty);
             Assert.Equal(new[] { 2.0, 2.0 }, Series(view, ".close").Values);
             Assert.Equal(new[] { 100.0, 0.0 }, Series(view, ".volume").Values);
 
             trade(3, "090500", "1.900", 300);
-            Pump(() => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count == 3);
+            Assert.True(WaitFor(() => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count == 3));
             Raise(timer, "OnTick", EventArgs.Empty);
             Assert.Equal(new[] { 2.0, 2.0, 2.1, 2.1, 1.9 }, Series(view, ".close").Values.Select(v => Math.Round(v, 3)));
         }
@@ -786,11 +684,11 @@ namespace FenneDor.Tests
             Instrument instr = Stocks.ElementAt(3);
             WELSAVOIntradayChartView view = Open<WELSAVOIntradayChartView>(Intraday, instr);
             DateTime day = PastTradingDay(instr);
-            OnDialog("Load Intraday Chart", d =>
+            WhenShown("Load Intraday Chart", d =>
             {
                 Check(d, "15 Minutes");
                 Check(d, "By Date");
-                Find<DateTimePicker>(d).First(p => p.Enabled).Value = day;
+                WorksheetUi.All<DateTimePicker>(d).First(p => p.Enabled).Value = day;
                 Click(d, "Load Chart");
             });
             Menu(view, "Load Symbol");

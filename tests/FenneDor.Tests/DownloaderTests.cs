@@ -40,15 +40,15 @@ namespace FenneDor.Tests
         {
             WELSAVODownloader downloader = new WELSAVODownloader(WELSAVOGlobals.userDataCache.DefaultMarketID);
             new WELSAVODialog(downloader, "Downloader").Show();
-            Reflect.Field<ComboBox>(downloader, "profileComboBox").SelectedItem = WELSAVOGlobals.userDataCache.DownloaderProfileList[profile];
+            Drive.Field<ComboBox>(downloader, "profileComboBox").SelectedItem = WELSAVOGlobals.userDataCache.DownloaderProfileList[profile];
             return downloader;
         }
 
         private static void AddField(WELSAVODownloader downloader, int fid, int width, int spaces)
         {
-            Reflect.Field<ComboBox>(downloader, "fieldComboBox").SelectedItem = Field(fid);
-            Reflect.Field<NumericUpDown>(downloader, "fieldWidthNumericUpDown").Value = width;
-            Reflect.Field<NumericUpDown>(downloader, "spacesWidthNumericUpDown").Value = spaces;
+            Drive.Field<ComboBox>(downloader, "fieldComboBox").SelectedItem = Field(fid);
+            Drive.Field<NumericUpDown>(downloader, "fieldWidthNumericUpDown").Value = width;
+            Drive.Field<NumericUpDown>(downloader, "spacesWidthNumericUpDown").Value = spaces;
             Reflect.Click(downloader, "addButton_Click");
         }
 
@@ -60,7 +60,7 @@ namespace FenneDor.Tests
             {
                 WELSAVOGlobals.bcfHandler.Stop();
             }
-            SettingsTests.Pump(() => WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped);
+            Assert.True(Drive.WaitFor(() => WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped));
             string dir = Path.Combine(program.UserBase, "download-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string script = Path.Combine(dir, "mark.sh");
@@ -77,11 +77,7 @@ namespace FenneDor.Tests
             downloader.SortByFID = 1;
             downloader.SortOrder = SortOrder.Descending;
             downloader.PostDownloadScript = script;
-            SettingsTests.When(f => f.Text == "Save As", f =>
-            {
-                SettingsTests.Find<ComboBox>(f).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = output;
-                SettingsTests.Find<Button>(f).First(b => b.Text == "Save").PerformClick();
-            });
+            Drive.OnFileDialog("Save As", output);
             List<string> messages = SettingsTests.AnswerMessageBoxes();
             Reflect.Click(downloader, "downloadButton_Click");
 
@@ -120,7 +116,7 @@ namespace FenneDor.Tests
             Reflect.Click(downloader, "closeButton_Click");
             Assert.Equal(new[] { "Downloader profile Saved Successfully." }, messages);
 
-            SettingsTests.SaveAndStartAgain(() =>
+            SettingsTests.SaveAndStartAgain(program, () =>
             {
                 DownloaderProfile profile = WELSAVOGlobals.userDataCache.DownloaderProfileList["Profile 6"];
                 Assert.Equal(new[] { 601, 9 }, profile.DownloaderFieldList.Select(f => f.FieldInfo.FID));
@@ -131,13 +127,13 @@ namespace FenneDor.Tests
                 Assert.Equal("/bin/true", profile.PostDownloadScript);
 
                 WELSAVODownloader reopened = Open("Profile 6");
-                DataGridView grid = Reflect.Field<DataGridView>(reopened, "fieldsDataGridView");
+                DataGridView grid = Drive.Field<DataGridView>(reopened, "fieldsDataGridView");
                 grid.CurrentCell = grid.Rows[1].Cells[0];
-                Assert.Same(Field(9), Reflect.Field<ComboBox>(reopened, "fieldComboBox").SelectedItem);
+                Assert.Same(Field(9), Drive.Field<ComboBox>(reopened, "fieldComboBox").SelectedItem);
                 grid.CurrentCell = grid.Rows[0].Cells[0];
-                Assert.Same(Field(601), Reflect.Field<ComboBox>(reopened, "fieldComboBox").SelectedItem);
-                Assert.Equal(6, Reflect.Field<NumericUpDown>(reopened, "fieldWidthNumericUpDown").Value);
-                Assert.Equal(2, Reflect.Field<NumericUpDown>(reopened, "spacesWidthNumericUpDown").Value);
+                Assert.Same(Field(601), Drive.Field<ComboBox>(reopened, "fieldComboBox").SelectedItem);
+                Assert.Equal(6, Drive.Field<NumericUpDown>(reopened, "fieldWidthNumericUpDown").Value);
+                Assert.Equal(2, Drive.Field<NumericUpDown>(reopened, "spacesWidthNumericUpDown").Value);
                 Reflect.Click(reopened, "closeButton_Click");
             });
         }
@@ -163,11 +159,7 @@ namespace FenneDor.Tests
         [Fact]
         public void TheTickerScrollsAGridRowsInstrumentWithLastAndChangeFollowingTheFeed()
         {
-            if (WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Stopped)
-            {
-                WELSAVOGlobals.bcfHandler.Start();
-            }
-            SettingsTests.Pump(() => WELSAVOGlobals.bcfHandler.Status == FISBCFHandler.BCFHandlerStatus.Running);
+            Drive.EnsureFeedRunning();
             WELSAVOGlobals.userDataCache.ClearQuotesTickerInstrList();
             Form host = new Form();
             host.Size = new Size(900, 600);
@@ -190,18 +182,18 @@ namespace FenneDor.Tests
 
                 // The row's context menu, as a right click on the row opens it
                 DataGridViewRowContextMenuStripNeededEventArgs e = new DataGridViewRowContextMenuStripNeededEventArgs(row);
-                Reflect.Call(grid, "WELSAVODataGridView_RowContextMenuStripNeeded", grid, e);
+                Drive.Reflect(grid, "WELSAVODataGridView_RowContextMenuStripNeeded", grid, e);
                 e.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "Add to Ticker").PerformClick();
                 QuotesTickerDataUnit unit = WELSAVOGlobals.userDataCache.QuotesTickerInstrList.Single();
                 Assert.Same(instr, unit.Instrument);
 
                 float reference = (float)instr.Fields[8];
                 program.Server.Send("price 1015 " + (reference * 1.2).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
-                SettingsTests.Pump(() => unit.Change > 0);
+                Assert.True(Drive.WaitFor(() => unit.Change > 0));
                 Assert.Equal((float)WELSAVOGlobals.definitions.GetFieldValue(1, instr), unit.Last);
                 Assert.True(Pixels(ticker, Color.Lime) > 0);
                 program.Server.Send("price 1015 " + (reference * 0.8).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture));
-                SettingsTests.Pump(() => unit.Change < 0);
+                Assert.True(Drive.WaitFor(() => unit.Change < 0));
                 Assert.True(Pixels(ticker, Color.Red) > 0);
                 Assert.Equal(0, Pixels(ticker, Color.Lime));
 
@@ -210,7 +202,7 @@ namespace FenneDor.Tests
                 {
                     ticker.DrawToBitmap(before, new Rectangle(Point.Empty, ticker.Size));
                     DateTime until = DateTime.Now.AddMilliseconds(300);
-                    SettingsTests.Pump(() => DateTime.Now > until);
+                    Assert.True(Drive.WaitFor(() => DateTime.Now > until));
                     using (Bitmap after = new Bitmap(ticker.Width, ticker.Height))
                     {
                         ticker.DrawToBitmap(after, new Rectangle(Point.Empty, ticker.Size));

@@ -1,9 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -16,6 +13,7 @@ using FenneDor.View;
 using FenneDor.View.CustomControls;
 using NDde.Client;
 using Xunit;
+using static FenneDor.Tests.Drive;
 
 namespace FenneDor.Tests
 {
@@ -27,36 +25,26 @@ namespace FenneDor.Tests
     public class FeedTests : IDisposable
     {
         private readonly ProgramFixture program;
-        private readonly System.Collections.Generic.List<Form> forms = new System.Collections.Generic.List<Form>();
+        private readonly System.Collections.Generic.List<Form> worksheets = new System.Collections.Generic.List<Form>();
 
         public FeedTests(ProgramFixture program)
         {
             this.program = program;
             program.EnsureLoggedIn();
-            program.EnsureMainWindow(false);
+            program.EnsureMainWindow(true);
         }
 
         public void Dispose()
         {
-            foreach (Form form in forms)
+            foreach (Form worksheet in worksheets)
             {
-                form.Close();
+                WorksheetUi.CloseWorksheet(worksheet);
             }
         }
 
         private static FISBCFHandler Feed
         {
             get { return WELSAVOGlobals.bcfHandler; }
-        }
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return condition();
         }
 
         private static void EnsureFeedRunning()
@@ -132,47 +120,15 @@ namespace FenneDor.Tests
             }
         }
 
-        /// <summary>Opens a view as the main window's NewView does, in a shown form.</summary>
+        /// <summary>Opens a view through the main window's NewView (a worksheet closed at the end of the test).</summary>
         private Control OpenView(string uri, out WELSAVOWorksheetViewContainer container)
         {
-            Form form = new Form { Width = 900, Height = 600 };
-            forms.Add(form);
-            WELSAVOWorksheetBasePanel panel = new WELSAVOWorksheetBasePanel { Dock = DockStyle.Fill };
-            form.Controls.Add(panel);
-            container = new WELSAVOWorksheetViewContainer(panel, "view", null);
-            Control view = WELSAVOUiController.GetViewControl(uri, "view", container);
+            Control view = WELSAVOGlobals.mainWindow.NewView(null, "view", uri);
             Assert.NotNull(view);
-            container.ChildControl = view;
-            form.Show();
+            worksheets.Add(view.FindForm());
+            container = ((IFISWorksheetView)view).WorksheetViewContainer;
             Application.DoEvents();
             return view;
-        }
-
-        /// <summary>Runs act on the dialog with the title once it shows (inside its modal loop).</summary>
-        private static void WhenShown(string title, Action<Form> act)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == title);
-                if (form != null)
-                {
-                    timer.Stop();
-                    act(form);
-                }
-            };
-            timer.Start();
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        private static void PressKey(Control control, Keys key)
-        {
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(control, new object[] { new KeyEventArgs(key) });
         }
 
         private static void PickInDialog(string title, Instrument instr, Action<Form> more = null)
@@ -185,17 +141,8 @@ namespace FenneDor.Tests
                 {
                     more(f);
                 }
-                Find<Button>(f, "okButton").PerformClick();
+                WorksheetUi.All<Button>(f).Single(c => c.Name == "okButton").PerformClick();
             });
-        }
-
-        private static int FreePort()
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
         }
 
         [Fact]
@@ -248,7 +195,7 @@ namespace FenneDor.Tests
                     StopFeed();
                 }
                 // The login reply's broadcaster is down: the backup is used.
-                WELSAVOGlobals.session.BroadcasterPort = FreePort();
+                WELSAVOGlobals.session.BroadcasterPort = StandInServer.FreePort();
                 WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
                 WELSAVOGlobals.session.BackupBroadcasterPort = program.Server.FeedPort;
                 StartFeed();
@@ -256,16 +203,16 @@ namespace FenneDor.Tests
                 StopFeed();
 
                 // Both down: the broadcasters of WELSAVOConnectionInfo.xml.
-                WELSAVOGlobals.session.BroadcasterPort = FreePort();
+                WELSAVOGlobals.session.BroadcasterPort = StandInServer.FreePort();
                 WELSAVOGlobals.session.BackupBroadcasterIP = "127.0.0.1";
-                WELSAVOGlobals.session.BackupBroadcasterPort = FreePort();
+                WELSAVOGlobals.session.BackupBroadcasterPort = StandInServer.FreePort();
                 listed[0] = new BCFBroadcaster("127.0.0.1", program.Server.FeedPort);
                 StartFeed();
                 StopFeed();
 
                 // Nothing reachable: the reader gives up.
-                WELSAVOGlobals.session.BroadcasterPort = FreePort();
-                listed[0] = new BCFBroadcaster("127.0.0.1", FreePort());
+                WELSAVOGlobals.session.BroadcasterPort = StandInServer.FreePort();
+                listed[0] = new BCFBroadcaster("127.0.0.1", StandInServer.FreePort());
                 Feed.Start();
                 WaitStopped();
             }
@@ -280,7 +227,7 @@ namespace FenneDor.Tests
         public void FeedGoesThroughTheSocksProxyOfTheConnectionSettings()
         {
             ProxySettings proxy = WELSAVOGlobals.proxySettings;
-            int proxyPort = FreePort();
+            int proxyPort = StandInServer.FreePort();
             // Debian's microsocks: SOCKS5 only, here with a user name and password.
             Process socks = Process.Start(new ProcessStartInfo("microsocks", "-i 127.0.0.1 -p " + proxyPort + " -u feeduser -P feedpass") { UseShellExecute = false });
             try
@@ -330,12 +277,7 @@ namespace FenneDor.Tests
             Assert.True(WaitFor(() => FlashNews().Contains("Trading closes at 17:30 today\r\n\r\n- Exchange")));
 
             string message = null;
-            WhenShown("WELSAVO Message", f =>
-            {
-                FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                message = text == null ? "" : (string)text.GetValue(f);
-                f.Close();
-            });
+            WhenMessage(text => message = text);
             program.Server.Send("breaker MYX020000000 1450.10 1451.12 1612.35");
             Assert.True(WaitFor(() => message != null));
             Assert.Contains("Index ISIN: MYX020000000\r\nIndex Value at Trigger: 1450.10\r\nThreshold Value: 1451.12", message);
@@ -345,22 +287,7 @@ namespace FenneDor.Tests
         private static string FlashNews()
         {
             Form flash = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Flash News" && f.Visible);
-            return flash == null ? "" : All<TextBox>(flash).Single().Text;
-        }
-
-        private static System.Collections.Generic.IEnumerable<T> All<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T)
-                {
-                    yield return (T)c;
-                }
-                foreach (T t in All<T>(c))
-                {
-                    yield return t;
-                }
-            }
+            return flash == null ? "" : WorksheetUi.All<TextBox>(flash).Single().Text;
         }
 
         [Fact]
@@ -415,7 +342,7 @@ namespace FenneDor.Tests
 
             instr = Share("1155");
             PickInDialog("Select Instrument", instr);
-            PressKey(view, Keys.F4);
+            Raise(view, "OnKeyDown", new KeyEventArgs(Keys.F4));
             Assert.Equal("Queue Prices - GELOMBANG", container.Title);
             Assert.True(Trade("1155", 900));
             Assert.True(WaitFor(() => Equals(view.Rows[7].Cells[1].Value, instr.Fields[1])));
@@ -438,11 +365,11 @@ namespace FenneDor.Tests
 
             PickInDialog("Select Instrument", instr, f =>
             {
-                Find<RadioButton>(f, "pastSoManyDaysRadioButton").Checked = true;
-                Find<NumericUpDown>(f, "pastSoManyDaysNumericUpDown").Value = 7;
+                WorksheetUi.All<RadioButton>(f).Single(c => c.Name == "pastSoManyDaysRadioButton").Checked = true;
+                WorksheetUi.All<NumericUpDown>(f).Single(c => c.Name == "pastSoManyDaysNumericUpDown").Value = 7;
             });
             int withToday = view.RowCount;
-            PressKey(view, Keys.F4);
+            Raise(view, "OnKeyDown", new KeyEventArgs(Keys.F4));
             Assert.True(WaitFor(() => !container.Busy && view.RowCount > withToday));
         }
 
@@ -494,7 +421,7 @@ namespace FenneDor.Tests
             WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
             WELSAVOWorksheetViewContainer container;
             Control view = OpenView("fisview:///detailshtml/default", out container);
-            Func<string> page = () => (string)view.GetType().GetField("pageText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            Func<string> page = () => Field<string>(view, "pageText");
             Func<string> lastCell = () => "id=\"fid_1\">" + Last(instr).ToString("F3") + "</td>";
             Func<string> sizes = () => string.Join(",", System.Text.RegularExpressions.Regex.Matches(page(), "font-size:[0-9]+px;").Cast<System.Text.RegularExpressions.Match>());
             string opened = sizes();

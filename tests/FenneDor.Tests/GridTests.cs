@@ -92,11 +92,11 @@ namespace FenneDor.Tests
                 WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 // A click selects the cell and leaves the keys with the grid.
                 quotes.Focus();
-                WorksheetUi.Raise(quotes, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
+                Drive.Raise(quotes, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 10, 30, 0));
                 Assert.Same(cell, WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel);
                 Assert.True(quotes.Focused);
                 // The mode key switches the mode and opens no other grid in its place.
-                WorksheetUi.Key(quotes, '2');
+                Drive.Key(quotes, '2');
                 Assert.Same(quotes, WorksheetUi.View<Control>(cell));
                 Assert.Equal("Grid -- Depth", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
                 string[] shown = quotes.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray();
@@ -124,11 +124,11 @@ namespace FenneDor.Tests
                 {
                     feed.Start();
                 }
-                Assert.True(WorksheetUi.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                Assert.True(Drive.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
                 WELSAVOBlinkableStandardDataGridView gainers = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/topgainers20");
                 for (int i = 0; i < 3; i++)
                 {
-                    WorksheetUi.Raise(gainers, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(4, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                    Drive.Raise(gainers, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(4, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
                 }
                 Instrument top = Row(gainers, 0);
                 FieldInfo handlers = typeof(Instrument).GetField("blinkCellHandlers", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -137,14 +137,14 @@ namespace FenneDor.Tests
 
                 IList blinking = (IList)typeof(WELSAVOBlinkableStandardDataGridView).GetField("activeBlinkCells", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(gainers);
                 program.Server.Send("price " + top.Fields[601].ToString().Trim() + " " + ((float)top.Fields[1] + 0.005f).ToString(System.Globalization.CultureInfo.InvariantCulture));
-                Assert.True(WorksheetUi.WaitFor(() => blinking.Count > 0));
+                Assert.True(Drive.WaitFor(() => blinking.Count > 0));
 
                 WorksheetUi.CloseWorksheet(cell);
                 cell = WorksheetUi.NewWorksheet(window);
                 WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 int rows = quotes.RowCount;
                 program.Server.Send("send 1 1 0=W6NEW|601=9996|602=W6NEW|603=W6 NEW BHD|1=1.5|7=1.4");
-                Assert.True(WorksheetUi.WaitFor(() => quotes.RowCount == rows + 1));
+                Assert.True(Drive.WaitFor(() => quotes.RowCount == rows + 1));
             }
             finally
             {
@@ -184,9 +184,9 @@ namespace FenneDor.Tests
                 }
 
                 WELSAVOAlertEdit editor = null;
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
-                    editor = WorksheetUi.Content<WELSAVOAlertEdit>(dialog);
+                    editor = Drive.Content<WELSAVOAlertEdit>(dialog);
                     dialog.Dispose();
                 });
                 Item(RowMenu(quotes, 2), "Set Alert").PerformClick();
@@ -207,9 +207,9 @@ namespace FenneDor.Tests
             try
             {
                 WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
-                    CustomizeStandardGridView customize = WorksheetUi.Content<CustomizeStandardGridView>(dialog);
+                    CustomizeStandardGridView customize = Drive.Content<CustomizeStandardGridView>(dialog);
                     TreeView fields = (TreeView)customize.Controls["selectedFieldsTreeView"];
                     fields.SelectedNode = fields.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "Code");
                     ((Button)customize.Controls["deleteFromTargetButton"]).PerformClick();
@@ -218,10 +218,10 @@ namespace FenneDor.Tests
                 Item(RowMenu(quotes, 0), "Customize...").PerformClick();
                 Assert.DoesNotContain(quotes.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Code");
 
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
-                    CustomizeStandardGridView customize = WorksheetUi.Content<CustomizeStandardGridView>(dialog);
-                    WorksheetUi.WhenShown<Form>(message => message.Close(), form => form.GetType().Name == "MessageBoxForm");
+                    CustomizeStandardGridView customize = Drive.Content<CustomizeStandardGridView>(dialog);
+                    Drive.WhenShown(form => form.GetType().Name == "MessageBoxForm", message => message.Close());
                     ((Button)customize.Controls["restoreButton"]).PerformClick();
                     ((Button)customize.Controls["okButton"]).PerformClick();
                 });
@@ -243,12 +243,12 @@ namespace FenneDor.Tests
             {
                 WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 Instrument wanted = Row(quotes, 30);
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
-                    WorksheetUi.All(dialog).OfType<TextBox>().First().Text = wanted.Fields[602].ToString().Trim();
+                    WorksheetUi.All<TextBox>(dialog).First().Text = wanted.Fields[602].ToString().Trim();
                     WorksheetUi.Click(dialog, "&Find");
                 });
-                WorksheetUi.Raise(quotes, "OnKeyDown", new KeyEventArgs(Keys.F4));
+                Drive.Raise(quotes, "OnKeyDown", new KeyEventArgs(Keys.F4));
                 Assert.Equal(30, quotes.SelectedRows[0].Index);
                 Assert.Same(wanted, WELSAVOGlobals.userDataCache.SelectedInstrument);
             }
@@ -271,16 +271,16 @@ namespace FenneDor.Tests
                 WELSAVOFavoritesDataGridView grid = (WELSAVOFavoritesDataGridView)window.NewView(cell, "Grid list", FavoritesCollectionNode.FavoritesViewUri);
                 Assert.Equal(2, grid.RowCount);
 
-                WorksheetUi.Raise(grid, "OnDragDrop", WorksheetUi.Drop(second));
+                Drive.Raise(grid, "OnDragDrop", WorksheetUi.Drop(second));
                 Assert.Equal(new[] { first, second }, list.Instruments);
                 Assert.Equal(3, grid.RowCount);
 
                 Item(RowMenu(grid, 0), "Delete").PerformClick();
                 Assert.Equal(new[] { second }, list.Instruments);
 
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
-                    ListBox listed = WorksheetUi.All(dialog).OfType<ListBox>().First();
+                    ListBox listed = WorksheetUi.All<ListBox>(dialog).First();
                     listed.SelectedIndex = 0;
                     WorksheetUi.Click(dialog, "&Remove");
                     WorksheetUi.Click(dialog, "&OK");

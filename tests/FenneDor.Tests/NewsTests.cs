@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FenneDor.Controller;
@@ -15,6 +14,7 @@ using FenneDor.View.CustomControls.Dialog;
 using FenneDor.View.CustomControls.Dock.DockViews;
 using FenneDor.View.CustomControls.Worksheet.WorksheetViews;
 using Xunit;
+using static FenneDor.Tests.Drive;
 
 namespace FenneDor.Tests
 {
@@ -32,13 +32,15 @@ namespace FenneDor.Tests
         {
             this.program = program;
             program.EnsureLoggedIn();
+            program.EnsureMainWindow(true);
         }
 
+        /// <summary>Closes the worksheets (and the browser) a test opened.</summary>
         public void Dispose()
         {
             foreach (Form form in forms)
             {
-                form.Dispose();
+                WorksheetUi.CloseWorksheet(form);
             }
         }
 
@@ -86,7 +88,7 @@ namespace FenneDor.Tests
             string headline = "Feed headline " + Guid.NewGuid().ToString("N");
             program.Server.Send("news 1 20 - " + headline);
             program.Server.Send("news 11 1 - Other source " + headline);
-            Assert.True(Pump(10000, () => grid.RowCount == downloaded + 1));
+            Assert.True(WaitFor(() => grid.RowCount == downloaded + 1));
             int row = Column(grid, 4).IndexOf(headline);
             Assert.Equal(grid.Rows[0].Cells[1].Value, grid.Rows[row].Cells[1].Value);
         }
@@ -126,7 +128,7 @@ namespace FenneDor.Tests
             DataGridView grid = RecentGrid(view);
             string[] keys = SendNews(1, "Cached story");
             Select(grid, keys[0]);
-            Assert.True(Pump(10000, () => Shown(view).Contains("Cached story 0 story")));
+            Assert.True(WaitFor(() => Shown(view).Contains("Cached story 0 story")));
             Instrument news = WELSAVOGlobals.marketDataCache.NewsMarketSegment.Instruments[keys[0]];
             Assert.Equal(Shown(view), news.Fields[1013]);
 
@@ -147,7 +149,7 @@ namespace FenneDor.Tests
             Assert.True(SpinWait.SpinUntil(() => Field<bool>(view, "busy"), 5000));
             Assert.True(Field<BackgroundWorker>(view, "detailedNewsDownloaderBackgroundWorker").IsBusy);
             Select(grid, keys[1]);
-            Assert.True(Pump(10000, () => Shown(view).Contains("Quick pick 1 story")));
+            Assert.True(WaitFor(() => Shown(view).Contains("Quick pick 1 story")));
             Assert.Contains("Quick pick 1 story", (string)WELSAVOGlobals.marketDataCache.NewsMarketSegment.Instruments[keys[1]].Fields[1013]);
         }
 
@@ -159,14 +161,14 @@ namespace FenneDor.Tests
             DataGridView results = Field<DataGridView>(view, "searchResultsGridView");
             ToolStripComboBox pages = Field<ToolStripComboBox>(view, "pageToolStripComboBox");
             Search(view, "pagetest");
-            Assert.True(Pump(10000, () => results.Rows.Count == 20 && pages.SelectedIndex == 0));
+            Assert.True(WaitFor(() => results.Rows.Count == 20 && pages.SelectedIndex == 0));
             Assert.Equal(new[] { "1 of 2", "2 of 2" }, pages.Items.Cast<string>());
             Assert.All(Column(results, 4), headline => Assert.StartsWith("Pagetest item", headline));
 
             Click(view, "nextPageToolStripButton");
-            Assert.True(Pump(10000, () => results.Rows.Count == 5 && pages.SelectedIndex == 1));
+            Assert.True(WaitFor(() => results.Rows.Count == 5 && pages.SelectedIndex == 1));
             Click(view, "prevPageToolStripButton");
-            Assert.True(Pump(10000, () => results.Rows.Count == 20 && pages.SelectedIndex == 0));
+            Assert.True(WaitFor(() => results.Rows.Count == 20 && pages.SelectedIndex == 0));
         }
 
         [Fact]
@@ -176,9 +178,9 @@ namespace FenneDor.Tests
             SendNews(1, "Highlight");
             Search(view, "highlight+story");
             DataGridView results = Field<DataGridView>(view, "searchResultsGridView");
-            Assert.True(Pump(10000, () => results.Rows.Count == 1));
+            Assert.True(WaitFor(() => results.Rows.Count == 1));
             results.CurrentCell = results.Rows[0].Cells[0];
-            Assert.True(Pump(10000, () => Shown(view).Contains("yellow")));
+            Assert.True(WaitFor(() => Shown(view).Contains("yellow")));
             Assert.Contains("<font style=\"background-color: yellow;\">Highlight</font> 0 <font style=\"background-color: yellow;\">story</font>", Shown(view));
         }
 
@@ -219,11 +221,11 @@ namespace FenneDor.Tests
             WELSAVODataGridView grid = Loaded(view);
             Assert.True(grid.Rows.Count > 1);
 
-            WhenDialogShows(dialog =>
+            WhenShown(form => form is WELSAVODialog, dialog =>
             {
                 Assert.IsType<WELSAVOArchivedDataSearch>(dialog.Controls[0]);
-                Find<TextBox>(dialog).Text = "1082";
-                Find<Button>(dialog, "&Search").PerformClick();
+                WorksheetUi.All<TextBox>(dialog).First().Text = "1082";
+                WorksheetUi.Click(dialog, "&Search");
             });
             Click(view, "biqFilterButton");
             grid = Loaded(view);
@@ -262,19 +264,11 @@ namespace FenneDor.Tests
             Assert.StartsWith(grid.Rows[0].Cells[0].Value + ",", lines[1]);
         }
 
-        /// <summary>Opens a view as the main window's NewView does, in a worksheet panel of a shown window.</summary>
+        /// <summary>Opens a view through the main window's NewView (a worksheet closed at the end of the test).</summary>
         private Control Open(string uri, string title)
         {
-            Form form = new Form();
-            forms.Add(form);
-            form.Size = new System.Drawing.Size(900, 600);
-            WELSAVOWorksheetBasePanel panel = new WELSAVOWorksheetBasePanel();
-            panel.Dock = DockStyle.Fill;
-            form.Controls.Add(panel);
-            form.Show();
-            WELSAVOWorksheetViewContainer container = new WELSAVOWorksheetViewContainer(panel, title, null);
-            Control view = WELSAVOUiController.GetViewControl(uri, title, container);
-            container.ChildControl = view;
+            Control view = WELSAVOGlobals.mainWindow.NewView(null, title, uri);
+            forms.Add(view.FindForm());
             Application.DoEvents();
             return view;
         }
@@ -291,7 +285,7 @@ namespace FenneDor.Tests
             for (int i = 0; i < 10; i++)
             {
                 program.Server.Send("news 9 1 - " + check);
-                if (Pump(1000, () => News().Any(n => n.Fields.ContainsKey(1006) && n.Fields[1006].ToString() == check)))
+                if (WaitFor(() => News().Any(n => n.Fields.ContainsKey(1006) && n.Fields[1006].ToString() == check), 20))
                 {
                     return;
                 }
@@ -309,7 +303,7 @@ namespace FenneDor.Tests
                 program.Server.Send("news 1 20 - " + text + " " + i + tag + " | " + text + " " + i + " story" + tag);
             }
             Func<Instrument[]> sent = () => News().Where(n => n.Fields.ContainsKey(1006) && n.Fields[1006].ToString().EndsWith(tag)).ToArray();
-            Assert.True(Pump(10000, () => sent().Length == count));
+            Assert.True(WaitFor(() => sent().Length == count));
             return sent().OrderBy(n => n.Fields[1006].ToString().Length).ThenBy(n => n.Fields[1006].ToString()).Select(n => n.Key).ToArray();
         }
 
@@ -326,7 +320,7 @@ namespace FenneDor.Tests
         /// <summary>Waits until the story the view picked by itself on opening is shown.</summary>
         private static WELSAVONewsView2 Idle(WELSAVONewsView2 view)
         {
-            Assert.True(Pump(10000, () => !Field<BackgroundWorker>(view, "detailedNewsDownloaderBackgroundWorker").IsBusy));
+            Assert.True(WaitFor(() => !Field<BackgroundWorker>(view, "detailedNewsDownloaderBackgroundWorker").IsBusy));
             return view;
         }
 
@@ -345,54 +339,20 @@ namespace FenneDor.Tests
         /// <summary>Opens the search tab, which shows the search dialog, and searches for the keywords.</summary>
         private void Search(WELSAVONewsView2 view, string keywords)
         {
-            WhenDialogShows(dialog =>
+            WhenShown(form => form is WELSAVODialog, dialog =>
             {
                 WELSAVONewsSearch2 search = (WELSAVONewsSearch2)dialog.Controls[0];
                 search.Keyword = keywords;
-                Find<Button>(dialog, "&Search").PerformClick();
+                WorksheetUi.Click(dialog, "&Search");
             });
             TabControl tabs = Field<TabControl>(view, "headlinesTabControl");
             tabs.SelectedTab = Field<TabPage>(view, "newsSearchTabPage");
         }
 
-        /// <summary>Acts on the next modal dialog from inside its message loop.</summary>
-        private static void WhenDialogShows(Action<WELSAVODialog> act)
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 100;
-            timer.Tick += (s, e) =>
-            {
-                WELSAVODialog dialog = Application.OpenForms.OfType<WELSAVODialog>().FirstOrDefault(d => d.Visible);
-                if (dialog != null)
-                {
-                    timer.Dispose();
-                    act(dialog);
-                }
-            };
-            timer.Start();
-        }
-
         private static WELSAVODataGridView Loaded(WELSAVOArchivedDataView view)
         {
-            Assert.True(Pump(20000, () => !view.WorksheetViewContainer.Busy));
-            return Find<WELSAVODataGridView>(view);
-        }
-
-        private static T Find<T>(Control parent, string text = null) where T : Control
-        {
-            foreach (Control child in parent.Controls)
-            {
-                if (child is T && (text == null || child.Text == text))
-                {
-                    return (T)child;
-                }
-                T found = Find<T>(child, text);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
+            Assert.True(WaitFor(() => !view.WorksheetViewContainer.Busy, 400));
+            return WorksheetUi.All<WELSAVODataGridView>(view).First();
         }
 
         private static List<string> Column(DataGridView grid, int column)
@@ -411,39 +371,5 @@ namespace FenneDor.Tests
             Application.DoEvents();
         }
 
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic);
-                if (field != null)
-                {
-                    return (T)field.GetValue(owner);
-                }
-            }
-            throw new ArgumentException(name);
-        }
-
-        /// <summary>Raises a control's event through its protected On... method, as the control does on input.</summary>
-        private static void Raise(Control control, string method, EventArgs args)
-        {
-            control.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { args.GetType() }, null).Invoke(control, new object[] { args });
-            Application.DoEvents();
-        }
-
-        private static bool Pump(int ms, Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(ms);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                if (done())
-                {
-                    return true;
-                }
-                Thread.Sleep(20);
-            }
-            return done();
-        }
     }
 }

@@ -71,7 +71,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Close(manager);
+                WorksheetUi.CloseWorksheet(manager);
                 DeletePage(page);
             }
             // The closed manager listens to neither the page nor the cache.
@@ -137,7 +137,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Close(manager);
+                WorksheetUi.CloseWorksheet(manager);
                 DeletePage(page);
             }
         }
@@ -209,7 +209,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Close(manager);
+                WorksheetUi.CloseWorksheet(manager);
                 DeletePage(page);
             }
         }
@@ -249,7 +249,7 @@ namespace FenneDor.Tests
                 // A template keeps the zoom and colours of both grids.
                 string template = Path.Combine(dir, "portfolio.fwt");
                 Assert.True(WELSAVOUiController.SaveWorksheetTemplate(manager.WorksheetViewContainer.WorksheetBasePanel, template, "Portfolio"));
-                WELSAVOWorksheetBasePanel panel = NewWorksheetCell();
+                WELSAVOWorksheetBasePanel panel = WorksheetUi.NewWorksheet(window);
                 Assert.Null(panel.ChildControl);
                 WELSAVOUiController.LoadWorksheetTemplate(panel, template);
                 loaded = (WELSAVOPortfolioManager)((WELSAVOWorksheetViewContainer)panel.ChildControl).ChildControl;
@@ -259,10 +259,10 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Close(manager);
+                WorksheetUi.CloseWorksheet(manager);
                 if (loaded != null)
                 {
-                    Close(loaded);
+                    WorksheetUi.CloseWorksheet(loaded);
                 }
                 DeletePage(page);
             }
@@ -395,24 +395,6 @@ namespace FenneDor.Tests
             return (WELSAVOPortfolioManager)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
         }
 
-        private WELSAVOWorksheetBasePanel NewWorksheetCell()
-        {
-            window.newWorksheet("Template");
-            Application.DoEvents();
-            return (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)window.CentralDockManager.DocumentsToArray().Last()).ChildControl;
-        }
-
-        /// <summary>Closes the worksheet the view is in.</summary>
-        private static void Close(Control view)
-        {
-            Form worksheet = view.FindForm();
-            if (worksheet != null)
-            {
-                worksheet.Close();
-            }
-            Application.DoEvents();
-        }
-
         private static void DeletePage(PortfolioPageSummary page)
         {
             int index = WELSAVOGlobals.userDataCache.PortfolioPageSummaryList.IndexOf(page);
@@ -509,9 +491,10 @@ namespace FenneDor.Tests
             throw new MissingMethodException(owner.GetType().Name, method);
         }
 
-        internal static void Raise(Control control, string onMethod, EventArgs e = null)
+        /// <summary>Raises an event of a control (or timer) through its On... method, as its own input does.</summary>
+        internal static void Raise(object target, string onMethod, EventArgs e = null)
         {
-            Reflect(control, onMethod, e ?? EventArgs.Empty);
+            Reflect(target, onMethod, e ?? EventArgs.Empty);
             Application.DoEvents();
         }
 
@@ -578,6 +561,16 @@ namespace FenneDor.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>Answers the file dialog (Mono's own form) titled title with path.</summary>
+        internal static void OnFileDialog(string title, string path)
+        {
+            WhenShown(f => f.Text == title, d =>
+            {
+                WorksheetUi.All<ComboBox>(d).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                WorksheetUi.All<Button>(d).First(b => b.Text.Replace("&", "") == "Save" || b.Text.Replace("&", "") == "Open").PerformClick();
+            });
         }
 
         /// <summary>A dialog a failed test leaves open is closed after a while, so the test fails instead of hanging.</summary>

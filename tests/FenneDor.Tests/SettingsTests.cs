@@ -39,7 +39,7 @@ namespace FenneDor.Tests
         {
             this.program = program;
             LogIn(program);
-            program.EnsureMainWindow(false);
+            program.EnsureMainWindow(true);
         }
 
         #region Helpers (DownloaderTests uses them too)
@@ -55,70 +55,23 @@ namespace FenneDor.Tests
             }
         }
 
-        internal static void Pump(Func<bool> done)
-        {
-            for (int i = 0; i < 400 && !done(); i++)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(25);
-            }
-            Assert.True(done());
-        }
-
-        internal static IEnumerable<T> Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is T)
-                {
-                    yield return (T)c;
-                }
-                foreach (T t in Find<T>(c))
-                {
-                    yield return t;
-                }
-            }
-        }
-
-        /// <summary>Runs act once on the first visible form that matches, as soon as it shows (within 20 s).</summary>
-        internal static void When(Func<Form, bool> match, Action<Form> act)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            DateTime until = DateTime.Now.AddSeconds(20);
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form != null || DateTime.Now > until)
-                {
-                    timer.Stop();
-                    timer.Dispose();
-                    if (form != null)
-                    {
-                        act(form);
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         /// <summary>Reads and closes the next message box; its text goes to the list returned.</summary>
         internal static List<string> AnswerMessageBoxes()
         {
             List<string> texts = new List<string>();
-            When(f => f.GetType().Name == "MessageBoxForm", f =>
-            {
-                texts.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
-                f.Close();
-            });
+            Drive.WhenMessage(texts.Add);
             return texts;
         }
 
-        /// <summary>What the main window's close does with the user settings.</summary>
-        internal static void Close()
+        /// <summary>
+        /// Closes the main window as the user does (its close saves the user settings and stops
+        /// the feed; it asks nothing), then opens the next one as the program's start does.
+        /// </summary>
+        internal static void Close(ProgramFixture program)
         {
-            WELSAVOGlobals.userDataCache.SaveUserSettings();
-            WELSAVOGlobals.userDataCache.SaveUserGridViewStyle();
+            program.EnsureMainWindow(true).Close();
+            Application.DoEvents();
+            program.EnsureMainWindow(true);
         }
 
         /// <summary>
@@ -152,9 +105,9 @@ namespace FenneDor.Tests
             }
         }
 
-        internal static void SaveAndStartAgain(Action check)
+        internal static void SaveAndStartAgain(ProgramFixture program, Action check)
         {
-            Close();
+            Close(program);
             StartAgain(check);
         }
 
@@ -181,7 +134,7 @@ namespace FenneDor.Tests
                 cache.AddFavoriteInstrument("Kept", instr);
                 WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.BackColor = Color.Navy;
 
-                SaveAndStartAgain(() =>
+                SaveAndStartAgain(program, () =>
                 {
                     Assert.True(File.Exists(Path.Combine(program.UserBase, "WELSAVO", StandInServer.User, "QuotesTicker.xml")));
                     WELSAVOMainWindow next = WELSAVOGlobals.mainWindow;
@@ -200,9 +153,9 @@ namespace FenneDor.Tests
                 cache.ClearQuotesTickerInstrList();
                 cache.QuotesTickerDock = DockStyle.Top;
                 cache.QuotesTickerSpeed = 5;
-                window.StatusbarVisible = true;
+                WELSAVOGlobals.mainWindow.StatusbarVisible = true;
                 WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.BackColor = back;
-                Close();
+                Close(program);
             }
         }
 
@@ -215,13 +168,13 @@ namespace FenneDor.Tests
                 + "<Instrument MarketID=\"1\" MarketSegmentID=\"10\" InstrKey=\"MYN9998-----\" /></Collection></Favorites>");
             List<string> asked = new List<string>();
             Func<Form, bool> question = f => f is YesYesToAllNoNoToAllDialog;
-            When(question, f =>
+            Drive.WhenShown(question, f =>
             {
-                asked.Add(Reflect.Field<Label>(f, "messageLabel").Text);
+                asked.Add(Drive.Field<Label>(f, "messageLabel").Text);
                 Reflect.Click(f, "yesButton_Click");
-                When(question, g =>
+                Drive.WhenShown(question, g =>
                 {
-                    asked.Add(Reflect.Field<Label>(g, "messageLabel").Text);
+                    asked.Add(Drive.Field<Label>(g, "messageLabel").Text);
                     Reflect.Click(g, "noButton_Click");
                 });
             });
@@ -237,7 +190,7 @@ namespace FenneDor.Tests
             }
             finally
             {
-                Close();
+                Close(program);
             }
         }
 
@@ -250,9 +203,9 @@ namespace FenneDor.Tests
             try
             {
                 cache.QuotesTickerSpeed = 7;
-                Close();
+                Close(program);
                 cache.QuotesTickerSpeed = 8;
-                Close();
+                Close(program);
                 // The archive name has the second of the save.
                 System.Threading.Thread.Sleep(1100);
                 string saved = File.ReadAllText(file);
@@ -260,7 +213,7 @@ namespace FenneDor.Tests
                 string backups = Path.Combine(program.UserBase, "WELSAVO", StandInServer.User, "Backup");
                 string[] archives = Directory.GetFiles(backups, "QuotesTicker.xml.*");
                 cache.QuotesTickerSpeed = 9;
-                Close();
+                Close(program);
 
                 Assert.Equal(saved, File.ReadAllText(backup));
                 Assert.Equal(previousBackup, File.ReadAllText(Directory.GetFiles(backups, "QuotesTicker.xml.*").Except(archives).Single()));
@@ -280,7 +233,7 @@ namespace FenneDor.Tests
             finally
             {
                 cache.QuotesTickerSpeed = 5;
-                Close();
+                Close(program);
             }
         }
 
@@ -303,13 +256,13 @@ namespace FenneDor.Tests
                 WELSAVOLogin login = new WELSAVOLogin();
                 WELSAVODialog dialog = new WELSAVODialog(login, "Login");
                 dialog.Show();
-                Assert.Equal(StandInServer.User, Reflect.Field<TextBox>(login, "userNameTextBox").Text);
-                Assert.Equal(StandInServer.Password, Reflect.Field<TextBox>(login, "passwordTextBox").Text);
-                Assert.True(Reflect.Field<CheckBox>(login, "savePasswordCheckBox").Checked);
+                Assert.Equal(StandInServer.User, Drive.Field<TextBox>(login, "userNameTextBox").Text);
+                Assert.Equal(StandInServer.Password, Drive.Field<TextBox>(login, "passwordTextBox").Text);
+                Assert.True(Drive.Field<CheckBox>(login, "savePasswordCheckBox").Checked);
 
                 Reflect.Click(login, "forgetButton_Click");
-                Assert.Equal("", Reflect.Field<TextBox>(login, "passwordTextBox").Text);
-                Assert.False(Reflect.Field<Button>(login, "forgetButton").Enabled);
+                Assert.Equal("", Drive.Field<TextBox>(login, "passwordTextBox").Text);
+                Assert.False(Drive.Field<Button>(login, "forgetButton").Enabled);
                 dialog.Dispose();
                 WELSAVOGlobals.userDataCache.SavePasswords();
                 WELSAVOGlobals.userDataCache = new WELSAVOUserDataCache();
@@ -332,8 +285,8 @@ namespace FenneDor.Tests
                 WELSAVOGlobals.userDataCache = new WELSAVOUserDataCache();
                 WELSAVOLogin login = new WELSAVOLogin();
                 new WELSAVODialog(login, "Login");
-                Reflect.Field<TextBox>(login, "userNameTextBox").Text = StandInServer.User;
-                Reflect.Field<TextBox>(login, "passwordTextBox").Text = StandInServer.Password;
+                Drive.Field<TextBox>(login, "userNameTextBox").Text = StandInServer.User;
+                Drive.Field<TextBox>(login, "passwordTextBox").Text = StandInServer.Password;
                 Reflect.Click(login, "loginButton_Click");
                 Assert.False(login.Exit);
                 WELSAVOGlobals.userDataCache.SavePasswords();
@@ -343,8 +296,8 @@ namespace FenneDor.Tests
                 login = new WELSAVOLogin();
                 WELSAVODialog dialog = new WELSAVODialog(login, "Login");
                 dialog.Show();
-                Assert.Equal(StandInServer.User, Reflect.Field<TextBox>(login, "userNameTextBox").Text);
-                Assert.Equal("", Reflect.Field<TextBox>(login, "passwordTextBox").Text);
+                Assert.Equal(StandInServer.User, Drive.Field<TextBox>(login, "userNameTextBox").Text);
+                Assert.Equal("", Drive.Field<TextBox>(login, "passwordTextBox").Text);
                 dialog.Dispose();
             }
             finally
@@ -366,24 +319,24 @@ namespace FenneDor.Tests
             {
                 WELSAVOWorksheetViewContainer container = new WELSAVOWorksheetViewContainer(panel, "Quotes", null);
                 container.ChildControl = WELSAVOUiController.GetViewControl(Quotes, "Quotes", container);
-                Control titleBar = Reflect.Field<Control>(container, "titleBar");
+                Control titleBar = Drive.Field<Control>(container, "titleBar");
                 Assert.True(titleBar.Visible);
 
                 WELSAVOSettings settings = new WELSAVOSettings();
                 WELSAVODialog dialog = new WELSAVODialog(settings, "Settings");
                 dialog.Show();
-                Reflect.Field<CheckBox>(settings, "enableTransparencyCheckBox").Checked = true;
-                Reflect.Field<TrackBar>(settings, "transparencyTrackBar").Value = 20;
+                Drive.Field<CheckBox>(settings, "enableTransparencyCheckBox").Checked = true;
+                Drive.Field<TrackBar>(settings, "transparencyTrackBar").Value = 20;
                 Reflect.Click(settings, "transparencyTrackBar_Scroll");
                 Assert.Equal(0.93, dialog.Opacity, 2);
-                Reflect.Field<RadioButton>(settings, "alwaysHiddenRadioButton").Checked = true;
+                Drive.Field<RadioButton>(settings, "alwaysHiddenRadioButton").Checked = true;
                 Reflect.Click(settings, "okButton_Click");
 
                 Assert.True(dialog.IsDisposed);
                 Assert.False(titleBar.Visible);
                 Assert.Equal(0.94, new WELSAVODialog(new Label(), "Next").Opacity, 2);
 
-                Close();
+                Close(program);
                 ui.WELSAVODialogTransparencyEnabled = false;
                 ui.WELSAVODialogOpacity = 1;
                 ui.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AutoHideAfterFewSeconds;
@@ -398,7 +351,7 @@ namespace FenneDor.Tests
                 ui.WELSAVODialogTransparencyEnabled = false;
                 ui.WELSAVODialogOpacity = 1;
                 ui.WELSAVOWorksheetViewTitlebarVisibility = WELSAVOWorksheetViewTitlebarVisibility.AutoHideAfterFewSeconds;
-                Close();
+                Close(program);
             }
         }
 
@@ -409,7 +362,7 @@ namespace FenneDor.Tests
             Drive.EnsureFeedRunning();
             Drive.FeedTrade(program.Server, "1015", "9.45");
             MarketSegment scoreShares = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[1];
-            Pump(() => scoreShares.Instruments.ContainsKey("1015") && 9.45f.Equals(scoreShares.Instruments["1015"].Fields[1]));
+            Assert.True(Drive.WaitFor(() => scoreShares.Instruments.ContainsKey("1015") && 9.45f.Equals(scoreShares.Instruments["1015"].Fields[1])));
             Instrument score = scoreShares.Instruments["1015"];
             Instrument scoreOther = scoreShares.Instruments["1023"];
             Instrument scoreIndex = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[2].Instruments["200"];
@@ -432,7 +385,7 @@ namespace FenneDor.Tests
             {
                 WELSAVOInstrumentConverter converter = new WELSAVOInstrumentConverter();
                 new WELSAVODialog(converter, "Instrument Converter").Show();
-                Reflect.Field<RadioButton>(converter, "btsToScoreRadioButton").Checked = true;
+                Drive.Field<RadioButton>(converter, "btsToScoreRadioButton").Checked = true;
                 List<string> messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
@@ -441,7 +394,7 @@ namespace FenneDor.Tests
                 Assert.Same(score, unit.Instrument);
                 Assert.Equal(9.45f, unit.Last);
 
-                Reflect.Field<RadioButton>(converter, "scoreToBtsRadioButton").Checked = true;
+                Drive.Field<RadioButton>(converter, "scoreToBtsRadioButton").Checked = true;
                 messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
@@ -467,7 +420,7 @@ namespace FenneDor.Tests
 
             CustomizeStandardGridView customize = new CustomizeStandardGridView(1, 1, Quotes);
             new WELSAVODialog(customize, "Customize").Show();
-            TreeView tree = Reflect.Field<TreeView>(customize, "selectedFieldsTreeView");
+            TreeView tree = Drive.Field<TreeView>(customize, "selectedFieldsTreeView");
             tree.SelectedNode = tree.Nodes[0].Nodes[0];
             Reflect.Click(customize, "deleteFromTargetButton_Click");
             Reflect.Click(customize, "okButton_Click");
@@ -491,7 +444,7 @@ namespace FenneDor.Tests
             WELSAVOGlobals.definitions.StdGridViewInfoList[uri] = plain;
             try
             {
-                Close();
+                Close(program);
                 WELSAVOGlobals.definitions.LoadUserStdDataGridViewInfoList();
                 StdDataGridViewInfo loaded = WELSAVOGlobals.definitions.StdGridViewInfoList[uri];
                 Assert.Equal(new[] { 602, 1 }, loaded.Columns.Select(c => c.FID));
@@ -500,7 +453,7 @@ namespace FenneDor.Tests
             finally
             {
                 WELSAVOGlobals.definitions.StdGridViewInfoList.Remove(uri);
-                Close();
+                Close(program);
             }
         }
 

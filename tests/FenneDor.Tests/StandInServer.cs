@@ -68,7 +68,7 @@ namespace FenneDor.Tests
             process.StandardInput.Flush();
         }
 
-        private static int FreePort()
+        internal static int FreePort()
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

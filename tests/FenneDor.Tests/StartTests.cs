@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using FenneDor.Globals;
 using FenneDor.Utils;
@@ -10,7 +9,7 @@ using Xunit;
 
 namespace FenneDor.Tests
 {
-    /// <summary>The program's start: first run, login, main window, close and restore.</summary>
+    /// <summary>The program's start: first run, login, main window (its close and restore: WorksheetTests).</summary>
     [Collection("Program")]
     public class StartTests
     {
@@ -29,7 +28,7 @@ namespace FenneDor.Tests
 
             WELSAVOFirstRun firstRun = new WELSAVOFirstRun();
             WELSAVODialog dialog = new WELSAVODialog(firstRun, "First Run");
-            Reflect.Field<TextBox>(firstRun, "clientIDTextBox").Text = StandInServer.ClientID;
+            Drive.Field<TextBox>(firstRun, "clientIDTextBox").Text = StandInServer.ClientID;
             Reflect.Click(firstRun, "continueButton_Click");
 
             Assert.True(dialog.IsDisposed);
@@ -44,9 +43,9 @@ namespace FenneDor.Tests
             WELSAVOGlobals.session.FeatureIDList.Clear();
             WELSAVOLogin login = new WELSAVOLogin();
             WELSAVODialog dialog = new WELSAVODialog(login, "Login");
-            Reflect.Field<TextBox>(login, "userNameTextBox").Text = StandInServer.User;
-            Reflect.Field<TextBox>(login, "passwordTextBox").Text = StandInServer.Password;
-            Reflect.Field<CheckBox>(login, "savePasswordCheckBox").Checked = true;
+            Drive.Field<TextBox>(login, "userNameTextBox").Text = StandInServer.User;
+            Drive.Field<TextBox>(login, "passwordTextBox").Text = StandInServer.Password;
+            Drive.Field<CheckBox>(login, "savePasswordCheckBox").Checked = true;
             Reflect.Click(login, "loginButton_Click");
 
             Assert.True(dialog.IsDisposed);
@@ -66,18 +65,6 @@ namespace FenneDor.Tests
             return WELSAVOGlobals.mainWindow;
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control root)
-        {
-            foreach (Control child in root.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
-
         [Fact]
         public void WithoutFeaturesTheGatedCommandsAreLocked()
         {
@@ -89,36 +76,13 @@ namespace FenneDor.Tests
             {
                 foreach (string item in new[] { "portfolioToolStripMenuItem", "downloaderToolStripMenuItem", "alertsToolStripMenuItem", "newWorksheetToolStripMenuItem" })
                 {
-                    Assert.False(Reflect.Field<ToolStripMenuItem>(window, item).Enabled, item);
+                    Assert.False(Drive.Field<ToolStripMenuItem>(window, item).Enabled, item);
                 }
             }
             finally
             {
                 window.Close();
                 WELSAVOGlobals.session.FeatureIDList.AddRange(held);
-            }
-        }
-
-        [Fact]
-        public void AQuoteGridOpensWithRowsAndTheWorksheetsComeBackAtTheNextStart()
-        {
-            program.EnsureLoggedIn();
-            WELSAVOMainWindow window = OpenMainWindow();
-            Assert.True(Reflect.Field<ToolStripMenuItem>(window, "portfolioToolStripMenuItem").Enabled);
-            Control view = window.NewView(null, "Quotes", "fisview:///stddatagrid/ctp1b/quotes");
-            Assert.IsType<WELSAVOBlinkableStandardDataGridView>(view);
-            Assert.True(((DataGridView)view).RowCount > 500);
-            window.Close();
-            Assert.True(File.Exists(WELSAVOConstants.Paths.GetUserSettingPath(WELSAVOConstants.Paths.WELSAVO_OPEN_WORKSHEETS_METAINFO)));
-
-            window = OpenMainWindow();
-            try
-            {
-                Assert.NotEmpty(Descendants(window).OfType<WELSAVOBlinkableStandardDataGridView>());
-            }
-            finally
-            {
-                window.Close();
             }
         }
     }

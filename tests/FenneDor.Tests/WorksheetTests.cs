@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using FenneDor.Controller;
 using FenneDor.Data.Market;
@@ -21,9 +20,9 @@ using Xunit;
 namespace FenneDor.Tests
 {
     /// <summary>
-    /// The main window as Program.Main opens it after the login, and ways to drive its controls
-    /// as the user does: menu commands, raised control events, and modal dialogs answered from a
-    /// timer while they are open.
+    /// The main window as Program.Main opens it after the login, and ways to drive it as the
+    /// user does: its worksheets, menu commands, keys and the controls of its views (Drive
+    /// raises control events and answers dialogs).
     /// </summary>
     internal static class WorksheetUi
     {
@@ -43,9 +42,14 @@ namespace FenneDor.Tests
             return (WELSAVOWorksheetBasePanel)((WELSAVODockableForm)DockUtils.GetActiveDocument(window.CentralDockManager)).ChildControl;
         }
 
-        public static void CloseWorksheet(WELSAVOWorksheetBasePanel cell)
+        /// <summary>Closes the worksheet (or other form) the control is in.</summary>
+        public static void CloseWorksheet(Control inWorksheet)
         {
-            cell.FindForm().Close();
+            Form worksheet = inWorksheet.FindForm();
+            if (worksheet != null)
+            {
+                worksheet.Close();
+            }
             Application.DoEvents();
         }
 
@@ -61,28 +65,9 @@ namespace FenneDor.Tests
             return (T)((WELSAVOWorksheetViewContainer)cell.ChildControl).ChildControl;
         }
 
-        /// <summary>Raises a control's event the way WinForms does, through its On... method.</summary>
-        public static void Raise(Control control, string onMethod, EventArgs e)
-        {
-            Type type = control.GetType();
-            MethodInfo method = null;
-            while (method == null)
-            {
-                method = type.GetMethod(onMethod, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                type = type.BaseType;
-            }
-            method.Invoke(control, new object[] { e });
-        }
-
         public static DragEventArgs Drop(object data)
         {
             return new DragEventArgs(new DataObject(data), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy);
-        }
-
-        public static void Key(Control control, char c)
-        {
-            Raise(control, "OnKeyPress", new KeyPressEventArgs(c));
-            Application.DoEvents();
         }
 
         /// <summary>
@@ -107,56 +92,25 @@ namespace FenneDor.Tests
             return TitleBar(container).Items.OfType<ToolStripDropDownButton>().First().DropDownItems.Cast<ToolStripItem>().First(i => i.Text == text);
         }
 
-        /// <summary>
-        /// Runs answer on the first form of type T shown from now on (a modal dialog is answered
-        /// from inside its own message loop).
-        /// </summary>
-        public static void WhenShown<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
-        {
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
-                if (form != null)
-                {
-                    timer.Dispose();
-                    answer(form);
-                }
-            };
-            timer.Start();
-        }
-
-        public static T Content<T>(Form dialog) where T : Control
-        {
-            return dialog.Controls.OfType<T>().First();
-        }
-
         public static void Click(Control parent, string text)
         {
-            All(parent).OfType<Button>().First(b => b.Text == text).PerformClick();
+            All<Button>(parent).First(b => b.Text == text).PerformClick();
         }
 
-        public static IEnumerable<Control> All(Control parent)
+        /// <summary>The controls of type T under parent, at any depth.</summary>
+        public static IEnumerable<T> All<T>(Control parent) where T : Control
         {
             foreach (Control c in parent.Controls)
             {
-                yield return c;
-                foreach (Control d in All(c))
+                if (c is T)
                 {
-                    yield return d;
+                    yield return (T)c;
+                }
+                foreach (T t in All<T>(c))
+                {
+                    yield return t;
                 }
             }
-        }
-
-        public static bool WaitFor(Func<bool> condition)
-        {
-            for (int i = 0; i < 200 && !condition(); i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
-            return condition();
         }
     }
 
@@ -216,12 +170,12 @@ namespace FenneDor.Tests
             {
                 root.SplitHorizontally();
                 WELSAVOWorksheetBasePanel cell = ((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2;
-                WorksheetUi.Raise(cell, "OnDragDrop", WorksheetUi.Drop(new MarketFeatureTreeNode("fisview:///queueprices/default", "Queue Prices")));
+                Drive.Raise(cell, "OnDragDrop", WorksheetUi.Drop(new MarketFeatureTreeNode("fisview:///queueprices/default", "Queue Prices")));
                 Assert.IsType<WELSAVOQueuePricesDataGridView>(WorksheetUi.View<Control>(cell));
 
                 // The queue prices grid, made in a cell that was split since, hands a favorites
                 // collection on to the cell it is in now.
-                WorksheetUi.Raise(WorksheetUi.View<Control>(cell), "OnDragDrop", WorksheetUi.Drop(new FavoritesCollectionNode(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Drop list"))));
+                Drive.Raise(WorksheetUi.View<Control>(cell), "OnDragDrop", WorksheetUi.Drop(new FavoritesCollectionNode(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Drop list"))));
                 Assert.IsType<WELSAVOFavoritesDataGridView>(WorksheetUi.View<Control>(cell));
                 Assert.Equal("Drop list -- Price", ((WELSAVOWorksheetViewContainer)cell.ChildControl).Title);
             }
@@ -240,13 +194,13 @@ namespace FenneDor.Tests
             {
                 Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
                 WELSAVOGlobals.userDataCache.SelectedInstrument = instr;
-                WorksheetUi.Key(root, 'q');
+                Drive.Key(root, 'q');
                 WELSAVOQueuePricesDataGridView queue = WorksheetUi.View<WELSAVOQueuePricesDataGridView>(root);
                 Assert.Equal(instr.Stringize, queue.SaveParams["Instrument"]);
 
                 // A grid shortcut typed on the view replaces it in its container.
-                WorksheetUi.Key(queue, 'o');
-                Assert.True(WorksheetUi.WaitFor(() => WorksheetUi.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
+                Drive.Key(queue, 'o');
+                Assert.True(Drive.WaitFor(() => WorksheetUi.View<Control>(root) is WELSAVOBlinkableStandardDataGridView));
                 Assert.Equal("Quotes", ((WELSAVOWorksheetViewContainer)root.ChildControl).Title);
             }
             finally
@@ -317,7 +271,7 @@ namespace FenneDor.Tests
 
                 // Apply copies the dialog's values (the view's look when it opened) to the view.
                 Color back2 = quotes.BackColor2;
-                WorksheetUi.WhenShown<WELSAVODialog>(dialog =>
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
                 {
                     quotes.BackColor2 = Color.Olive;
                     WorksheetUi.Click(dialog, "&Apply");
@@ -344,7 +298,7 @@ namespace FenneDor.Tests
                 window.NewView(root, "Details", "fisview:///detailshtml/ctp1b");
                 WELSAVOWorksheetViewContainer container = (WELSAVOWorksheetViewContainer)root.ChildControl;
                 Instrument instr = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1001");
-                WorksheetUi.Raise(container, "OnDragDrop", WorksheetUi.Drop(instr));
+                Drive.Raise(container, "OnDragDrop", WorksheetUi.Drop(instr));
                 Assert.Equal("Details -- " + instr, container.Title);
             }
             finally
@@ -362,7 +316,7 @@ namespace FenneDor.Tests
             try
             {
                 window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
-                WorksheetUi.Key(WorksheetUi.View<Control>(root), '2');
+                Drive.Key(WorksheetUi.View<Control>(root), '2');
                 root.SplitVertically();
                 window.NewView(((WELSAVOWorksheetSplitViewContainer)root.ChildControl).WorksheetBasePanel2, "Queue Prices", "fisview:///queueprices/default");
 
@@ -467,10 +421,10 @@ namespace FenneDor.Tests
             WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
-                WorksheetUi.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(quotes, MouseButtons.Left, 1, 40, 0));
+                Drive.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(quotes, MouseButtons.Left, 1, 40, 0));
                 Assert.Equal(WorksheetUi.QuotesUri, WorksheetUi.View<WELSAVOBlinkableStandardDataGridView>(cell).Uri);
 
-                WorksheetUi.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Drive.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.True(form.IsHidden);
             }
             finally
@@ -486,7 +440,7 @@ namespace FenneDor.Tests
             WELSAVODockableForm news = Docked<WELSAVONewsExplorer>();
             try
             {
-                WorksheetUi.Raise(news.ChildControl.Controls.OfType<TreeView>().First(), "OnKeyDown", new KeyEventArgs(Keys.Escape));
+                Drive.Raise(news.ChildControl.Controls.OfType<TreeView>().First(), "OnKeyDown", new KeyEventArgs(Keys.Escape));
                 Assert.True(news.IsHidden);
                 Assert.False(window.marketFeaturesExplorerDockableForm.IsHidden);
             }
@@ -501,34 +455,34 @@ namespace FenneDor.Tests
         {
             WELSAVOFavoritesExplorer explorer = (WELSAVOFavoritesExplorer)window.favoritesExplorerDockableForm.ChildControl;
             TreeView tree = explorer.Controls.OfType<TreeView>().First();
-            Button[] buttons = WorksheetUi.All(explorer).OfType<Button>().OrderBy(b => b.TabIndex).ToArray();
+            Button[] buttons = WorksheetUi.All<Button>(explorer).OrderBy(b => b.TabIndex).ToArray();
             Instrument instr = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values.First();
             WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             try
             {
                 buttons[0].PerformClick();
                 TreeNode node = tree.SelectedNode;
-                WorksheetUi.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Explorer list"));
+                Drive.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Explorer list"));
                 Assert.NotNull(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
 
                 buttons[1].PerformClick();
-                WorksheetUi.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Renamed list"));
+                Drive.Raise(tree, "OnAfterLabelEdit", new NodeLabelEditEventArgs(node, "Renamed list"));
                 Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Explorer list"));
 
                 Rectangle bounds = node.Bounds;
                 Point drop = tree.PointToScreen(new Point(bounds.X + 5, bounds.Y + bounds.Height / 2));
-                WorksheetUi.Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(instr), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+                Drive.Raise(tree, "OnDragDrop", new DragEventArgs(new DataObject(instr), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal(new[] { instr }, WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
                 Assert.Same(instr, ((InstrumentNode)node.Nodes[0]).Instrument);
 
-                WorksheetUi.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 40, 0));
+                Drive.Raise(tree, "OnNodeMouseClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 1, 40, 0));
                 Assert.Equal(2, WorksheetUi.View<WELSAVOFavoritesDataGridView>(cell).RowCount);
 
                 tree.SelectedNode = node.Nodes[0];
                 buttons[2].PerformClick();
                 Assert.Empty(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list").Instruments);
                 tree.SelectedNode = node;
-                WorksheetUi.WhenShown<Form>(message => WorksheetUi.Click(message, "Yes"), form => form.GetType().Name == "MessageBoxForm");
+                Drive.WhenShown(form => form.GetType().Name == "MessageBoxForm", message => WorksheetUi.Click(message, "Yes"));
                 buttons[2].PerformClick();
                 Assert.Null(WELSAVOGlobals.userDataCache.GetFavoriteCollection("Renamed list"));
                 Assert.DoesNotContain(node, tree.Nodes.Cast<TreeNode>());
@@ -550,7 +504,7 @@ namespace FenneDor.Tests
                 tree.Nodes[0].Expand();
                 InstrumentNode node = (InstrumentNode)tree.Nodes[0].Nodes[0];
                 tree.SelectedNode = node;
-                WorksheetUi.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Return));
+                Drive.Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Return));
                 Assert.Same(node.Instrument, WELSAVOGlobals.userDataCache.SelectedInstrument);
                 Assert.IsType<WELSAVODetailsHTMLView>(WorksheetUi.View<Control>(cell));
             }
@@ -572,7 +526,8 @@ namespace FenneDor.Tests
                 ((Form)document).Close();
             }
             WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
-            window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
+            Control quotes = window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
+            Assert.True(((DataGridView)quotes).RowCount > 500);
             ((WELSAVODockableForm)root.Parent).TabText = "Saved sheet";
             WorksheetUi.NewWorksheet(window);
             window.marketFeaturesExplorerDockableForm.DockState = DockState.DockRight;
