@@ -66,8 +66,7 @@ namespace FenneDor.Tests
         }
 
         /// <summary>
-        /// Stops the feed. Its logout ends the session at the stand-in server, so the test logs in
-        /// again, which also tells that the feed connection is closed.
+        /// Stops the feed and logs in again, so that the next start takes a new session.
         /// </summary>
         private static void StopFeed()
         {

@@ -172,14 +172,14 @@ namespace FenneDor.Tests
                 {
                     feed.Start();
                 }
-                Assert.True(WorksheetUi.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
+                Assert.True(Drive.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
                 WELSAVOBlinkableStandardDataGridView active = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/mostactive20");
                 bool offThread = false;
                 active.Invalidated += delegate { offThread |= active.InvokeRequired; };
                 Instrument last = Row(active, 19);
                 long qty = Convert.ToInt64(Row(active, 0).Fields[204]) * 2 + 1000;
                 program.Server.Send("price " + last.Fields[601].ToString().Trim() + " " + Convert.ToString(last.Fields[1], System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
-                Assert.True(WorksheetUi.WaitFor(() => Row(active, 0) == last));
+                Assert.True(Drive.WaitFor(() => Row(active, 0) == last));
                 Assert.False(offThread);
             }
             finally
