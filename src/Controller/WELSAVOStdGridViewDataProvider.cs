@@ -90,7 +90,7 @@ namespace FenneDor.Controller
                 //Set the row size of the gridview accordingly
                 if (stdGridView.RowsLimit == -1) stdGridView.RowCount = rows.Count + 1;
                 else stdGridView.RowCount =
-                    (rows.Count < stdGridView.RowsLimit ? rows.Count + 1 : stdGridView.RowsLimit + 1);
+                    (rows.Count < stdGridView.RowsLimit ? rows.Count + 1 : stdGridView.RowsLimit);
 
                 //second indicize the rows with respect to instrument index
                 GenerateRowIndicesList();
@@ -143,12 +143,6 @@ namespace FenneDor.Controller
 
                 try
                 {
-                    // Raised on the feed's thread: the rows are re-sorted and redrawn on the grid's.
-                    if (stdGridView.InvokeRequired)
-                    {
-                        stdGridView.BeginInvoke(new EventHandler(instr_ValueChange), sender, e);
-                        return;
-                    }
                     int fieldID = arg.FID;
                     // A change to the sort field itself moves the row. The second test also moves
                     // it when the sort field is computed from the changed field, so both tests can
@@ -274,7 +268,15 @@ namespace FenneDor.Controller
                 }
                 GenerateRowIndicesList(fromPos, toPos);
 
-                stdGridView.InvalidateRows(fromPos, toPos);
+                // Called on the feed's thread: the row moves here, the grid is redrawn on its own.
+                if (stdGridView.InvokeRequired)
+                {
+                    stdGridView.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate { stdGridView.InvalidateRows(fromPos, toPos); }));
+                }
+                else
+                {
+                    stdGridView.InvalidateRows(fromPos, toPos);
+                }
             }
 
             #region IComparer Members

@@ -70,7 +70,7 @@ namespace FenneDor.Tests
 
                 cell.SplitHorizontally();
                 WELSAVOBlinkableStandardDataGridView gainers = OpenGrid(((WELSAVOWorksheetSplitViewContainer)cell.ChildControl).WorksheetBasePanel2, "fisview:///stddatagrid/ctp1b/topgainers20");
-                Assert.Equal(21, gainers.RowCount);
+                Assert.Equal(20, gainers.RowCount);
                 for (int r = 0; r < 20; r++)
                 {
                     Assert.True(WELSAVOGlobals.definitions.GetFieldFilterResult(1, gainers.FilterID, Row(gainers, r)));
@@ -157,8 +157,8 @@ namespace FenneDor.Tests
         }
 
         /// <summary>
-        /// A trade from the feed that outweighs the whole list moves the last of the most active to
-        /// the top, re-sorted and redrawn on the grid's own thread.
+        /// A burst of trades from the feed on many shares leaves the most active in order, the
+        /// heaviest first, and the grid is redrawn on its own thread.
         /// </summary>
         [Fact]
         public void LiveTradesReSortTheGridOnItsOwnThread()
@@ -176,10 +176,16 @@ namespace FenneDor.Tests
                 WELSAVOBlinkableStandardDataGridView active = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/mostactive20");
                 bool offThread = false;
                 active.Invalidated += delegate { offThread |= active.InvokeRequired; };
-                Instrument last = Row(active, 19);
-                long qty = Convert.ToInt64(Row(active, 0).Fields[204]) * 2 + 1000;
-                program.Server.Send("price " + last.Fields[601].ToString().Trim() + " " + Convert.ToString(last.Fields[1], System.Globalization.CultureInfo.InvariantCulture) + " " + qty);
-                Assert.True(Drive.WaitFor(() => Row(active, 0) == last));
+                int count = WELSAVOGlobals.stdGridViewDataProvider.GetRowsCount(active);
+                long top = Convert.ToInt64(Row(active, 0).Fields[204]);
+                Instrument[] traded = Enumerable.Range(0, 60).Select(r => Row(active, count - 1 - r * (count / 60))).ToArray();
+                for (int t = 0; t < traded.Length; t++)
+                {
+                    // Each share ends somewhere else in the list, the last one traded above all.
+                    program.Server.Send("price " + traded[t].Fields[601].ToString().Trim() + " " + Convert.ToString(traded[t].Fields[1], System.Globalization.CultureInfo.InvariantCulture) + " " + (top / 60 * ((t * 37) % 60) + (t == traded.Length - 1 ? top * 2 : 100)));
+                }
+                Assert.True(Drive.WaitFor(() => Row(active, 0) == traded[traded.Length - 1]));
+                Assert.True(Drive.WaitFor(() => Enumerable.Range(1, count - 1).All(r => Comparer.Default.Compare(active.SortByField.GetValue(Row(active, r - 1)), active.SortByField.GetValue(Row(active, r))) >= 0)));
                 Assert.False(offThread);
             }
             finally
