@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -329,6 +330,45 @@ namespace FenneDor.Tests
             {
                 WorksheetUi.CloseWorksheet(cell);
                 WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Grid list");
+            }
+        }
+
+        /// <summary>
+        /// A favorites grid keeps its list's order, in a saved worksheet too; a sort picked by a
+        /// header click sorts it and is saved with the worksheet.
+        /// </summary>
+        [Fact]
+        public void FavoritesGridKeepsTheListsOrderUntilAHeaderIsClicked()
+        {
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            WELSAVOWorksheetBasePanel copy = WorksheetUi.NewWorksheet(window);
+            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N") + ".fwt");
+            FavoritesCollection list = WELSAVOGlobals.userDataCache.NewFavoriteCollection("Order list");
+            Instrument[] bySymbol = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values
+                .GroupBy(i => i.Fields[602].ToString()[0]).OrderBy(g => g.Key).Select(g => g.First()).Take(3).ToArray();
+            try
+            {
+                foreach (Instrument instr in new[] { bySymbol[1], bySymbol[2], bySymbol[0] })
+                {
+                    WELSAVOGlobals.userDataCache.AddFavoriteInstrument("Order list", instr);
+                }
+                WELSAVOFavoritesDataGridView grid = (WELSAVOFavoritesDataGridView)window.NewView(cell, "Order list", FavoritesCollectionNode.FavoritesViewUri);
+                Assert.True(WELSAVOUiController.SaveWorksheetTemplate(cell, file, "Favorites"));
+                WELSAVOUiController.LoadWorksheetTemplate(copy, file);
+                Assert.Equal(list.Instruments, Enumerable.Range(0, 3).Select(r => Row(WorksheetUi.View<WELSAVOFavoritesDataGridView>(copy), r)));
+
+                Drive.Raise(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                Assert.Equal(bySymbol.Reverse(), Enumerable.Range(0, 3).Select(r => Row(grid, r)));
+                Assert.True(WELSAVOUiController.SaveWorksheetTemplate(cell, file, "Favorites"));
+                WELSAVOUiController.LoadWorksheetTemplate(copy, file);
+                Assert.Equal(bySymbol.Reverse(), Enumerable.Range(0, 3).Select(r => Row(WorksheetUi.View<WELSAVOFavoritesDataGridView>(copy), r)));
+            }
+            finally
+            {
+                WorksheetUi.CloseWorksheet(cell);
+                WorksheetUi.CloseWorksheet(copy);
+                WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Order list");
+                File.Delete(file);
             }
         }
     }
