@@ -230,6 +230,19 @@ namespace FenneDor.Tests
                 Assert.Null(root.ChildControl);
                 Assert.True(quotes.IsDisposed);
                 Assert.False(WELSAVOGlobals.stdGridViewDataProvider.StdGridViewInfoList.ContainsKey(quotes.UniqueViewID));
+
+                // A view opened in a cell narrower than its title shows the title, shortened, and
+                // all of it once the cell is widened.
+                root.SplitHorizontally();
+                WELSAVOWorksheetSplitViewContainer split = (WELSAVOWorksheetSplitViewContainer)root.ChildControl;
+                split.SplitterDistance = 120;
+                window.NewView(split.WorksheetBasePanel1, "Top 20 Most Active", "fisview:///stddatagrid/ctp1b/mostactive20");
+                ToolStrip bar = WorksheetUi.TitleBar((WELSAVOWorksheetViewContainer)split.WorksheetBasePanel1.ChildControl);
+                ToolStripItem title = bar.Items[0];
+                Assert.Equal(ToolStripItemPlacement.Main, title.Placement);
+                Assert.DoesNotContain(bar.Items.Cast<ToolStripItem>(), i => i.Placement == ToolStripItemPlacement.Overflow);
+                split.SplitterDistance = split.Width - 30;
+                Assert.Equal(TextRenderer.MeasureText(title.Text, title.Font).Width, title.Width);
             }
             finally
             {

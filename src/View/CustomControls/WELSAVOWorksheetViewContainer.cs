@@ -202,8 +202,12 @@ namespace FenneDor.View.CustomControls
                 try
                 {
                     titleLabel.Text = value;
-                    // The width is captured after the text changes, so it reflects the new title.
+                    // The width is captured after the text changes, with AutoSize back on (a narrow
+                    // cell turns it off), so it reflects the whole new title; the label is then fitted
+                    // to the container's width.
+                    titleLabel.AutoSize = true;
                     titleLabelPreferredWidth = titleLabel.Width;
+                    WELSAVOWorksheetView_Resize(this, EventArgs.Empty);
                 }
                 catch (Exception x)
                 {
@@ -275,6 +279,7 @@ namespace FenneDor.View.CustomControls
                     new EventHandler(WELSAVOWorksheetViewContainer_MouseEnter);
                 titleBar.MouseEnter += new EventHandler(WELSAVOWorksheetViewContainer_MouseEnter);
                 titleBar.MouseLeave += new EventHandler(WELSAVOWorksheetViewContainer_MouseLeave);
+                this.Resize += new EventHandler(WELSAVOWorksheetView_Resize);
 
                 //set timer for titlebar visibility
                 hideTitleBarTimer.Interval = 5000;
@@ -929,18 +934,20 @@ namespace FenneDor.View.CustomControls
 
         private void WELSAVOWorksheetView_Resize(object sender, EventArgs e)
         {
-            // The title keeps a 40 px margin for the buttons. If the label is 120 px wide, it
-            // keeps 120 px while Width is 160 or more, and below that it shrinks to Width minus
-            // 40.
-            if (this.Width >= titleLabelPreferredWidth + 40)
+            // The title keeps a 55 px margin for the options and close buttons (29 and 23 px): a
+            // title bar that cannot overflow shows none of its items when they do not all fit.
+            // If the label is 120 px wide, it keeps 120 px while Width is 175 or more, and below
+            // that it shrinks to Width minus 55.
+            if (this.Width >= titleLabelPreferredWidth + 55)
                 titleLabel.Width = titleLabelPreferredWidth;
-            if (this.Width <= titleLabel.Width + 40)
+            if (this.Width <= titleLabel.Width + 55)
             {
                 titleLabel.AutoSize = false;
-                titleLabel.Width = this.Width - 40;
+                titleLabel.Width = this.Width - 55;
             }
             else if (this.Width <= titleLabelPreferredWidth)
-                titleLabel.Width = this.Width - 40;
+                titleLabel.Width = this.Width - 55;
+            titleBar.PerformLayout();
         }
 
 
