@@ -41,7 +41,7 @@ namespace MarketServer
         static readonly int[] OddLotFids = { 0, 601, 602, 603, 618, 620, 1, 2, 3, 7, 9, 10, 201, 202, 203, 204, 205, 401, 171, 172, 173, 174, 374, 375, 376, 377 };
         static readonly int[] DbtFids = { 0, 601, 602, 603, 618, 620, 1, 5, 6, 10, 201, 204, 401, 631 };
         // The fields the Score market (101) carries, of those its field descriptions list.
-        public static readonly int[] ScoreFids = { 0, 601, 602, 603, 1, 5, 6, 8, 9, 10, 11, 12, 180, 181, 204, 301, 401, 402 };
+        public static readonly int[] ScoreFids = { 0, 601, 602, 603, 1, 5, 6, 7, 8, 9, 10, 11, 12, 180, 181, 204, 301, 401, 402 };
         static readonly int[] FundamentalFids = { 0, 100, 101, 102, 103, 104, 105, 106, 107, 108, 109, 110, 111, 112, 113, 114, 115, 116, 117, 118 };
 
         /// <summary>The fields the service sends for the instruments of a market segment.</summary>

@@ -331,5 +331,40 @@ namespace FenneDor.Tests
                 WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Grid list");
             }
         }
+
+        [Fact]
+        public void ScoreRowsOfAFavoritesGridShowTheChangesOfTheirBtsRows()
+        {
+            Drive.EnsureFeedRunning();
+            Drive.FeedTrade(program.Server, "1015", "9.45");
+            program.Server.Send("price 1/2 MYX020000000 1650.00");
+            Instrument bts = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1015");
+            Instrument btsIndex = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[2].Instruments["MYX020000000"];
+            Instrument score = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[1].Instruments["1015"];
+            Instrument scoreIndex = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[2].Instruments["200"];
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            WELSAVOGlobals.userDataCache.NewFavoriteCollection("Score list");
+            try
+            {
+                foreach (Instrument instr in new[] { bts, score, btsIndex, scoreIndex })
+                {
+                    WELSAVOGlobals.userDataCache.AddFavoriteInstrument("Score list", instr);
+                }
+                WELSAVOFavoritesDataGridView grid = (WELSAVOFavoritesDataGridView)window.NewView(cell, "Score list", FavoritesCollectionNode.FavoritesViewUri);
+                // %Chg of the shares and Chg of the indices, as the BTS row shows it (not 0) and the Score row below it
+                Func<int, string, bool> same = (row, header) =>
+                {
+                    int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == header).Index;
+                    object shown = grid.Rows[row].Cells[column].Value;
+                    return shown is float && (float)shown != 0 && Equals(shown, grid.Rows[row + 1].Cells[column].Value);
+                };
+                Assert.True(Drive.WaitFor(() => same(0, "%Chg") && same(2, "Chg")));
+            }
+            finally
+            {
+                WorksheetUi.CloseWorksheet(cell);
+                WELSAVOGlobals.userDataCache.RemoveFavoriteCollection("Score list");
+            }
+        }
     }
 }
