@@ -215,9 +215,8 @@ namespace MarketServer
         /// </summary>
         public static byte[] Score(Instr i, IEnumerable<int> fids)
         {
-            string key = i.Segment == 2 ? int.Parse(i.Key.Substring(3, 4)).ToString() : i.Code;
             return Message(101, i.Segment, fids.Where(MarketData.ScoreFids.Contains)
-                .Select(f => new KeyValuePair<int, string>(f, f == 0 ? key : i.Get(f))).Where(f => f.Value != ""));
+                .Select(f => new KeyValuePair<int, string>(f, f == 0 ? i.ScoreKey : i.Get(f))).Where(f => f.Value != ""));
         }
 
         /// <summary>The key and the fields that change with trading; a market 1 instrument of segments 1 to 5

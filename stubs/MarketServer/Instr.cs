@@ -37,6 +37,9 @@ namespace MarketServer
 
         public bool Traded { get { return TradeNo > 0; } }
 
+        /// <summary>Its key in the Score market (101), under which the feed sends its Score record.</summary>
+        public string ScoreKey { get { return Segment == 2 ? int.Parse(Key.Substring(3, 4)).ToString() : Code; } }
+
         /// <summary>Price step: market 1 instruments move by the exchange's price bands.</summary>
         public double TickAt(double p)
         {

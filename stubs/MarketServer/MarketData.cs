@@ -145,6 +145,8 @@ namespace MarketServer
         {
             if (string.IsNullOrEmpty(id)) return null;
             id = id.Trim();
+            // A Score (market 101) key names the market 1 instrument whose Score record the feed sends under it.
+            if (market == 101) return Segment(1, segment).FirstOrDefault(i => i.ScoreKey == id);
             List<Instr> l = Segment(market, segment);
             return l.FirstOrDefault(i => i.Key == id)
                 ?? l.FirstOrDefault(i => string.Equals(i.Code, id, StringComparison.OrdinalIgnoreCase))

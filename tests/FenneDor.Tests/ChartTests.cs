@@ -231,6 +231,23 @@ namespace FenneDor.Tests
             Assert.Equal(1, Chart(view).PanelCount);
         }
 
+        /// <summary>A Score share or index (market 101) charts the bars of the BTS instrument it stands for.</summary>
+        [Fact]
+        public void ScoreRowsChartTheBarsOfTheirBtsInstruments()
+        {
+            Instrument bts = Stocks.ElementAt(3);
+            Instrument score = null;
+            Assert.True(WaitFor(() => WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[1].Instruments.TryGetValue(bts.Fields[601].ToString(), out score)));
+            WELSAVOHistoricalChartView view = Open<WELSAVOHistoricalChartView>(Historical, score);
+            string[][] bars = ServerBars(bts, view);
+            Assert.True(bars.Length > 1);
+            Assert.Equal(bars.Select(b => double.Parse(b[4], CultureInfo.InvariantCulture)), Series(view, ".close").Values);
+
+            view.DefaultInstrument = WELSAVOGlobals.marketDataCache.Markets[101].MarketSegments[2].Instruments["200"];
+            Reload(view);
+            Assert.True(Series(view, ".close").Values.Count > 1);
+        }
+
         /// <summary>Job 3: File > Load Symbol.</summary>
         [Fact]
         public void LoadSymbolDialogLoadsTheChosenInstrumentIntervalStyleAndRange()
