@@ -164,16 +164,10 @@ namespace FenneDor.Tests
         [Fact]
         public void LiveTradesReSortTheGridOnItsOwnThread()
         {
+            Drive.EnsureFeedRunning();
             WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
-            FISBCFHandler feed = WELSAVOGlobals.bcfHandler;
-            bool started = feed.Status == FISBCFHandler.BCFHandlerStatus.Stopped;
             try
             {
-                if (started)
-                {
-                    feed.Start();
-                }
-                Assert.True(Drive.WaitFor(() => feed.Status == FISBCFHandler.BCFHandlerStatus.Running));
                 WELSAVOBlinkableStandardDataGridView active = OpenGrid(cell, "fisview:///stddatagrid/ctp1b/mostactive20");
                 bool offThread = false;
                 active.Invalidated += delegate { offThread |= active.InvokeRequired; };
@@ -192,10 +186,6 @@ namespace FenneDor.Tests
             finally
             {
                 WorksheetUi.CloseWorksheet(cell);
-                if (started)
-                {
-                    feed.Stop();
-                }
             }
         }
 
