@@ -32,9 +32,9 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_BUYING_IN].GetFilterResult = BuyingIn;
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ALLSUSPENDED].GetFilterResult = KLSEScoreAllSuspended;
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_DELISTEDCOUNTERS].GetFilterResult = KLSEScoreDelisted;
-                // This slot is bound to AllCounters, not to AllSyariahCounters, so it applies no
-                // Syariah test. The Syariah test is bound to the slot on the next lines.
-                WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ALLSYARIAH].GetFilterResult = AllCounters;
+                // This slot is bound to AllSyariahCounters, so it applies the Syariah test. The
+                // same test is also bound to the slot on the next lines.
+                WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ALLSYARIAH].GetFilterResult = AllSyariahCounters;
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ONLYENTITLEMENTS].GetFilterResult = OnlyEntitlements;
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ALLWARRANTS].GetFilterResult = AllWarrants;
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[(int)WELSAVOFeeds.KLFIS_KLSE].Fields[(int)CustomFields.SPEC_ONLYSUSPENDED].GetFilterResult = OnlySuspended;
