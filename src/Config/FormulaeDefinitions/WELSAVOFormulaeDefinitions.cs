@@ -308,7 +308,7 @@ namespace FenneDor.Config.FormulaeDefinitions
             NewForumulaField(1, 188, "I_WEIGHTED", "IWeighted", typeof(System.String), GetBTSIWeighted, null);
             NewForumulaField(0, 188, "I_WEIGHTED", "IWeighted", typeof(System.String), GetBTSIWeighted, null);
             NewForumulaField(1, 189, "I_CONTR", "IContrb", typeof(System.String), GetBTSIContrb, null);
-            NewForumulaField(0, 188, "I_CONTR", "IContrb", typeof(System.String), GetBTSIContrb, null);
+            NewForumulaField(0, 189, "I_CONTR", "IContrb", typeof(System.String), GetBTSIContrb, null);
 
             #endregion
             #region Elvenix
@@ -341,8 +341,7 @@ namespace FenneDor.Config.FormulaeDefinitions
             // A FieldInfo is created only the first time a market/fid pair is seen. Later calls
             // for the same pair keep the first name, header and type and only replace the
             // delegates. So when a pair is registered twice, the later non-null delegate wins. For
-            // example, market 1 fid 621 ends with GetBTSSectorName, not GetCTPSector, and market 0
-            // fid 188 ends with GetBTSIContrb.
+            // example, market 1 fid 621 ends with GetBTSSectorName, not GetCTPSector.
             if (!WELSAVOGlobals.definitions.FeedFieldsInfoList[marketID].Fields.ContainsKey(fid))
             {
                 WELSAVOGlobals.definitions.FeedFieldsInfoList[marketID].Fields[fid] = new FieldInfo(fid, name, defaultHeaderText, dataType);
@@ -1753,12 +1752,12 @@ namespace FenneDor.Config.FormulaeDefinitions
                     if (classCode == "052" || classCode == "054")
                     {
                         //Bull
-                        return (underlyingPrice - cbbcWarrantCover) / (AE / WE);
+                        return (underlyingPrice - cbbcWarrantCover) / ((float)AE / WE);
                     }
                     else if (classCode == "053" || classCode == "055")
                     {
                         //Bear
-                        return (cbbcWarrantCover - underlyingPrice) / (AE / WE);
+                        return (cbbcWarrantCover - underlyingPrice) / ((float)AE / WE);
                     }
                 }
             }
