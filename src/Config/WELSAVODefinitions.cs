@@ -392,7 +392,8 @@ namespace FenneDor.Config
                 string path = WELSAVOConstants.Paths.GetApplicationSettingPath("WELSAVOConnectionInfo.xml");
                 // A null encoding makes XmlTextWriter write UTF-8 without an encoding attribute in
                 // the declaration.
-                XmlTextWriter writer = new XmlTextWriter(path, null);
+                System.IO.MemoryStream buffer = new System.IO.MemoryStream();
+                XmlTextWriter writer = new XmlTextWriter(buffer, null);
 
                 writer.Formatting = Formatting.Indented;
                 writer.WriteStartDocument();
@@ -402,8 +403,8 @@ namespace FenneDor.Config
                 writer.WriteStartElement("proxy-settings");
                 writer.WriteAttributeString("use", WELSAVOGlobals.proxySettings.UseProxy.ToString());
                 writer.WriteAttributeString("type", WELSAVOGlobals.proxySettings.Type.ToString());
-                // Host, user and password must be non-null, or ToString throws. The writer is then
-                // not closed, and the file may be left incomplete.
+                // Host, user and password must be non-null, or ToString throws. The file is then
+                // left as it was.
                 writer.WriteAttributeString("host", WELSAVOGlobals.proxySettings.ProxyHost.ToString());
                 writer.WriteAttributeString("port", WELSAVOGlobals.proxySettings.ProxyPort.ToString());
                 writer.WriteAttributeString("user", WELSAVOGlobals.proxySettings.ProxyUser.ToString());
@@ -421,6 +422,7 @@ namespace FenneDor.Config
                 writer.WriteEndDocument();
 
                 writer.Flush();
+                System.IO.File.WriteAllBytes(path, buffer.ToArray());
                 writer.Close();
             }
             catch (Exception ex)
