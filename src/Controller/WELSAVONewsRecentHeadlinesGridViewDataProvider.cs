@@ -353,7 +353,7 @@ namespace FenneDor.Controller
                     // returns 0.
                     if (x.IsSpecial)
                     {
-                        return 1;
+                        return y.IsSpecial ? 0 : 1;
                     }
                     if (y.IsSpecial)
                     {
