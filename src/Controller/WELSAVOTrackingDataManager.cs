@@ -58,17 +58,25 @@ namespace FenneDor.Controller
         }
 
         /// <summary>
-        /// Lookup only. It never creates a record, returns null for an unknown instrument and does
-        /// not take the mutex.
+        /// Lookup only. It never creates a record, returns null for an unknown instrument and takes
+        /// the mutex while it reads.
         /// </summary>
         public TrackingInstrument GetTrackingInstrumentFromMap(Instrument instr)
         {
-            if (trakingInstrumentMap.ContainsKey(instr))
+            mutex.WaitOne();
+            try
             {
-                TrackingInstrument trackingGridViewRow = trakingInstrumentMap[instr];
-                return trackingGridViewRow;
+                if (trakingInstrumentMap.ContainsKey(instr))
+                {
+                    TrackingInstrument trackingGridViewRow = trakingInstrumentMap[instr];
+                    return trackingGridViewRow;
+                }
+                return null;
             }
-            return null;
+            finally
+            {
+                mutex.ReleaseMutex();
+            }
         }
 
         /// <summary>
@@ -80,8 +88,17 @@ namespace FenneDor.Controller
             {
                 // The values are copied to an array first, so the loop does not run over the
                 // dictionary itself.
-                TrackingInstrument[] trackingInstruments = new TrackingInstrument[trakingInstrumentMap.Count];
-                trakingInstrumentMap.Values.CopyTo(trackingInstruments, 0);
+                TrackingInstrument[] trackingInstruments;
+                mutex.WaitOne();
+                try
+                {
+                    trackingInstruments = new TrackingInstrument[trakingInstrumentMap.Count];
+                    trakingInstrumentMap.Values.CopyTo(trackingInstruments, 0);
+                }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
                 // A single try wraps the whole loop, so one record that throws stops the reload of
                 // all records after it.
                 foreach (TrackingInstrument trackingInstrument in trackingInstruments)
