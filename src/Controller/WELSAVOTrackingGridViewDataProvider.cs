@@ -252,8 +252,8 @@ namespace FenneDor.Controller
 				for (int i = 0; i < rows.Count; ++i)
 				{
 					Dictionary<int, Object> row = rows[i];
-					// Rows lacking price (1), quantity (201) or time (401) cannot be bucketed and
-					// are skipped.
+					// Rows lacking price (1), quantity (201) or time (401), or whose time does not
+					// parse, cannot be bucketed and are skipped.
 					if (!row.ContainsKey(1) || !row.ContainsKey(201) || !row.ContainsKey(401))
 					{
 						continue;
@@ -261,7 +261,12 @@ namespace FenneDor.Controller
 
 					float price = (float)row[1];
 					int qty = (int)row[201];
-					string datetime = (string)row[401];
+					string datetime = row[401].ToString();
+					DateTime tradeTime;
+					if (!DateTime.TryParseExact(datetime, new string[] { "yyyyMMddHHmmss", "HHmmss" }, null, System.Globalization.DateTimeStyles.None, out tradeTime))
+					{
+						continue;
+					}
 					// Trades without field 805 count as "N", so they add only to the day total and
 					// not to ommtVol.
 					string ommt = "N";
@@ -284,7 +289,7 @@ namespace FenneDor.Controller
 					// Age of the trade relative to now, in ticks (100 ns). 864000000000 ticks is
 					// 24 h, 36000000000 is 1 h, 3000000000 is 5 min; a trade counted in the
 					// five-minute bucket is also counted in the hour and day buckets.
-					long ticks = DateTime.Now.Subtract(DateTime.ParseExact(datetime, "yyyyMMddHHmmss", null)).Ticks;
+					long ticks = DateTime.Now.Subtract(tradeTime).Ticks;
 					if (ticks <= 864000000000L) // 1 day
 					{
 						du.day += qty;
