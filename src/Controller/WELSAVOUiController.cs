@@ -428,7 +428,7 @@ namespace FenneDor.Controller
                 {
                     try
                     {
-                        foreach (IDockContent content in WELSAVOGlobals.mainWindow.CentralDockManager.Documents)
+                        foreach (IDockContent content in new List<IDockContent>(WELSAVOGlobals.mainWindow.CentralDockManager.Documents))
                         {
                             DockContent content2 = (DockContent) content;
                             ((Form) content2).Close();
