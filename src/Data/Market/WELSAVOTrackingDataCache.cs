@@ -395,7 +395,7 @@ namespace FenneDor.Data.Market
                             }
                             else if(bestAskPrice == ltp)
                             {
-                                finalDeltaSell = lastTradedQty + prevBestAskQty;
+                                finalDeltaSell = lastTradedQty + bestAskQty;
                             }
                             // When both prices moved, a cross onto the old opposite price
                             // overrides the values above. For example, old ask 10.5 qty 400, new
