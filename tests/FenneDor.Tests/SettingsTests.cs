@@ -134,7 +134,11 @@ namespace FenneDor.Tests
                 cache.AddFavoriteInstrument("Kept", instr);
                 WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.BackColor = Color.Navy;
 
-                SaveAndStartAgain(program, () =>
+                Close(program);
+                // A ticker entry of an instrument no longer listed, before the saved one, is skipped.
+                string ticker = WELSAVOConstants.Paths.GetUserSettingPath("QuotesTicker.xml");
+                File.WriteAllText(ticker, File.ReadAllText(ticker).Replace("<Instrument ", "<Instrument MarketID=\"1\" MarketSegmentID=\"1\" InstrKey=\"MYN9997-----\" /><Instrument "));
+                StartAgain(() =>
                 {
                     Assert.True(File.Exists(Path.Combine(program.UserBase, "WELSAVO", StandInServer.User, "QuotesTicker.xml")));
                     WELSAVOMainWindow next = WELSAVOGlobals.mainWindow;

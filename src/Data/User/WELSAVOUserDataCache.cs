@@ -1062,10 +1062,11 @@ namespace FenneDor.Data.User
                     int marketSegmentID = int.Parse(node.Attributes.GetNamedItem("MarketSegmentID").Value);
                     string instrKey = node.Attributes.GetNamedItem("InstrKey").Value;
 
-                    // This uses direct indexers with no fallback. A market, segment or key that is
-                    // missing throws. The outer catch then ends the load, and the remaining ticker
-                    // entries are skipped.
-                    Instrument instr = WELSAVOGlobals.marketDataCache.Markets[marketID].MarketSegments[marketSegmentID].Instruments[instrKey];
+                    // An instrument that is no longer known is skipped, and the remaining ticker
+                    // entries still load.
+                    Instrument instr = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(marketID, marketSegmentID, instrKey);
+                    if (instr == null)
+                        continue;
 
                     WELSAVOGlobals.userDataCache.AddInstrumentToQuotesTicker(instr);
                 }
