@@ -134,7 +134,14 @@ namespace FenneDor.Plugins
 				string strRequest = "logout " + WELSAVOGlobals.session.SessionID;
 				// Any exception here, including a reader socket that is already closed and set to
 				// null, is only logged.
-				bcfReader.bcfSocket.Send(Encoding.ASCII.GetBytes(strRequest));
+				try
+				{
+					bcfReader.bcfSocket.Send(Encoding.ASCII.GetBytes(strRequest));
+				}
+				catch (Exception ex)
+				{
+					WELSAVOExceptions.LogToConsole(ex);
+				}
 
 				//wait for 1 sec, for broadcaster to receive the logout.
 				Thread.Sleep(1000);
@@ -333,10 +340,8 @@ namespace FenneDor.Plugins
 
 					while (!syncEvents.ExitThreadEvent.WaitOne(0,false))
 					{
-						// The processor takes this same lock, so it can drain the queue only while
-						// this thread is between receive rounds.
-						Monitor.Enter(((ICollection)bcfRecordQueue).SyncRoot);
-						try
+						// The processor takes this same lock, which is held here only while a
+						// record is enqueued, so the queue can be drained during a receive.
 						{
 							result = 0;
 							try
@@ -410,7 +415,10 @@ namespace FenneDor.Plugins
 										// increments the error count.
 										if (ValidRecord(bcfRecord))
 										{
-											bcfRecordQueue.Enqueue(bcfRecord);
+											lock (((ICollection)bcfRecordQueue).SyncRoot)
+											{
+												bcfRecordQueue.Enqueue(bcfRecord);
+											}
 											syncEvents.NewItemEvent.Set();
 											totalPacketsRead++;
       									}
@@ -426,10 +434,6 @@ namespace FenneDor.Plugins
 										break;
 								}
 							}
-						}
-						finally
-						{
-							Monitor.Exit(((ICollection)bcfRecordQueue).SyncRoot);
 						}
 					}
 
