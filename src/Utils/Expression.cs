@@ -294,7 +294,7 @@ namespace FenneDor.Utils
                                 ptr++;
                             }
 
-                            tokens.Add(new Constant(double.Parse(temp.ToString())));
+                            tokens.Add(new Constant(double.Parse(temp.ToString(), System.Globalization.CultureInfo.InvariantCulture)));
 
                         }
                         else
@@ -562,9 +562,9 @@ namespace FenneDor.Utils
             }
             catch (Exception e)
             {
-                // An error is only logged; the last value on the stack, or an empty-stack
-                // exception, then decides what is returned.
+                // An error is logged and then passed on to the caller.
                 Console.WriteLine(e.Message + "\n" + e.StackTrace);
+                throw;
             }
             return evalStack.Pop();
         }
