@@ -260,6 +260,25 @@ namespace FenneDor.Tests
                 });
                 Item(RowMenu(quotes, 0), "Customize...").PerformClick();
                 Assert.Contains(quotes.Columns.Cast<DataGridViewColumn>(), c => c.HeaderText == "Code");
+
+                // OK with every field removed is refused; after Cancel the grid keeps its modes.
+                string refused = null;
+                Drive.WhenShown(form => form is WELSAVODialog, dialog =>
+                {
+                    CustomizeStandardGridView customize = Drive.Content<CustomizeStandardGridView>(dialog);
+                    TreeView fields = (TreeView)customize.Controls["selectedFieldsTreeView"];
+                    foreach (TreeNode field in fields.Nodes.Cast<TreeNode>().SelectMany(m => m.Nodes.Cast<TreeNode>()).ToList())
+                    {
+                        fields.SelectedNode = field;
+                        ((Button)customize.Controls["deleteFromTargetButton"]).PerformClick();
+                    }
+                    Drive.WhenMessage(text => refused = text);
+                    ((Button)customize.Controls["okButton"]).PerformClick();
+                    ((Button)customize.Controls["cancelButton"]).PerformClick();
+                });
+                Item(RowMenu(quotes, 0), "Customize...").PerformClick();
+                Assert.Equal("All modes can not be empty. Please add some Fields to the modes", refused);
+                Assert.NotEmpty(WELSAVOGlobals.definitions.StdGridViewInfoList[WorksheetUi.QuotesUri].Modes);
             }
             finally
             {

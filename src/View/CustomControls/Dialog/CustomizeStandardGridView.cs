@@ -206,7 +206,7 @@ namespace FenneDor.View.CustomControls.Dialog
         {
             try
             {
-                stdGridViewInfo.Modes.Clear();
+                List<StdDataGridViewModeInfo> modes = new List<StdDataGridViewModeInfo>();
 
                 char shortcutKeyText = '1';
 
@@ -230,15 +230,21 @@ namespace FenneDor.View.CustomControls.Dialog
 
                     if (modeInfo.Columns.Count > 0)
                     {
-                        stdGridViewInfo.Modes.Add(modeInfo);
+                        modes.Add(modeInfo);
                     }
 
                 }
 
-                if (stdGridViewInfo.Modes.Count == 0)
+                if (modes.Count == 0)
                 {
                     MessageBox.Show("All modes can not be empty. Please add some Fields to the modes");
                     return;
+                }
+
+                stdGridViewInfo.Modes.Clear();
+                foreach (StdDataGridViewModeInfo mode in modes)
+                {
+                    stdGridViewInfo.Modes.Add(mode);
                 }
 
                 // The edited object is stored under uri only after the empty check passes.
