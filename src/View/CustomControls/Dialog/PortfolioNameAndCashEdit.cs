@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 
@@ -163,8 +164,8 @@ namespace FenneDor.View.CustomControls.Dialog
                     try
                     {
                         // The key filter still lets through text such as "1.2.3", so the parse is
-                        // what rejects it. Parsing follows the current culture.
-                        float.Parse(initialCashTextBox.Text.Trim());
+                        // what rejects it. Parsing uses the invariant culture, matching the '.' key filter.
+                        float.Parse(initialCashTextBox.Text.Trim(), CultureInfo.InvariantCulture);
                     }
                     catch
                     {
@@ -225,7 +226,7 @@ namespace FenneDor.View.CustomControls.Dialog
                 {
                     if (initialCashTextBox.Text.Trim() != "")
                     {
-                        cash = float.Parse(initialCashTextBox.Text.Trim());
+                        cash = float.Parse(initialCashTextBox.Text.Trim(), CultureInfo.InvariantCulture);
                     }
                 }
                 catch { }
@@ -233,7 +234,7 @@ namespace FenneDor.View.CustomControls.Dialog
 			}
 			set
 			{
-				this.initialCashTextBox.Text = value.ToString();
+				this.initialCashTextBox.Text = value.ToString(CultureInfo.InvariantCulture);
 			}
 		}
 		#endregion
