@@ -195,17 +195,35 @@ namespace FenneDor.Tests
             summary.LoadAlerts();
             try
             {
-                Item(alert).Selected = true;
-                WhenShown("Edit Alert", dlg =>
+                // Edits the condition's value in the Edit Alert dialog, then closes it as told.
+                Action<string, Action<WELSAVOAlertEdit>> editValue = (value, close) =>
                 {
-                    WELSAVOAlertEdit edit = Content<WELSAVOAlertEdit>(dlg);
-                    DataGridView conditions = Field<DataGridView>(edit, "conditionDataGridView");
-                    conditions.CurrentCell = conditions.Rows[0].Cells[0];
-                    Field<TextBox>(edit, "valueTextBox").Text = "0.5";
-                    Click(edit, "conditionUpdateButton");
+                    Item(alert).Selected = true;
+                    WhenShown("Edit Alert", dlg =>
+                    {
+                        WELSAVOAlertEdit edit = Content<WELSAVOAlertEdit>(dlg);
+                        DataGridView conditions = Field<DataGridView>(edit, "conditionDataGridView");
+                        conditions.CurrentCell = conditions.Rows[0].Cells[0];
+                        Field<TextBox>(edit, "valueTextBox").Text = value;
+                        Click(edit, "conditionUpdateButton");
+                        close(edit);
+                    });
+                    Click(summary, "editButton");
+                };
+
+                // A value that is no number is refused and leaves the stored alert as it was.
+                string refused = null;
+                editValue("abc", edit =>
+                {
+                    WhenMessage(text => refused = text);
                     Click(edit, "okButton");
+                    Click(edit, "cancelButton");
                 });
-                Click(summary, "editButton");
+                Assert.Equal("Error while trying to set Alert", refused);
+                Assert.Equal(AlertStatus.Active, alert.Status);
+                Assert.Equal(1f, alert.Condition.ConditionUnits.Single().value);
+
+                editValue("0.5", edit => Click(edit, "okButton"));
                 Assert.Equal(0.5f, alert.Condition.ConditionUnits.Single().value);
                 Assert.Equal(AlertStatus.Active, alert.Status);
                 Assert.Contains("0.5", Item(alert).SubItems[2].Text);

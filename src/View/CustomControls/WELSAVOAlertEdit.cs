@@ -233,18 +233,9 @@ namespace FenneDor.View.CustomControls
                 {
                     return;
                 }
-                // An alert that already has an instrument was activated before; it is deactivated
-                // before its instrument and conditions are replaced, then activated again below.
-                if (welsavoAlert.Instrument != null)
-                {
-                    welsavoAlert.Deactivate();
-                }
-                welsavoAlert.Instrument = this.SelectedInstrument;
-
                 // Conditions are rebuilt from the grid on every save. If a row fails to convert,
-                // the method returns with the list only partly refilled and the alert still
-                // deactivated.
-                welsavoAlert.Condition.ConditionUnits.Clear();
+                // the method returns before the stored alert is changed.
+                List<ConditionUnit> newUnits = new List<ConditionUnit>();
                 foreach (DataGridViewRow row in conditionDataGridView.Rows)
                 {
                     // Skips the grid's blank new-row placeholder, whose cells hold null.
@@ -265,7 +256,19 @@ namespace FenneDor.View.CustomControls
                         MessageBox.Show("Error while trying to set Alert", "ERROR");
                         return;
                     }
-                    welsavoAlert.Condition.ConditionUnits.Add(new ConditionUnit(fid, compOperator, valObj));
+                    newUnits.Add(new ConditionUnit(fid, compOperator, valObj));
+                }
+                // An alert that already has an instrument was activated before; it is deactivated
+                // before its instrument and conditions are replaced, then activated again below.
+                if (welsavoAlert.Instrument != null)
+                {
+                    welsavoAlert.Deactivate();
+                }
+                welsavoAlert.Instrument = this.SelectedInstrument;
+                welsavoAlert.Condition.ConditionUnits.Clear();
+                foreach (ConditionUnit unit in newUnits)
+                {
+                    welsavoAlert.Condition.ConditionUnits.Add(unit);
                 }
                 
                 welsavoAlert.Action.ShowMessage = showMessageCheckBox.Checked;
