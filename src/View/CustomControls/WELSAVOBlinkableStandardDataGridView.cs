@@ -173,7 +173,8 @@ namespace FenneDor.View.CustomControls
                 {
                     bcell.blinkActive = false;
                     // InvalidateCell takes the column first, then the row.
-                    InvalidateCell(bcell.col, bcell.row);
+                    if (bcell.row < this.RowCount && bcell.col < this.ColumnCount)
+                        InvalidateCell(bcell.col, bcell.row);
                 }
                 activeBlinkCells.Clear();
             }
