@@ -295,6 +295,15 @@ font-family: 'X', Verdana, Arial, X;
                 }
             }
         }
+        private static string CsvField(string text)
+        {
+            if (text.IndexOfAny(new char[] { ',', '"', '\r', '\n' }) < 0) return text;
+            return "\"" + text.Replace("\"", "\"\"") + "\"";
+        }
+        private static string HtmlText(string text)
+        {
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;").Replace("'", "&#39;");
+        }
         public void SaveAsCSV(FileStream fs)
         {
             byte[] bufTitle;
@@ -303,7 +312,7 @@ font-family: 'X', Verdana, Arial, X;
             {
                 if (col.Visible)
                 {
-                    sb.Append(col.HeaderText);
+                    sb.Append(CsvField(col.HeaderText));
                     // Every field, including the last, is followed by a comma. Header and row
                     // lines therefore have the same number of separators.
                     sb.Append(",");
@@ -321,7 +330,7 @@ font-family: 'X', Verdana, Arial, X;
                     if (cell.Visible)
                     {
                         // A null value becomes an empty field between commas.
-                        if (cell.Value != null) sb.Append(cell.FormattedValue.ToString());
+                        if (cell.Value != null) sb.Append(CsvField(cell.FormattedValue.ToString()));
                         sb.Append(",");
                     }
                 }
@@ -389,6 +398,10 @@ font-family: 'X', Verdana, Arial, X;
                                 sb.Append(cell.FormattedValue.ToString().GetFixedWidthString(maxLength, Alignment.Left));
                             }
                         }
+                        else
+                        {
+                            sb.Append(string.Empty.GetFixedWidthString((int)(Columns[cell.ColumnIndex].Width / DefaultCellStyle.Font.SizeInPoints), Alignment.Left));
+                        }
                         sb.Append(" ");
                     }
                 }
@@ -416,7 +429,7 @@ font-family: 'X', Verdana, Arial, X;
                 if (col.Visible)
                 {
                     sb.Append("<TH>");
-                    sb.Append(col.HeaderText);
+                    sb.Append(HtmlText(col.HeaderText));
                     sb.Append("</TH>");
                 }
             }
@@ -436,7 +449,7 @@ font-family: 'X', Verdana, Arial, X;
                 {
                     if (cell.Visible)
                     {
-                        if (cell.Value == null) continue;
+                        if (cell.Value == null) { sb.Append("<TD></TD>"); continue; }
                         // Numeric cells are right-aligned in the table, using the same type test
                         // as the text export.
                         if (cell.Value.GetType() == typeof(int)
@@ -450,7 +463,7 @@ font-family: 'X', Verdana, Arial, X;
                         {
                             sb.Append("<TD>");
                         }
-                        if (cell.Value != null) sb.Append(cell.FormattedValue.ToString());
+                        if (cell.Value != null) sb.Append(HtmlText(cell.FormattedValue.ToString()));
                         sb.Append("</TD>");
                     }
                 }
@@ -645,7 +658,7 @@ font-family: 'X', Verdana, Arial, X;
         {
             get
             {
-                WELSAVOViewStyle viewStyle = new WELSAVOViewStyle();
+                WELSAVOViewStyle viewStyle = new WELSAVOGridViewStyle();
                 try
                 {
                     viewStyle.Font = Font;
