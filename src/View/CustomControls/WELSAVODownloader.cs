@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using System.Globalization;
 
 using FenneDor.Commons.Exceptions;
 using FenneDor.Globals;
@@ -337,9 +338,8 @@ namespace FenneDor.View.CustomControls
 
                     List<Instrument> instrList = new List<Instrument>();
 
-                    // Rows always come from market 1, segment 1, whatever marketID this panel was
-                    // built with. Only the field lists depend on marketID.
-                    foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values)
+                    // Rows come from segment 1 of the market this panel was built with.
+                    foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[marketID].MarketSegments[1].Instruments.Values)
                     {
                         Instrument tmpInstr = instr;
                         instrList.Add(tmpInstr);
@@ -369,13 +369,12 @@ namespace FenneDor.View.CustomControls
                             if (field != null)
                             {
                                 // Doubles and floats are written with exactly three decimals, for
-                                // example 12.5 becomes "12.500". The formatting follows the
-                                // current culture, so the decimal mark may be a comma, and that
-                                // can clash with a comma separator.
+                                // example 12.5 becomes "12.500". The formatting uses the
+                                // invariant culture, so the decimal mark is always a dot.
                                 if (field.GetType() == typeof(double))
-                                    displayString = ((double)field).ToString("F3");
+                                    displayString = ((double)field).ToString("F3", CultureInfo.InvariantCulture);
                                 else if (field.GetType() == typeof(float))
-                                    displayString = ((float)field).ToString("F3");
+                                    displayString = ((float)field).ToString("F3", CultureInfo.InvariantCulture);
                                 else
                                     displayString = field.ToString().Trim();
                             }
