@@ -104,6 +104,8 @@ namespace FenneDor.View.CustomControls
                         childControl.MouseClick +=
                             new MouseEventHandler(childControl_MouseClick);
                         WELSAVOGlobals.uiConfigCache.WELSAVOWorksheetViewTitlebarVisibilityChanged
+                            -= new EventHandler(uiConfigCache_WELSAVOWorksheetViewTitlebarVisibilityChanged);
+                        WELSAVOGlobals.uiConfigCache.WELSAVOWorksheetViewTitlebarVisibilityChanged
                             += new EventHandler(uiConfigCache_WELSAVOWorksheetViewTitlebarVisibilityChanged);
                         // Save and appearance follow the package flags. Zoom is always enabled
                         // once a child is present.
@@ -723,6 +725,9 @@ namespace FenneDor.View.CustomControls
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                WELSAVOGlobals.uiConfigCache.WELSAVOWorksheetViewTitlebarVisibilityChanged
+                    -= new EventHandler(uiConfigCache_WELSAVOWorksheetViewTitlebarVisibilityChanged);
             if (disposing && (components != null))
             {
                 components.Dispose();
