@@ -1141,6 +1141,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             catch (Exception exp)
             {
                 WELSAVOExceptions.LogToConsole(exp);
+                throw;
             }
         }
 
@@ -1148,14 +1149,18 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         {
             try
             {
-                // The cast runs before the checks below, so when DoWork logged an exception or hit
-                // the default case, e.Result is null, Length throws, and the catch block logs it;
-                // the grid keeps its old rows and only Busy is cleared in finally.
+                if (e.Error != null)
+                {
+                    MessageBox.Show(e.Error.Message);
+                    return;
+                }
+                // When DoWork hit the default case, e.Result is null, Length throws, and the catch
+                // block logs it; the grid keeps its old rows and only Busy is cleared in finally.
                 resAsCSV = (String)e.Result;
                 
 
                 // An empty reply counts as "no rows": the grid is cleared and the method returns
-                // before the error and cancel checks.
+                // before the cancel check.
                 if (resAsCSV.Length == 0)
                 {
                     welsavoDataGridView.Rows.Clear();
@@ -1213,9 +1218,8 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                             {
                                 if (strDataArray[j] != "--")
                                 {
-                                    // Int32.Parse and Double.Parse use the current culture, so a
-                                    // number's separators depend on the machine's regional
-                                    // settings.
+                                    // Int32.Parse uses the current culture, so a number's
+                                    // separators depend on the machine's regional settings.
                                     dataObjectArray[j] = Int32.Parse(strDataArray[j]);
                                 }
                                 else
@@ -1225,7 +1229,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                             {
                                 if (strDataArray[j] != "--")
                                 {
-                                    dataObjectArray[j] = Double.Parse(strDataArray[j]);
+                                    dataObjectArray[j] = Double.Parse(strDataArray[j], CultureInfo.InvariantCulture);
                                 }
                                 else
                                     dataObjectArray[j] = 0.0;
