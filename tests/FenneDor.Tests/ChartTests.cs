@@ -662,6 +662,16 @@ namespace FenneDor.Tests
             }
             Assert.Equal(before + 1, Series(view, ".last").Values.Count);
             Assert.Equal(1.23, Series(view, ".last").Values.Last(), 3);
+
+            // Two trades that reach the view before the window thread draws are each drawn once.
+            Func<int> recorded = () => WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today).Count;
+            int count = recorded();
+            program.Server.Send("price 1/1 " + instr.Key + " 1.25 500");
+            program.Server.Send("price 1/1 " + instr.Key + " 1.27 500");
+            Assert.True(System.Threading.SpinWait.SpinUntil(() => recorded() == count + 2, 5000));
+            System.Threading.Thread.Sleep(200);
+            Assert.True(WaitFor(() => Series(view, ".last").Values.Count == before + 3));
+            Assert.Equal(new[] { 1.25, 1.27 }, Series(view, ".last").Values.Skip(before + 1).Select(v => Math.Round(v, 3)));
         }
 
         /// <summary>Job 17: at a minute resolution the trades of each minute are added as bars once a minute.</summary>

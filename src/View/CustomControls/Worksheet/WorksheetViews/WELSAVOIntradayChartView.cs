@@ -662,7 +662,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // unrenderedTickData until the interval timer turns it into bars.
                 if (resolution == ChartResolution.Tick)
                 {
-                    AddNewTick();
+                    AddNewTick(newTick);
                 }
                 else
                 {
@@ -750,14 +750,14 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
             }
         }
 
-        private void AddNewTick()
+        private void AddNewTick(LineData tick)
         {
             try
             {
                 // not safe for thread invocation, should be called using BeginInvoke
                 if (InvokeRequired)
                 {
-                    BeginInvoke(new MethodInvoker(AddNewTick));
+                    BeginInvoke(new MethodInvoker(delegate { AddNewTick(tick); }));
                 }
                 else
                 {
@@ -765,14 +765,14 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                     // it is drawn.
                     if (stockChartX.IsDisposed || stockChartX.Disposing) return;
 
-                    if (newTick != null)
+                    if (tick != null)
                     {
                         string instrument = DefaultInstrument.ToString();
-                        double jDateTime = GetJDateTime(newTick.dateTime);
-                        stockChartX.AppendValue(instrument + ".last", jDateTime, newTick.last);
+                        double jDateTime = GetJDateTime(tick.dateTime);
+                        stockChartX.AppendValue(instrument + ".last", jDateTime, tick.last);
                         if (containsVolume)
                         {
-                            stockChartX.AppendValue(instrument + ".volume", jDateTime, newTick.volume);
+                            stockChartX.AppendValue(instrument + ".volume", jDateTime, tick.volume);
                         }
                         stockChartX.Update();
                         ReadjustYScale();
@@ -818,10 +818,10 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 iys = new FenneDor.View.CustomControls.Dialog.InputYScale();
                 if (DefaultInstrument != null && DefaultInstrument.ToString() != null && DefaultInstrument.ToString() != "")
                 {
-                    // The dialog starts from the full range of the last-price series, not just the
+                    // The dialog starts from the full range of the price series, not just the
                     // visible part.
-                    iys.MaxPrice = (decimal)stockChartX.GetMaxValue(DefaultInstrument.ToString() + ".last");
-                    iys.MinPrice = (decimal)stockChartX.GetMinValue(DefaultInstrument.ToString() + ".last");
+                    iys.MaxPrice = (decimal)stockChartX.GetMaxValue(DefaultInstrument.ToString() + (resolution == ChartResolution.Tick ? ".last" : ".high"));
+                    iys.MinPrice = (decimal)stockChartX.GetMinValue(DefaultInstrument.ToString() + (resolution == ChartResolution.Tick ? ".last" : ".low"));
                 }
                 WELSAVODialog welsavoDialog = new WELSAVODialog(iys, "Set Y Scale");
                 iys.OK += new EventHandler(iys_OK);
