@@ -2427,7 +2427,7 @@ namespace FenneDor.WELSAVOWebServices {
         }
         
         /// <remarks/>
-        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="http://ws.vendor.example", ResponseNamespace="urn:WELSAVOWebService")]
+        [System.Web.Services.Protocols.SoapRpcMethodAttribute("", RequestNamespace="urn:WELSAVOWebService", ResponseNamespace="urn:WELSAVOWebService")]
         [System.Web.Services.WebMethodAttribute(MessageName="getHeadLines3")]
         [return: System.Xml.Serialization.SoapElementAttribute("getHeadLinesReturn")]
         public HeadLine[] getHeadLines(string in0, int in1, int[] in2, string in3, string in4) {
