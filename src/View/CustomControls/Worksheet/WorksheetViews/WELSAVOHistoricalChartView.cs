@@ -1533,29 +1533,29 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                             continue;
                         }
                         barDetails.Date = tradeDate;
-                        try { barDetails.OpenPrice = Double.Parse(openPriceStr); }
+                        try { barDetails.OpenPrice = Double.Parse(openPriceStr, System.Globalization.CultureInfo.InvariantCulture); }
                         catch (Exception e)
                         {
                             barDetails.OpenPrice = 0;
                         }
-                        try { barDetails.HighPrice = Double.Parse(highPriceStr); }
+                        try { barDetails.HighPrice = Double.Parse(highPriceStr, System.Globalization.CultureInfo.InvariantCulture); }
                         catch (Exception e)
                         {
                             barDetails.HighPrice = 0;
                         }
-                        try { barDetails.LowPrice = Double.Parse(lowPriceStr); }
+                        try { barDetails.LowPrice = Double.Parse(lowPriceStr, System.Globalization.CultureInfo.InvariantCulture); }
                         catch (Exception e)
                         {
                             barDetails.LowPrice = 0;
                         }
-                        try { barDetails.ClosePrice = Double.Parse(closePriceStr); }
+                        try { barDetails.ClosePrice = Double.Parse(closePriceStr, System.Globalization.CultureInfo.InvariantCulture); }
                         catch (Exception e)
                         {
                             barDetails.ClosePrice = 0;
                         }
                         // Volume is stored in thousands, for example a raw 2500000 is plotted as
                         // 2500.
-                        try { barDetails.Volume = Double.Parse(volumeStr) / 1000.0; }
+                        try { barDetails.Volume = Double.Parse(volumeStr, System.Globalization.CultureInfo.InvariantCulture) / 1000.0; }
                         catch (Exception e)
                         {
                             barDetails.Volume = 0;
