@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 
 using FenneDor.Globals;
@@ -522,10 +523,10 @@ namespace FenneDor.View.CustomControls {
 			// unfilled row counts as no selection.
 			if (this.dataGridView.SelectedRows.Count != 0 && !this.dataGridView.SelectedRows[0].IsNewRow && this.dataGridView.SelectedRows[0].Cells[0].Value != null) {
 				this.dateTimePicker.Value = (DateTime) this.dataGridView.SelectedRows[0].Cells[0].Value;
-				this.lotsBoughtSoldTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[1].Value).ToString();
-				this.tradingPriceTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[2].Value).ToString("F3");
-				this.marginPaidRecdTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[3].Value).ToString("F2");
-				this.commissionAndFeesTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[4].Value).ToString("F2");
+				this.lotsBoughtSoldTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[1].Value).ToString(CultureInfo.InvariantCulture);
+				this.tradingPriceTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[2].Value).ToString("F3", CultureInfo.InvariantCulture);
+				this.marginPaidRecdTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[3].Value).ToString("F2", CultureInfo.InvariantCulture);
+				this.commissionAndFeesTextBox.Text = ((float)this.dataGridView.SelectedRows[0].Cells[4].Value).ToString("F2", CultureInfo.InvariantCulture);
 			} else {
 				this.dateTimePicker.Value = DateTime.Now;
 				this.lotsBoughtSoldTextBox.Text = "";
@@ -586,7 +587,7 @@ namespace FenneDor.View.CustomControls {
 			float parsedValue;
 			// Values are only checked for parsing. Their sign and size are not limited, so zero or
 			// negative prices are accepted.
-			if (!float.TryParse(this.lotsBoughtSoldTextBox.Text, out parsedValue) || !float.TryParse(this.tradingPriceTextBox.Text, out parsedValue) || !float.TryParse(this.marginPaidRecdTextBox.Text, out parsedValue) || !float.TryParse(this.commissionAndFeesTextBox.Text, out parsedValue))
+			if (!float.TryParse(this.lotsBoughtSoldTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedValue) || !float.TryParse(this.tradingPriceTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedValue) || !float.TryParse(this.marginPaidRecdTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedValue) || !float.TryParse(this.commissionAndFeesTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedValue))
 				return false;
 
 			return true;
@@ -726,9 +727,9 @@ namespace FenneDor.View.CustomControls {
 				MessageBox.Show("Please fill-in all fields with valid values");
             } else
             {
-				float lotsBoughtSold = float.Parse(this.lotsBoughtSoldTextBox.Text);
-				float tradePrice = float.Parse(this.tradingPriceTextBox.Text);
-				float marginPaidRecd = float.Parse(this.marginPaidRecdTextBox.Text);
+				float lotsBoughtSold = float.Parse(this.lotsBoughtSoldTextBox.Text, CultureInfo.InvariantCulture);
+				float tradePrice = float.Parse(this.tradingPriceTextBox.Text, CultureInfo.InvariantCulture);
+				float marginPaidRecd = float.Parse(this.marginPaidRecdTextBox.Text, CultureInfo.InvariantCulture);
 
                 float realizedProfitLoss = 0;
 
@@ -737,7 +738,7 @@ namespace FenneDor.View.CustomControls {
 				                          lotsBoughtSold,
 				                          tradePrice,
 				                          marginPaidRecd,
-				                          float.Parse(this.commissionAndFeesTextBox.Text),
+				                          float.Parse(this.commissionAndFeesTextBox.Text, CultureInfo.InvariantCulture),
 				                          realizedProfitLoss});
 
 				// A new row goes just above the placeholder, after every earlier trade. So only
@@ -755,12 +756,12 @@ namespace FenneDor.View.CustomControls {
 			float tradingPrice, lotsBoughtSold;
 			// The field is only filled when margin is empty or "0.00" and both lots and price
 			// parse. A value the user typed is never replaced.
-			if (!(this.marginPaidRecdTextBox.Text == "" || this.marginPaidRecdTextBox.Text == "0.00") || this.lotsBoughtSoldTextBox.Text == "" || this.tradingPriceTextBox.Text == "" || !float.TryParse(this.lotsBoughtSoldTextBox.Text, out lotsBoughtSold) || !float.TryParse(this.tradingPriceTextBox.Text, out tradingPrice))
+			if (!(this.marginPaidRecdTextBox.Text == "" || this.marginPaidRecdTextBox.Text == "0.00") || this.lotsBoughtSoldTextBox.Text == "" || this.tradingPriceTextBox.Text == "" || !float.TryParse(this.lotsBoughtSoldTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lotsBoughtSold) || !float.TryParse(this.tradingPriceTextBox.Text, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tradingPrice))
 				return;
 
 			// Lots × price × lot size. For example, 2 lots at 1.50 with a lot size of 100 give
 			// 300.
-			this.marginPaidRecdTextBox.Text = Math.Round(lotsBoughtSold * tradingPrice * this.lotSize, 2) + "";
+			this.marginPaidRecdTextBox.Text = Math.Round(lotsBoughtSold * tradingPrice * this.lotSize, 2).ToString(CultureInfo.InvariantCulture);
 		}
 
 		private void lotsBoughtSoldTextBox_Enter(object sender, EventArgs e) {
@@ -773,7 +774,7 @@ namespace FenneDor.View.CustomControls {
 			if (this.tradingPriceTextBox.Text.Trim() == "") {
 				Instrument instrument = this.GetInstrument();
 				if (instrument != null) {
-					this.tradingPriceTextBox.Text = WELSAVOGlobals.definitions.GetFieldValue(1, instrument).ToString();
+					this.tradingPriceTextBox.Text = Convert.ToString(WELSAVOGlobals.definitions.GetFieldValue(1, instrument), CultureInfo.InvariantCulture);
 				}
 			}
 			this.tradingPriceTextBox.SelectAll();
@@ -867,15 +868,15 @@ namespace FenneDor.View.CustomControls {
 					if (!this.ValidateFields()) {
 						return;
 					}
-					float lotsBoughtSold = float.Parse(this.lotsBoughtSoldTextBox.Text);
-					float tradePrice = float.Parse(this.tradingPriceTextBox.Text);
-					float marginPaidRecd = float.Parse(this.marginPaidRecdTextBox.Text);
+					float lotsBoughtSold = float.Parse(this.lotsBoughtSoldTextBox.Text, CultureInfo.InvariantCulture);
+					float tradePrice = float.Parse(this.tradingPriceTextBox.Text, CultureInfo.InvariantCulture);
+					float marginPaidRecd = float.Parse(this.marginPaidRecdTextBox.Text, CultureInfo.InvariantCulture);
 					float realizedProfitLoss = (float)Math.Round(lotsBoughtSold * tradePrice * 100f - marginPaidRecd, 2);
 					this.dataGridView.SelectedRows[0].SetValues(new object[] {this.dateTimePicker.Value,
 					                                      lotsBoughtSold,
 					                                      tradePrice,
 					                                      marginPaidRecd,
-					                                      float.Parse(this.commissionAndFeesTextBox.Text),
+					                                      float.Parse(this.commissionAndFeesTextBox.Text, CultureInfo.InvariantCulture),
 					                                      realizedProfitLoss});
 					// Recalculation overwrites the profit/loss just stored for the row, and also
 					// updates later sales that depend on it.
