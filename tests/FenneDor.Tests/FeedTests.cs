@@ -467,11 +467,11 @@ namespace FenneDor.Tests
             Assert.Throws<NDde.DdeException>(() => client.Request("1", 13));
 
             System.Collections.Generic.List<string> advised = new System.Collections.Generic.List<string>();
-            client.Advise += (s, e) => advised.Add(e.Item + "=" + Encoding.ASCII.GetString(e.Data));
+            client.Advise += (s, e) => { lock (advised) advised.Add(e.Item + "=" + Encoding.ASCII.GetString(e.Data)); };
             client.StartAdvise("1", 1);
             float price;
             Assert.True(Trade("1171", 200, out price));
-            Assert.Contains("1=" + price + "\0", advised);
+            lock (advised) Assert.Contains("1=" + price + "\0", advised);
 
             dde.PerformClick();
             Assert.False(WELSAVOGlobals.uiConfigCache.DDEEnabled);
