@@ -451,13 +451,13 @@ namespace FenneDor.Config.FormulaeDefinitions
         {
             try
             {
-                if (instr == null || !instr.Fields.ContainsKey(601) ||
-                    instr.Fields[601] == null || instr.Fields[601].ToString().Trim() == "")
+                if (instr == null || !instr.Fields.ContainsKey(FieldIDs.INSTR_CODE) ||
+                    instr.Fields[FieldIDs.INSTR_CODE] == null || instr.Fields[FieldIDs.INSTR_CODE].ToString().Trim() == "")
                 {
                     return "";
                 }
 
-                string instrCode = instr.Fields[601].ToString().Trim();
+                string instrCode = instr.Fields[FieldIDs.INSTR_CODE].ToString().Trim();
 
                 // News rows carry only the code, so the display name comes from the matching
                 // market 1 instrument. An unknown code gives "".
@@ -564,10 +564,10 @@ namespace FenneDor.Config.FormulaeDefinitions
             // A zero or missing last price falls back to field 8, so untraded instruments still
             // show a price. float.Parse runs on the text form, and non-numeric text throws
             // FormatException to the caller. With neither field present, a boxed 0f is returned.
-            if (instr.Fields.ContainsKey(1) && instr.Fields[1] != null &&
-                    float.Parse(instr.Fields[1].ToString()) != 0)
+            if (instr.Fields.ContainsKey(FieldIDs.LAST) && instr.Fields[FieldIDs.LAST] != null &&
+                    float.Parse(instr.Fields[FieldIDs.LAST].ToString()) != 0)
             {
-                return instr.Fields[1];
+                return instr.Fields[FieldIDs.LAST];
             }
             else
             {
@@ -607,7 +607,7 @@ namespace FenneDor.Config.FormulaeDefinitions
                 // Segment 6 rows carry no names of their own. The main-segment instrument is found
                 // by replacing the first three key characters with "MYN". If that instrument is
                 // missing, ctpInstr is null and the next line throws.
-                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(1, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
+                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(Market.BTSID, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
                 if (ctpInstr.Fields.ContainsKey(602))
                 {
                     return ctpInstr.Fields[602];
@@ -635,7 +635,7 @@ namespace FenneDor.Config.FormulaeDefinitions
             }
             if (instr.MarketSegment.MarketSegmentID == 6)
             {
-                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(1, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
+                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(Market.BTSID, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
                 if (ctpInstr.Fields.ContainsKey(603))
                 {
                     return ctpInstr.Fields[603];
@@ -890,19 +890,19 @@ namespace FenneDor.Config.FormulaeDefinitions
                 instr.MarketSegment.MarketSegmentID == 4 ||
                 instr.MarketSegment.MarketSegmentID == 5)
             {
-                if (instr.Fields.ContainsKey(601))
+                if (instr.Fields.ContainsKey(FieldIDs.INSTR_CODE))
                 {
-                    return instr.Fields[601];
+                    return instr.Fields[FieldIDs.INSTR_CODE];
                 }
             }
             if (instr.MarketSegment.MarketSegmentID == 6)
             {
                 // The same segment 6 redirection as in GetCTPInstrShortName, here for the
                 // instrument code.
-                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(1, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
-                if (ctpInstr.Fields.ContainsKey(601))
+                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(Market.BTSID, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
+                if (ctpInstr.Fields.ContainsKey(FieldIDs.INSTR_CODE))
                 {
-                    return ctpInstr.Fields[601];
+                    return ctpInstr.Fields[FieldIDs.INSTR_CODE];
                 }
             }
             return null;
@@ -927,7 +927,7 @@ namespace FenneDor.Config.FormulaeDefinitions
             }
             if (instr.MarketSegment.MarketSegmentID == 6)
             {
-                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(1, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
+                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(Market.BTSID, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
                 if (ctpInstr.Fields.ContainsKey(618))
                 {
                     return ctpInstr.Fields[618];
@@ -955,7 +955,7 @@ namespace FenneDor.Config.FormulaeDefinitions
             }
             if (instr.MarketSegment.MarketSegmentID == 6)
             {
-                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(1, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
+                Instrument ctpInstr = WELSAVOGlobals.marketDataCache.GetInstrument(Market.BTSID, MarketSegment.MainID, "MYN" + instr.Key.Substring(3));
                 if (ctpInstr.Fields.ContainsKey(620))
                 {
                     return ctpInstr.Fields[620];
@@ -971,9 +971,7 @@ namespace FenneDor.Config.FormulaeDefinitions
                 return null;
             }
 
-            string recordID = instr.Fields[621].ToString();
-
-            return recordID;
+            return instr.Fields[621].ToString();
         }
 
         public static object GetBTSBoardName(Instrument instr)
@@ -983,13 +981,13 @@ namespace FenneDor.Config.FormulaeDefinitions
                 return null;
             }
 
-            string recordID = instr.Fields[618].ToString();
+            string boardCode = instr.Fields[618].ToString();
 
             object val;
             Instrument boardInstr;
             // Board names come from market 1 segment 11, keyed by the board code. An unknown code
             // gives "" rather than null.
-            if (WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[11].Instruments.TryGetValue(recordID, out boardInstr) && boardInstr != null)
+            if (WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[11].Instruments.TryGetValue(boardCode, out boardInstr) && boardInstr != null)
             {
                 if (boardInstr.Fields.TryGetValue(619, out val))
                 {
@@ -1007,15 +1005,15 @@ namespace FenneDor.Config.FormulaeDefinitions
                 return null;
             }
 
-            string recordID = instr.Fields[620].ToString().Trim();
+            string sectorCode = instr.Fields[620].ToString().Trim();
 
             object val;
-            Instrument boardInstr;
+            Instrument sectorInstr;
             // Sector names come from segment 12, keyed by the trimmed sector code, which is then
             // read from field 621 of that row.
-            if (WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[12].Instruments.TryGetValue(recordID, out boardInstr) && boardInstr != null)
+            if (WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[12].Instruments.TryGetValue(sectorCode, out sectorInstr) && sectorInstr != null)
             {
-                if (boardInstr.Fields.TryGetValue(621, out val))
+                if (sectorInstr.Fields.TryGetValue(621, out val))
                 {
                     return val.ToString();
                 }
@@ -1113,8 +1111,7 @@ namespace FenneDor.Config.FormulaeDefinitions
                 // non-Syariah.
                 return "N";
             }
-            string syariah = instr.Fields[801].ToString();
-            return syariah;
+            return instr.Fields[801].ToString();
         }
         public static object GetCTPFTSESyariahDescr(Instrument instr)
         {
@@ -2216,13 +2213,13 @@ namespace FenneDor.Config.FormulaeDefinitions
         {
             try
             {
-                object last = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.CHANGE, instr);
+                object change = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.CHANGE, instr);
                 object close = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.LAST_CLOSE, instr);
 
                 // The non-short-circuit & evaluates both null tests, which only read locals. The
                 // numerator is the CHANGE field, not the last price. Example: a change of 0.10 on
                 // a close of 2.00 gives 5.0 (percent).
-                if (last != null & close != null)
+                if (change != null & close != null)
                 {
                     if ((float)close == 0)
                     {
@@ -2231,7 +2228,7 @@ namespace FenneDor.Config.FormulaeDefinitions
 
                     // Percentage is relative to LAST_CLOSE. The Score variant below divides by
                     // field 8 instead and returns null, not 0f, when it cannot compute.
-                    return (float)Math.Round((float)last / (float)close * 100, 3);
+                    return (float)Math.Round((float)change / (float)close * 100, 3);
                 }
 
             }
@@ -2297,13 +2294,13 @@ namespace FenneDor.Config.FormulaeDefinitions
                 else
                 {
                     object last = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.LAST, instr);
-                    object close = WELSAVOGlobals.definitions.GetFieldValue(8, instr);
+                    object refPrice = WELSAVOGlobals.definitions.GetFieldValue(8, instr);
 
-                    if (instr == null || last == null || close == null)
+                    if (instr == null || last == null || refPrice == null)
                     {
                         return null;
                     }
-                    return (float)Math.Round((float)last - (float)close, 3);
+                    return (float)Math.Round((float)last - (float)refPrice, 3);
                 }
             }
             catch (Exception ex)
@@ -2317,15 +2314,15 @@ namespace FenneDor.Config.FormulaeDefinitions
         {
             try
             {
-                object last = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.CHANGE, instr);
-                object close = WELSAVOGlobals.definitions.GetFieldValue(8, instr);
+                object change = WELSAVOGlobals.definitions.GetFieldValue(FieldIDs.CHANGE, instr);
+                object refPrice = WELSAVOGlobals.definitions.GetFieldValue(8, instr);
 
 
-                if (last != null && close != null)
+                if (change != null && refPrice != null)
                 {
-                    if ((float)close != 0)
+                    if ((float)refPrice != 0)
                     {
-                        return (float)Math.Round((float)last / (float)close * 100, 3);
+                        return (float)Math.Round((float)change / (float)refPrice * 100, 3);
                     }
                 }
             }
@@ -2491,9 +2488,9 @@ namespace FenneDor.Config.FormulaeDefinitions
 
                 if (instr.Fields.TryGetValue(FieldIDs.DAY_VAL, out ret) && ret != null)
                 {
-                    double ret1 = Math.Round((double)ret, 1);
-                    ret1 = Math.Round(ret1, MidpointRounding.AwayFromZero);
-                    return (long)ret1;
+                    double rounded = Math.Round((double)ret, 1);
+                    rounded = Math.Round(rounded, MidpointRounding.AwayFromZero);
+                    return (long)rounded;
                 }
                 return 0L;
             }
@@ -3179,9 +3176,9 @@ namespace FenneDor.Config.FormulaeDefinitions
                     }
                 }
 
-                if (instr.Fields.ContainsKey(204))
+                if (instr.Fields.ContainsKey(FieldIDs.DAY_VOL))
                 {
-                    return (long)instr.Fields[204];
+                    return (long)instr.Fields[FieldIDs.DAY_VOL];
                 }
                 else
                 {
