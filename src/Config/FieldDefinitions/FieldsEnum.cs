@@ -25,7 +25,7 @@ namespace FenneDor.Config.FieldDefinitions
         TRDSP = WELSAVOConstants.FIDs.Generic.INSTR_NSC_STATUS,
         BOARD = WELSAVOConstants.FIDs.Generic.BOARD_CODE,
         BTS_BOARD = WELSAVOConstants.FIDs.Generic.BOARD_CODE,
-        // The three-character code whose first digit names the board (read as "val620").
+        // The three-character code whose first digit names the board (read as "boardCode").
         BOARD_CODE = WELSAVOConstants.FIDs.Generic.SECTOR_CODE,
         PRODUCT_CODE = WELSAVOConstants.FIDs.Generic.INSTR_GROUP_ID,
         TRADING_CEASE = WELSAVOConstants.FIDs.KLSE.SUSPENSION_REASON,

@@ -169,24 +169,24 @@ namespace FenneDor.Config.FilterConditionDefinitions
         /// </summary>
         public static bool OnlyKLCIComposition(Instrument instr)
         {
-            string section;
+            string instrCode;
             try
             {
                 if (instr == null)
                     return false;
 
-                object val601 = null;
+                object codeValue = null;
                 // TryGetValue plus the null test means a missing or null NAME3 falls through to
                 // the final return false.
-                if (instr.Fields.TryGetValue((int)FieldsEnum.NAME3, out val601) && val601 != null)
+                if (instr.Fields.TryGetValue((int)FieldsEnum.NAME3, out codeValue) && codeValue != null)
                 {
                     // NAME3 is trimmed before the lookup, so padded values still match entries
                     // stored without padding.
-                    section = val601.ToString().Trim();
+                    instrCode = codeValue.ToString().Trim();
                     // Array.BinarySearch only gives correct answers if FBMKLCIContributors is
                     // sorted with the default string comparer. An unsorted array can report a real
                     // member as absent. A null array throws, and the catch turns that into false.
-                    return Array.BinarySearch(WELSAVOGlobals.marketDataMap.FBMKLCIContributors, section) >= 0;
+                    return Array.BinarySearch(WELSAVOGlobals.marketDataMap.FBMKLCIContributors, instrCode) >= 0;
 
                 }
             }
@@ -209,10 +209,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                // This variable is never read in this method.
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -240,9 +236,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -265,9 +258,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -292,9 +282,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -317,9 +304,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -344,9 +328,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -369,9 +350,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -396,9 +374,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -421,9 +396,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -448,9 +420,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -473,9 +442,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -500,9 +466,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -525,9 +488,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -552,9 +512,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -577,9 +534,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -604,9 +558,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -629,9 +580,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -656,9 +604,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -681,9 +626,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -708,9 +650,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                object val601 = null;
-
-
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
 
@@ -733,9 +672,6 @@ namespace FenneDor.Config.FilterConditionDefinitions
             {
                 if (instr == null)
                     return false;
-
-                object val601 = null;
-
 
                 string instrumentCode = instr.Key;
                 List<string> valueList = null;
@@ -767,14 +703,14 @@ namespace FenneDor.Config.FilterConditionDefinitions
 
                 // GetFieldValue's result is cast straight to string. A non-string value throws
                 // InvalidCastException, which is logged and gives false.
-                string val620 = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
+                string boardCode = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
 
                 // Only three-character board codes are considered. The first character selects the
                 // board, so for example a code beginning with '1' is accepted by the main-board
                 // filter and a code beginning with '4' by OnlyBoardMesdaq.
-                if (val620 != null && val620.Length == 3)
+                if (boardCode != null && boardCode.Length == 3)
                 {
-                    if (val620[0] == '1')
+                    if (boardCode[0] == '1')
                         return true;
                 }
 
@@ -793,13 +729,13 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                string val620 = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
+                string boardCode = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
 
-                if (val620 != null && val620.Length == 3)
+                if (boardCode != null && boardCode.Length == 3)
                 {
                     // Same three-character rule as OnlyBoardMain, with '2' as the leading
                     // character.
-                    if (val620[0] == '2')
+                    if (boardCode[0] == '2')
                         return true;
                 }
 
@@ -818,13 +754,13 @@ namespace FenneDor.Config.FilterConditionDefinitions
                 if (instr == null)
                     return false;
 
-                string val620 = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
+                string boardCode = (string)WELSAVOGlobals.definitions.GetFieldValue((int)FieldsEnum.BOARD_CODE, instr);
 
-                if (val620 != null && val620.Length == 3)
+                if (boardCode != null && boardCode.Length == 3)
                 {
                     // Same three-character rule as OnlyBoardMain, with '4' as the leading
                     // character.
-                    if (val620[0] == '4')
+                    if (boardCode[0] == '4')
                         return true;
                 }
 
@@ -951,16 +887,14 @@ namespace FenneDor.Config.FilterConditionDefinitions
         {
             // Any instrument with a non-null BOARD entry counts. The board value itself is not
             // inspected.
-            bool result = instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null;
-            return result;
+            return instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null;
         }
         public static bool AllSyariahCounters(Instrument instr)
         {
             // Both BOARD and SYARIAH must be present and non-null. SYARIAH must equal "S" exactly:
             // case-sensitive and untrimmed, so "s" or "S " fail.
-            bool result = instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null
+            return instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null
                 && instr.Fields.ContainsKey((int)FieldsEnum.SYARIAH) && instr.Fields[(int)FieldsEnum.SYARIAH] != null && instr.Fields[(int)FieldsEnum.SYARIAH].ToString() == "S";
-            return result;
         }
         public static bool OnlySuspended(Instrument instr)
         {
@@ -1405,8 +1339,7 @@ namespace FenneDor.Config.FilterConditionDefinitions
                     instr.Fields[(int)FieldsEnum.ENTITLEMENT_FLAG].ToString().Trim() == "") return false;
             // A counter with a flag still needs a non-null BOARD entry, the same test used by
             // AllCounters.
-            bool result = instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null;
-            return result;
+            return instr.Fields.ContainsKey((int)FieldsEnum.BOARD) && instr.Fields[(int)FieldsEnum.BOARD] != null;
         }
         public static bool OddLots(Instrument instr)
         {
@@ -1436,23 +1369,23 @@ namespace FenneDor.Config.FilterConditionDefinitions
         /// </summary>
         private static bool ELVENIXInstrOfType(Instrument instr, string type)
         {
-            string val601 = "";
+            string instrCode = "";
             if (instr != null)
             {
                 if (instr.Fields.ContainsKey((int)FieldsEnum.NAME3) && instr.Fields[(int)FieldsEnum.NAME3] != null)
                 {
-                    val601 = instr.Fields[(int)FieldsEnum.NAME3].ToString();
+                    instrCode = instr.Fields[(int)FieldsEnum.NAME3].ToString();
                     // The length check guards Substring(4, 2), which needs at least six
                     // characters. It also guards the prefix Substring, because every prefix passed
                     // in this class is four characters or fewer.
-                    if (val601.Length < 6) return false;
+                    if (instrCode.Length < 6) return false;
                     // Instruments with these two segment codes are excluded from every derivatives
                     // filter before the prefix is compared, including the all-conventional filter.
-                    if (val601.Substring(4, 2) == "CS" || val601.Substring(4, 2) == "ST")
+                    if (instrCode.Substring(4, 2) == "CS" || instrCode.Substring(4, 2) == "ST")
                         return false;                    
                     // Matching is by prefix, so "FMG" also accepts anything that starts with
                     // "FMG3", "FMG5" or "FMGA". The comparison is ordinal and case-sensitive.
-                    return (val601.Substring(0, type.Length) == type);
+                    return (instrCode.Substring(0, type.Length) == type);
                 }
 
             }
