@@ -700,12 +700,12 @@ namespace FenneDor.Controller
 					// Field 9 is coloured by its own sign.
 					if (fieldInfo.FID == 9)
 					{
-						float d = (float)row[fieldInfo.FID];
-						if (d < 0)
+						float change = (float)row[fieldInfo.FID];
+						if (change < 0)
 						{
 							return WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.DownColor;
 						}
-						else if (d > 0)
+						else if (change > 0)
 						{
 							return WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.UpColor;
 						}
@@ -716,20 +716,20 @@ namespace FenneDor.Controller
 					}
 					else if (fieldInfo.FID < 200 && row.ContainsKey(9) && row.ContainsKey(1))
 					{
-						float pctChange = (float)row[9];
-						float val = (float)row[1];
+						float change = (float)row[9];
+						float lastPrice = (float)row[1];
 						// Previous value is taken as the current price (1) minus field 9; fields
 						// 2, 3, 5 and 6 are coloured against it. Example: price 10.5 and field 9
 						// of 0.5 give 10.0, so a field 2 value of 10.2 shows as up.
-						float prevVal = val - pctChange;
+						float prevVal = lastPrice - change;
 
 						if (fieldInfo.FID == 1)
 						{
-							if (pctChange < 0)
+							if (change < 0)
 							{
 								return WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.DownColor;
 							}
-							else if (pctChange > 0)
+							else if (change > 0)
 							{
 								return WELSAVOGlobals.uiConfigCache.DefaultGridViewStyle.UpColor;
 							}
