@@ -179,8 +179,8 @@ namespace FenneDor.Utils
                         // Characters 2 to 5 of the key pick the product. A key shorter than six
                         // characters throws, and the method then returns false with both times set
                         // to now.
-                        string contractMonth = instr.Key.ToString().Substring(2, 4);
-                        switch (contractMonth)
+                        string productCode = instr.Key.Substring(2, 4);
+                        switch (productCode)
                         {
                             case "FCPO":
                                 // Here the close counts from 18:00 (hour above 17). Example: an
@@ -337,8 +337,8 @@ namespace FenneDor.Utils
                 switch (instr.MarketID)
                 {
                     case 5:      //CPO
-                        string contractMonth = instr.Key.ToString().Substring(2, 4);
-                        switch (contractMonth)
+                        string productCode = instr.Key.Substring(2, 4);
+                        switch (productCode)
                         {
                             case "FCPO":
                             case "FPKO":
@@ -405,8 +405,8 @@ namespace FenneDor.Utils
                     case 5: //CPO
                         {
                             //return cash market end for CPO cash and cpo futures
-                            string contractMonth = instr.Key.ToString().Substring(2, 4);
-                            switch (contractMonth)
+                            string productCode = instr.Key.Substring(2, 4);
+                            switch (productCode)
                             {
                                 case "FCPO":
                                     return "1800";
