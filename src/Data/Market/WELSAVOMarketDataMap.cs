@@ -278,17 +278,17 @@ namespace FenneDor.Data.Market
                     Instrument instr = marketMaps[BURSA_WELSAVOMarketIDs.KL].GetInstrument(code.Trim());
                     if (instr != null)
                     {
-                        object lastDone = WELSAVOGlobals.definitions.GetFieldValue(7, instr);
+                        object prevClose = WELSAVOGlobals.definitions.GetFieldValue(7, instr);
                         object issuedCapital = WELSAVOGlobals.definitions.GetFieldValue(ELVENIX_ClientFieldTags.IssuedCapital, instr);
                         // Fixed at 100, so its null check always passes.
                         object lotSize = 100;
-                        if (lastDone != null && issuedCapital != null && lotSize != null)
+                        if (prevClose != null && issuedCapital != null && lotSize != null)
                         {
                             // The unboxing casts need the exact boxed types float and long; any
                             // other type throws and ends the whole sum. The product is computed in
                             // float before the division, so it keeps only about seven significant
                             // digits. Example: 2.5 × 4,000,000 × 100 / 1,000,000 = 1,000.
-                            fbmklciCumulativeMCapBTS += ((float)lastDone * (long)issuedCapital * (Int32)lotSize / 1000000.00);
+                            fbmklciCumulativeMCapBTS += ((float)prevClose * (long)issuedCapital * (Int32)lotSize / 1000000.00);
                         }
                     }
                 }
@@ -311,7 +311,7 @@ namespace FenneDor.Data.Market
             {
                 List<string> fbmt100ContributorsList = new List<string>();
 
-                foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[BURSA_WELSAVOMarketIDs.KL].MarketSegments[1].Instruments.Values)
+                foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[BURSA_WELSAVOMarketIDs.KL].MarketSegments[ELVENIXMarketSegmentIDs.Main].Instruments.Values)
                 {
                     if (WELSAVOFilterConditionDefinitions.OnlyIndexFBM100Bts(instr))
                         fbmt100ContributorsList.Add(instr.Key);
@@ -339,15 +339,15 @@ namespace FenneDor.Data.Market
                 foreach (string code in fbmt100Contributors)
                 {
                     // Codes that are not found give null and are skipped below.
-                    Instrument instr = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(BURSA_WELSAVOMarketIDs.KL, 1, code);
+                    Instrument instr = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(BURSA_WELSAVOMarketIDs.KL, ELVENIXMarketSegmentIDs.Main, code);
                     if (instr != null)
                     {
-                        object lastDone = WELSAVOGlobals.definitions.GetFieldValue(7, instr);
+                        object prevClose = WELSAVOGlobals.definitions.GetFieldValue(7, instr);
                         object issuedCapital = WELSAVOGlobals.definitions.GetFieldValue(ELVENIX_ClientFieldTags.IssuedCapital, instr);
                         object lotSize = 100;
-                        if (lastDone != null && issuedCapital != null && lotSize != null)
+                        if (prevClose != null && issuedCapital != null && lotSize != null)
                         {
-                            fbmt100CumulativeMCapBTS += ((float)lastDone * (long)issuedCapital * (Int32)lotSize / 1000000.00);
+                            fbmt100CumulativeMCapBTS += ((float)prevClose * (long)issuedCapital * (Int32)lotSize / 1000000.00);
                         }
                     }
                 }
@@ -382,101 +382,101 @@ namespace FenneDor.Data.Market
                     this.marketNameToIDMap.Add(mkt.MarketName, mkt.MarketID);
                 }
 
-                MarketSegment ms_5_1 = WELSAVOGlobals.marketDataCache.Markets[5].MarketSegments[1];
+                MarketSegment elvenixMainSegment = WELSAVOGlobals.marketDataCache.Markets[5].MarketSegments[1];
                 // Subscribing before the placeholders are added is harmless, because the handler
                 // reads the segment's instruments each time it fires.
-                ms_5_1.ScoreBoardValueChange += new EventHandler(elvenixMainMarketSegment_ScoreBoardValueChange);
+                elvenixMainSegment.ScoreBoardValueChange += new EventHandler(elvenixMainMarketSegment_ScoreBoardValueChange);
 
                 //dummy prices to update the charts of main market main sector index
                 string instrCode = "MYFCPO_TOTAL";
                 // Each placeholder is flagged IsSpecial so the scoreboard handler refreshes it,
                 // and only its Code field is set. Adding the same code twice throws.
-                Instrument instrument = new Instrument(ms_5_1, instrCode);
+                Instrument instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFPKO_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFKB3_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFKLI_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYOKLI_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFMG3_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFMG5_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFMGA_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFAIR_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFAMM_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFBRS_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFBST_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFGEN_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFIOI_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFRHB_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFSGB_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
                 instrCode = "MYFTEL_TOTAL";
-                instrument = new Instrument(ms_5_1, instrCode);
+                instrument = new Instrument(elvenixMainSegment, instrCode);
                 instrument.IsSpecial = true;
                 instrument.Fields.Add(FenneDor_FieldTags.Code, instrCode);
-                ms_5_1.Instruments.Add(instrCode, instrument);
+                elvenixMainSegment.Instruments.Add(instrCode, instrument);
 
-                FenneDor.WELSAVOWebServices.IndexCodeAndStockCodeBean[] bb1 = FenneDor.Globals.WELSAVOGlobals.webService.getIndexCodeAndStockCodeMap(FenneDor.Globals.WELSAVOGlobals.session.SessionID);
+                FenneDor.WELSAVOWebServices.IndexCodeAndStockCodeBean[] indexCodeAndStockCodeMap = FenneDor.Globals.WELSAVOGlobals.webService.getIndexCodeAndStockCodeMap(FenneDor.Globals.WELSAVOGlobals.session.SessionID);
 
                 #region added for blinking indices
                 // Only instruments present in KL segment 2 when Init runs are subscribed.
