@@ -209,9 +209,9 @@ namespace FenneDor.View.CustomControls
                     foreach (Instrument inst in this.constituentsMarketSegment.Instruments.Values)
                     {
                         bool isSuspended = WELSAVOGlobals.definitions.GetFieldFilterResult(FIELD_DEFINITIONS.MARKET_STATUS_FILTER_SUSPENDED, inst);
-                        bool isResume = WELSAVOGlobals.definitions.GetFieldFilterResult(FIELD_DEFINITIONS.MARKET_STATUS_FILTER_RESUME, inst);
+                        bool isDelisted = WELSAVOGlobals.definitions.GetFieldFilterResult(FIELD_DEFINITIONS.MARKET_STATUS_FILTER_DELISTED, inst);
                         object change = WELSAVOGlobals.definitions.GetFieldValue(FIELD_DEFINITIONS.LAST_CHANGE, inst);
-                        object lastTradedVol = WELSAVOGlobals.definitions.GetFieldValue(FIELD_DEFINITIONS.LAST_TRADED_VOLUME, inst);
+                        object dayVolume = WELSAVOGlobals.definitions.GetFieldValue(FIELD_DEFINITIONS.DAY_VOLUME, inst);
                         object turnover = WELSAVOGlobals.definitions.GetFieldValue(FIELD_DEFINITIONS.TURNOVER, inst);
                         
                         object baseToUnit = WELSAVOGlobals.definitions.GetFieldValue(FIELD_DEFINITIONS.BASE_UNITS_PER_BOARD_LOT, inst);
@@ -222,10 +222,10 @@ namespace FenneDor.View.CustomControls
                             baseToUnit = 100;
                         }
 
-                        // An instrument with a non-zero last traded volume counts as traded and
+                        // An instrument with a non-zero day volume counts as traded and
                         // adds to volume and value. An instrument that has not traded counts as
-                        // not traded unless it is flagged as resumed.
-                        if ((lastTradedVol != null) && ((long)lastTradedVol != 0))
+                        // not traded unless it is flagged as delisted.
+                        if ((dayVolume != null) && ((long)dayVolume != 0))
                         {
                             if (change != null)
                             {
@@ -245,12 +245,12 @@ namespace FenneDor.View.CustomControls
 
                             // Volume is in base units. For example, 5 lots of 100 units each add
                             // 500.
-                            volume += ((long)lastTradedVol * (int)baseToUnit);
+                            volume += ((long)dayVolume * (int)baseToUnit);
                             value += ((long)turnover);                            
                         }
                         else
                         {
-                            if (!isResume)
+                            if (!isDelisted)
                             {
                                 noTrd++;
                             }
