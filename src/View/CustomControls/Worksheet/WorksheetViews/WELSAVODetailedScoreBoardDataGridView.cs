@@ -452,7 +452,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                         object volume = WELSAVOGlobals.definitions.GetFieldValue(204, instrument);
                         object value = WELSAVOGlobals.definitions.GetFieldValue(10, instrument);
-                        bool highlight = WELSAVOGlobals.definitions.GetFieldFilterResult(10001, instrument);
+                        bool isSuspended = WELSAVOGlobals.definitions.GetFieldFilterResult(10001, instrument);
                         object nonOmmtVol = WELSAVOGlobals.definitions.GetFieldValue(223, instrument);
                         object nonOmmtVal = WELSAVOGlobals.definitions.GetFieldValue(24, instrument);
                         object ommtVol = WELSAVOGlobals.definitions.GetFieldValue(222, instrument);
@@ -548,7 +548,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
                         // Suspended is counted independently of the traded/untraded split, so a
                         // suspended stock is also counted as untraded or traded.
-                        if (highlight)
+                        if (isSuspended)
                         {
                             board.Susp++;
                             sector.Susp++;
