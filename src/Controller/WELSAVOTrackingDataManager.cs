@@ -36,14 +36,13 @@ namespace FenneDor.Controller
                 mutex.WaitOne();
                 if (trakingInstrumentMap.ContainsKey(instr))
                 {
-                    TrackingInstrument trackingGridViewRow1 = trakingInstrumentMap[instr];
-                    return trackingGridViewRow1;
+                    return trakingInstrumentMap[instr];
                 }
                 else
                 {
-                    TrackingInstrument trackingGridViewRow2 = new TrackingInstrument(instr);
-                    trakingInstrumentMap[instr] = trackingGridViewRow2;
-                    return trackingGridViewRow2;
+                    TrackingInstrument trackingInstrument = new TrackingInstrument(instr);
+                    trakingInstrumentMap[instr] = trackingInstrument;
+                    return trackingInstrument;
                 }
             }
             catch (Exception e)
@@ -68,8 +67,7 @@ namespace FenneDor.Controller
             {
                 if (trakingInstrumentMap.ContainsKey(instr))
                 {
-                    TrackingInstrument trackingGridViewRow = trakingInstrumentMap[instr];
-                    return trackingGridViewRow;
+                    return trakingInstrumentMap[instr];
                 }
                 return null;
             }
