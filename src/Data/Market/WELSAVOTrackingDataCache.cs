@@ -131,18 +131,17 @@ namespace FenneDor.Data.Market
                                 continue;
                             }
                             String[] line = data.Trim().Split(new String[] { "," }, StringSplitOptions.None);
-                            Dictionary<int, Object> resultFieldMap = null;
-                            resultFieldMap = new Dictionary<int, Object>();
+                            Dictionary<int, Object> resultFieldMap = new Dictionary<int, Object>();
                             for (int i = 0; i < fidList.Length; i++)
                             {
                                 int fid = fidList[i];
-                                Object data1 = null;
+                                Object typedValue = null;
                                 // A line shorter than the header throws here. The outer catch then
                                 // stops the whole parse and returns the records gathered so far.
-                                String data11 = line[i];
-                                if (WELSAVODataUtils.GetTypeCastedData(fid, data11, out data1))
+                                String rawValue = line[i];
+                                if (WELSAVODataUtils.GetTypeCastedData(fid, rawValue, out typedValue))
                                 {
-                                    resultFieldMap[fid] = data1;
+                                    resultFieldMap[fid] = typedValue;
                                 }
                             }
                             trackingDataList.Insert(0, resultFieldMap);
@@ -262,16 +261,15 @@ namespace FenneDor.Data.Market
                                 continue;
                             }
                             String[] line = data.Trim().Split(new String[] { "," }, StringSplitOptions.None);
-                            resultFieldMap = null;
                             resultFieldMap = new Dictionary<int, Object>();
                             for (int i = 0; i < fidList.Length; i++)
                             {
                                 int fid = fidList[i];
-                                Object data1 = null;
-                                String data11 = line[i];
-                                if (WELSAVODataUtils.GetTypeCastedData(fid, data11, out data1))
+                                Object typedValue = null;
+                                String rawValue = line[i];
+                                if (WELSAVODataUtils.GetTypeCastedData(fid, rawValue, out typedValue))
                                 {
-                                    resultFieldMap[fid] = data1;
+                                    resultFieldMap[fid] = typedValue;
                                 }
                             }
                             // Fudging is being done to recognize unique tracking records
