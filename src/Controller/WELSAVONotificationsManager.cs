@@ -35,15 +35,15 @@ namespace FenneDor.Controller
                 {
                     // Values are trimmed and upper-cased before comparing, so " is" and "IS" count
                     // as the same status.
-                    string oldVal1 = oldVal.ToString().Trim().ToUpper();
-                    string newVal1 = newVal.ToString().Trim().ToUpper();
+                    string oldStatus = oldVal.ToString().Trim().ToUpper();
+                    string newStatus = newVal.ToString().Trim().ToUpper();
 
                     // Re-sending an unchanged status raises nothing.
-                    if (oldVal1 != newVal1)
+                    if (oldStatus != newStatus)
                     {
                         // "I", "IS" and "AS" all count as suspension or halt. The prefix check
                         // below maps "I" and "IS" to Forbidden and "AS" to Authorized.
-                        if (newVal1 == "I" || newVal1 == "IS" || newVal1 == "AS")
+                        if (newStatus == "I" || newStatus == "IS" || newStatus == "AS")
                         {
                             str = "Stock Suspension / Trading Halt Notification:\r\n";
                             str += "\tCode: "
@@ -55,24 +55,23 @@ namespace FenneDor.Controller
                             str += "\tLongName: "
                                 + WELSAVOGlobals.definitions.GetFieldDisplayValue(603, instrument)
                                 + "\r\n";
-                            DateTime now = WELSAVOGlobals.mainWindow.ServerDateTime;
                             // The time shown is the server clock last set by
                             // HandleWELSAVOServerDateTime, not the local machine time.
                             str += "\tDate & Time: "
                                 + WELSAVOGlobals.mainWindow.ServerDateTime.ToString("dd/MM/yyyy HH:mm:ss")
                                 + "\r\n";
-                            if (newVal1.StartsWith("I"))
+                            if (newStatus.StartsWith("I"))
                             {
                                 str += "\tOrder Entry: Forbidden\r\n";
                             }
-                            else if (newVal1.StartsWith("A"))
+                            else if (newStatus.StartsWith("A"))
                             {
                                 str += "\tOrder Entry: Authorized\r\n";
                             }
                             WELSAVOGlobals.mainWindow.NewFlashNews(str);
                             WELSAVOGlobals.mainWindow.ShowFlashNewsWindow();
                         }
-                        else if (newVal1 == "IG" || newVal1 == "AG")
+                        else if (newStatus == "IG" || newStatus == "AG")
                         {
                             str = "Stock Frozen Notification:\r\n";
                             str += "\tCode: "
@@ -84,26 +83,25 @@ namespace FenneDor.Controller
                             str += "\tLongName: "
                                 + WELSAVOGlobals.definitions.GetFieldDisplayValue(603, instrument)
                                 + "\r\n";
-                            DateTime now = WELSAVOGlobals.mainWindow.ServerDateTime;
                             str += "\tDate & Time: "
                                 + WELSAVOGlobals.mainWindow.ServerDateTime.ToString("dd/MM/yyyy HH:mm:ss")
                                 + "\r\n";
-                            if (newVal1.StartsWith("I"))
+                            if (newStatus.StartsWith("I"))
                             {
                                 str += "\tOrder Entry: Forbidden\r\n";
                             }
-                            else if (newVal1.StartsWith("A"))
+                            else if (newStatus.StartsWith("A"))
                             {
                                 str += "\tOrder Entry: Authorized\r\n";
                             }
                             WELSAVOGlobals.mainWindow.NewFlashNews(str);
                             WELSAVOGlobals.mainWindow.ShowFlashNewsWindow();
                         }
-                        else if (newVal1 == "A")
+                        else if (newStatus == "A")
                         {
                             // A resumption notice is raised only when "A" follows one of the
                             // suspension codes. Moving from "IG" or "AG" to "A" raises nothing.
-                            if (oldVal1 == "I" || oldVal1 == "IS" || oldVal1 == "AS")
+                            if (oldStatus == "I" || oldStatus == "IS" || oldStatus == "AS")
                             {
                                 str = "Stock Resumption Notification:\r\n";
                                 str += "\tCode: "
@@ -115,7 +113,6 @@ namespace FenneDor.Controller
                                 str += "\tLongName: "
                                     + WELSAVOGlobals.definitions.GetFieldDisplayValue(603, instrument)
                                     + "\r\n";
-                                DateTime now = WELSAVOGlobals.mainWindow.ServerDateTime;
                                 str += "\tDate & Time: "
                                     + WELSAVOGlobals.mainWindow.ServerDateTime.ToString("dd/MM/yyyy HH:mm:ss")
                                     + "\r\n";
