@@ -160,7 +160,7 @@ namespace FenneDor.Globals
                 public const int TRADE_PRICE        = 1;
                 /// <summary>
                 /// Price FID = 2n for the bid and 2n+1 for the ask at depth level 1. Levels 2 to 5
-                /// continue at 25 to 32, so the bid at level n is 23+2n (level 3 bid = 29).
+                /// continue at 25 to 32, so the bid at level n is 21+2n (level 3 bid = 27).
                 /// </summary>
                 public const int BEST_BID_PRICE1    = 2;
                 public const int BEST_ASK_PRICE1    = 3;
@@ -379,7 +379,7 @@ namespace FenneDor.Globals
                 public const int ICULS_MATURITY_DATE    = 427;
 
                 /// <summary>
-                /// The first four history dates (448-460) fall inside the 400-599 range used for
+                /// All ten history dates (448-484) fall inside the 400-599 range used for
                 /// date fields.
                 /// </summary>
                 public const int MATURITY_MONTH_YEAR    = 430;
