@@ -1446,7 +1446,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         /// </summary>
         protected virtual bool LoadData(Instrument instr)
         {
-            string jqResult = "";
+            string ohlcvCsv = "";
 
             try
             {
@@ -1455,13 +1455,13 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 if (instr.MarketID == 5)
                 {
                     String symbol = new ELVENIXBandInstrumentWrapper (instr).ToString ();
-                    jqResult = WELSAVOGlobals.webService.getOHLCVDataAsCSV (WELSAVOGlobals.session.SessionID, instr.MarketID, instr.MarketSegment.MarketSegmentID, symbol, this.fromDate, this.toDate, this.intervalType);
+                    ohlcvCsv = WELSAVOGlobals.webService.getOHLCVDataAsCSV (WELSAVOGlobals.session.SessionID, instr.MarketID, instr.MarketSegment.MarketSegmentID, symbol, this.fromDate, this.toDate, this.intervalType);
                 }
                 else
                 {
-                    jqResult = WELSAVOGlobals.webService.getOHLCVDataAsCSV(WELSAVOGlobals.session.SessionID, instr.MarketID, instr.MarketSegment.MarketSegmentID, instr.Key, this.fromDate, this.toDate, this.intervalType);
+                    ohlcvCsv = WELSAVOGlobals.webService.getOHLCVDataAsCSV(WELSAVOGlobals.session.SessionID, instr.MarketID, instr.MarketSegment.MarketSegmentID, instr.Key, this.fromDate, this.toDate, this.intervalType);
                 }
-                if (jqResult == null || jqResult.Trim() == "")
+                if (ohlcvCsv == null || ohlcvCsv.Trim() == "")
                 {
                     return false;
                 }
@@ -1469,7 +1469,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // The first row is a header of numeric field IDs, so a reply with only a header
                 // (or nothing) yields no bars and returns false rather than clearing the existing
                 // chart data.
-                String[] rows = jqResult.Trim().Split(new String[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                String[] rows = ohlcvCsv.Trim().Split(new String[] { "\n" }, StringSplitOptions.RemoveEmptyEntries);
                 if (rows.Length <= 1)
                 {
                     return false;
