@@ -534,15 +534,15 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 BarData bar;
                 DateTime fromTime = DateTime.Now;
                 DateTime toTime = DateTime.Now;
-                DateTime time1 = DateTime.Now;
-                DateTime time2 = DateTime.Now;
+                DateTime firstTickTime = DateTime.Now;
+                DateTime lastTickTime = DateTime.Now;
                 if (lineData.Count > 0)
                 {
-                    time1 = DateTime.ParseExact(lineData[0].dateTime, "yyyyMMddHHmmss", null);
-                    time2 = DateTime.ParseExact(lineData[lineData.Count-1].dateTime, "yyyyMMddHHmmss", null);
+                    firstTickTime = DateTime.ParseExact(lineData[0].dateTime, "yyyyMMddHHmmss", null);
+                    lastTickTime = DateTime.ParseExact(lineData[lineData.Count-1].dateTime, "yyyyMMddHHmmss", null);
                     // The session start defaults to 09:00 on the first tick's day, and
                     // InitDayStartTime may move it for this instrument.
-                    fromTime = new DateTime(time1.Year, time1.Month, time1.Day, 9, 0, 0);
+                    fromTime = new DateTime(firstTickTime.Year, firstTickTime.Month, firstTickTime.Day, 9, 0, 0);
                     WELSAVODataUtils.InitDayStartTime(DefaultInstrument, ref fromTime);
                     toTime = fromTime + interval;
                     // Seeds the carried price, so any empty windows before the first tick are
@@ -553,7 +553,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // Bars are built only while the window's end is at or before both the last tick
                 // and the current time, so a window still in progress is never emitted. Ticks must
                 // be in time order, since j only moves forward.
-                while (j < lineData.Count && (toTime <= time2 && toTime <= DateTime.Now))
+                while (j < lineData.Count && (toTime <= lastTickTime && toTime <= DateTime.Now))
                 {
                     double openingPrice = 0;
                     double highestPrice = 0;
