@@ -306,7 +306,7 @@ font-family: 'X', Verdana, Arial, X;
         }
         public void SaveAsCSV(FileStream fs)
         {
-            byte[] bufTitle;
+            byte[] buffer;
             StringBuilder sb = new StringBuilder();
             foreach (DataGridViewColumn col in Columns)
             {
@@ -320,8 +320,8 @@ font-family: 'X', Verdana, Arial, X;
             }
             sb.Append("\r\n");
             // Output is ASCII, so characters outside ASCII are written as '?'.
-            bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-            fs.Write(bufTitle, 0, bufTitle.Length);
+            buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+            fs.Write(buffer, 0, buffer.Length);
             foreach (DataGridViewRow row in Rows)
             {
                 sb = new StringBuilder();
@@ -335,8 +335,8 @@ font-family: 'X', Verdana, Arial, X;
                     }
                 }
                 sb.Append("\r\n");
-                bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-                fs.Write(bufTitle, 0, bufTitle.Length);
+                buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+                fs.Write(buffer, 0, buffer.Length);
             }
         }
         public void SaveAsText(FileStream fs)
@@ -344,7 +344,7 @@ font-family: 'X', Verdana, Arial, X;
             // With no rows there is no first row to choose header alignment from, so nothing is
             // written and the file stays empty.
             if (Rows.Count < 1) return;//just header row is no use.
-            byte[] bufTitle;
+            byte[] buffer;
             StringBuilder sb = new StringBuilder();
             foreach (DataGridViewColumn col in Columns)
             {
@@ -355,11 +355,11 @@ font-family: 'X', Verdana, Arial, X;
                     int maxLength = (int)(col.Width / DefaultCellStyle.Font.SizeInPoints);
                     // Header alignment follows the value type in the first row. Numeric columns
                     // are right-aligned to match their values.
-                    object comparingType = Rows[0].Cells[col.Index].Value;
-                    if (comparingType != null && (comparingType.GetType() == typeof(int)
-                        || comparingType.GetType() == typeof(long)
-                        || comparingType.GetType() == typeof(float)
-                        || comparingType.GetType() == typeof(double)))
+                    object firstRowValue = Rows[0].Cells[col.Index].Value;
+                    if (firstRowValue != null && (firstRowValue.GetType() == typeof(int)
+                        || firstRowValue.GetType() == typeof(long)
+                        || firstRowValue.GetType() == typeof(float)
+                        || firstRowValue.GetType() == typeof(double)))
                     {
                         sb.Append(col.HeaderText.GetFixedWidthString(maxLength, Alignment.Right));
                     }
@@ -372,8 +372,8 @@ font-family: 'X', Verdana, Arial, X;
                 }
             }
             sb.Append("\r\n");
-            bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-            fs.Write(bufTitle, 0, bufTitle.Length);
+            buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+            fs.Write(buffer, 0, buffer.Length);
             foreach (DataGridViewRow row in Rows)
             {
                 sb = new StringBuilder();
@@ -406,13 +406,13 @@ font-family: 'X', Verdana, Arial, X;
                     }
                 }
                 sb.Append("\r\n");
-                bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-                fs.Write(bufTitle, 0, bufTitle.Length);
+                buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+                fs.Write(buffer, 0, buffer.Length);
             }
         }
         public void SaveAsHTML(FileStream fs)
         {
-            byte[] bufTitle;
+            byte[] buffer;
             StringBuilder sb = new StringBuilder();
             sb.Append("<HTML>");
             sb.Append("<HEAD>");
@@ -435,10 +435,10 @@ font-family: 'X', Verdana, Arial, X;
             }
             sb.Append("</TR>");
             sb.Append("\r\n");
-            bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+            buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
             // The header row is written before any data rows. Each data row is then written as a
             // separate ASCII chunk.
-            fs.Write(bufTitle, 0, bufTitle.Length);
+            fs.Write(buffer, 0, buffer.Length);
             foreach (DataGridViewRow row in Rows)
             {
                 // The placeholder new-row is excluded from the exported table.
@@ -469,15 +469,15 @@ font-family: 'X', Verdana, Arial, X;
                 }
                 sb.Append("</TR>");
                 sb.Append("\r\n");
-                bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-                fs.Write(bufTitle, 0, bufTitle.Length);
+                buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+                fs.Write(buffer, 0, buffer.Length);
             }
             sb = new StringBuilder();
             sb.Append("</TABLE>");
             sb.Append("</BODY>");
             sb.Append("</HTML>");
-            bufTitle = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
-            fs.Write(bufTitle, 0, bufTitle.Length);
+            buffer = System.Text.Encoding.ASCII.GetBytes(sb.ToString());
+            fs.Write(buffer, 0, buffer.Length);
         }
         public void Save(string fileName)
         {
