@@ -733,16 +733,16 @@ namespace FenneDor.View.CustomControls
                 Dictionary<string, string> ret = new Dictionary<string, string>();
                 try
                 {
-                    Dictionary<string, string> saveParams = portfolioSummaryGridVew.SaveParams;
-                    Dictionary<string, string> saveParams2 = portfolioInstrumentsGridView.SaveParams;
+                    Dictionary<string, string> summaryParams = portfolioSummaryGridVew.SaveParams;
+                    Dictionary<string, string> holdingsParams = portfolioInstrumentsGridView.SaveParams;
 
-                    foreach (String s in saveParams.Keys)
+                    foreach (String s in summaryParams.Keys)
                     {
-                        ret["PS_" + s] = saveParams[s];
+                        ret["PS_" + s] = summaryParams[s];
                     }
-                    foreach (String s in saveParams2.Keys)
+                    foreach (String s in holdingsParams.Keys)
                     {
-                        ret["PI_" + s] = saveParams2[s];
+                        ret["PI_" + s] = holdingsParams[s];
                     }
                 }
                 catch (Exception ex)
@@ -756,8 +756,8 @@ namespace FenneDor.View.CustomControls
                 try
                 {
                     Dictionary<string, string> loadParams = value;
-                    Dictionary<string, string> loadParams2 = new Dictionary<string, string>();
-                    Dictionary<string, string> loadParams3 = new Dictionary<string, string>();
+                    Dictionary<string, string> summaryParams = new Dictionary<string, string>();
+                    Dictionary<string, string> holdingsParams = new Dictionary<string, string>();
 
                     foreach (String s in loadParams.Keys)
                     {
@@ -766,16 +766,16 @@ namespace FenneDor.View.CustomControls
                             // Replace removes every occurrence of the prefix, not just the leading
                             // one, so a key that also contains "PS_" later in its name would lose
                             // that part too. Keys with neither prefix are ignored.
-                            loadParams2[s.Replace("PS_", "")] = loadParams[s];
+                            summaryParams[s.Replace("PS_", "")] = loadParams[s];
                         }
                         if (s.StartsWith("PI_"))
                         {
-                            loadParams3[s.Replace("PI_", "")] = loadParams[s];
+                            holdingsParams[s.Replace("PI_", "")] = loadParams[s];
                         }
                     }
 
-                    portfolioSummaryGridVew.SaveParams = loadParams2;
-                    portfolioInstrumentsGridView.SaveParams = loadParams3;
+                    portfolioSummaryGridVew.SaveParams = summaryParams;
+                    portfolioInstrumentsGridView.SaveParams = holdingsParams;
                 }
                 catch (Exception ex)
                 {
