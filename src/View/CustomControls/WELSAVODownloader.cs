@@ -300,8 +300,7 @@ namespace FenneDor.View.CustomControls
                     {
                         foreach (DownloaderField downloaderField in profile.DownloaderFieldList)
                         {
-                            DownloaderField tmpDownloaderField = downloaderField;
-                            String displayString = tmpDownloaderField.FieldInfo.DefaultHeaderText;
+                            String displayString = downloaderField.FieldInfo.DefaultHeaderText;
 
                             // In fixed layout each header is cut or right-padded with spaces to
                             // exactly the field size. For example, a header of "Symbol" with size
@@ -309,10 +308,10 @@ namespace FenneDor.View.CustomControls
                             // two spaces.
                             if (profile.DownloadType == DownloadType.Fixed)
                             {
-                                if (tmpDownloaderField.Size < displayString.Length)
-                                    displayString = displayString.Substring(0, tmpDownloaderField.Size);
-                                else if (tmpDownloaderField.Size > displayString.Length)
-                                    displayString = this.AppendSpaces(displayString, tmpDownloaderField.Size - displayString.Length);
+                                if (downloaderField.Size < displayString.Length)
+                                    displayString = displayString.Substring(0, downloaderField.Size);
+                                else if (downloaderField.Size > displayString.Length)
+                                    displayString = this.AppendSpaces(displayString, downloaderField.Size - displayString.Length);
                             }
 
                             stream.Write(displayString);
@@ -324,7 +323,7 @@ namespace FenneDor.View.CustomControls
                                 // follow every field, including the last one, so each line ends
                                 // with a separator. In delimited layout only the separator is
                                 // written.
-                                stream.Write(AppendSpaces("", tmpDownloaderField.Spaces));
+                                stream.Write(AppendSpaces("", downloaderField.Spaces));
                                 stream.Write(profile.Separator);
                             }
                             else
@@ -341,8 +340,7 @@ namespace FenneDor.View.CustomControls
                     // Rows come from segment 1 of the market this panel was built with.
                     foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[marketID].MarketSegments[1].Instruments.Values)
                     {
-                        Instrument tmpInstr = instr;
-                        instrList.Add(tmpInstr);
+                        instrList.Add(instr);
                     }
 
                     // The sort runs only when a first sort key is chosen in the combo box. It uses
@@ -352,17 +350,13 @@ namespace FenneDor.View.CustomControls
 
                     foreach(Instrument instr in instrList)
                     {
-                        Instrument tmpInstr = instr;
-
                         // Instrument not found...
-                        if (!tmpInstr.Fields.ContainsKey(601) || tmpInstr.Fields[601] == null)
+                        if (!instr.Fields.ContainsKey(601) || instr.Fields[601] == null)
                             continue;
 
                         foreach (DownloaderField downloaderField in profile.DownloaderFieldList)
                         {
-                            DownloaderField tmpDownloaderField = downloaderField;
-
-                            object field = WELSAVOGlobals.definitions.GetFieldDisplayValue(tmpDownloaderField.FieldInfo.FID, tmpInstr);
+                            object field = WELSAVOGlobals.definitions.GetFieldDisplayValue(downloaderField.FieldInfo.FID, instr);
 
                             String displayString = "";
                             
@@ -381,18 +375,18 @@ namespace FenneDor.View.CustomControls
 
                             if (profile.DownloadType == DownloadType.Fixed)
                             {
-                                if (tmpDownloaderField.Size < displayString.Length)
-                                    displayString = displayString.Substring(0, tmpDownloaderField.Size);
-                                else if (tmpDownloaderField.Size > displayString.Length)
+                                if (downloaderField.Size < displayString.Length)
+                                    displayString = displayString.Substring(0, downloaderField.Size);
+                                else if (downloaderField.Size > displayString.Length)
                                 {
                                     // In fixed layout, fields with an FID from 1 to 400 are
                                     // right-aligned by padding on the left, so numbers line up.
                                     // All other fields are left-aligned. Values longer than the
                                     // field size are cut from the right in both cases.
-                                    if (tmpDownloaderField.FieldInfo.FID > 0 && tmpDownloaderField.FieldInfo.FID <= 400)//Price Type
-                                        displayString = this.PrependSpaces(displayString, tmpDownloaderField.Size - displayString.Length);
+                                    if (downloaderField.FieldInfo.FID > 0 && downloaderField.FieldInfo.FID <= 400)//Price Type
+                                        displayString = this.PrependSpaces(displayString, downloaderField.Size - displayString.Length);
                                     else
-                                        displayString = this.AppendSpaces(displayString, tmpDownloaderField.Size - displayString.Length);
+                                        displayString = this.AppendSpaces(displayString, downloaderField.Size - displayString.Length);
                                 }
                             }
 
@@ -400,7 +394,7 @@ namespace FenneDor.View.CustomControls
 
                             if (profile.DownloadType == DownloadType.Fixed)
                             {
-                                stream.Write(AppendSpaces("", tmpDownloaderField.Spaces));
+                                stream.Write(AppendSpaces("", downloaderField.Spaces));
                                 stream.Write(profile.Separator);
                             }
                             else
@@ -460,9 +454,9 @@ namespace FenneDor.View.CustomControls
         }
 
         // Append spaces to the end
-        private string AppendSpaces(string val, int p)
+        private string AppendSpaces(string val, int count)
         {
-            for (int i = 0; i < p; i++)
+            for (int i = 0; i < count; i++)
             {
                 val += " ";
             }
@@ -471,9 +465,9 @@ namespace FenneDor.View.CustomControls
         }
 
         // Prepend spaces to the beginning
-        private string PrependSpaces(string val, int p)
+        private string PrependSpaces(string val, int count)
         {
-            for (int i = 0; i < p; i++)
+            for (int i = 0; i < count; i++)
             {
                 val = " " + val;
             }
