@@ -34,18 +34,18 @@ namespace FenneDor.View.CustomControls
 					int featureID = WELSAVOGlobals.packageManager.UriToFeatureIDMap[childFeature.Uri];
 					if( WELSAVOGlobals.session.FeatureIDList.Contains(featureID))
 					{
-						MarketFeatureTreeNode mtfn = GetMarketFeatureTreeNode(childFeature);
+						MarketFeatureTreeNode childNode = GetMarketFeatureTreeNode(childFeature);
 						// A child is dropped when it has no Uri and no surviving children, so
 						// branches left empty by entitlement filtering vanish.
-						if( mtfn.Uri != "" || mtfn.Nodes.Count != 0 )
-							marketFeatureTreeNode.Nodes.Add(mtfn);
+						if( childNode.Uri != "" || childNode.Nodes.Count != 0 )
+							marketFeatureTreeNode.Nodes.Add(childNode);
 					}
 				}
 				else
 				{
-					MarketFeatureTreeNode mtfn = GetMarketFeatureTreeNode(childFeature);
-					if( mtfn.Uri != "" || mtfn.Nodes.Count != 0 )
-						marketFeatureTreeNode.Nodes.Add(mtfn);
+					MarketFeatureTreeNode childNode = GetMarketFeatureTreeNode(childFeature);
+					if( childNode.Uri != "" || childNode.Nodes.Count != 0 )
+						marketFeatureTreeNode.Nodes.Add(childNode);
 				}
 					
 
