@@ -78,22 +78,22 @@ namespace FenneDor.View.CustomControls.Dock.DockViews
 					int featureID = WELSAVOGlobals.packageManager.UriToFeatureIDMap[childCategory.Uri];
 					if( WELSAVOGlobals.session.FeatureIDList.Contains(featureID))
 					{
-						MarketFeatureTreeNode mtfn = GetNewsCategoryTreeNode(childCategory);
-						if( mtfn.Uri != "" || mtfn.Nodes.Count != 0 )
-							marketFeatureTreeNode.Nodes.Add(mtfn);
+						MarketFeatureTreeNode childNode = GetNewsCategoryTreeNode(childCategory);
+						if( childNode.Uri != "" || childNode.Nodes.Count != 0 )
+							marketFeatureTreeNode.Nodes.Add(childNode);
 					}
 					else
 					{
-						MarketFeatureTreeNode mtfn = GetNewsCategoryTreeNode(childCategory);
-						if( mtfn.Nodes.Count != 0 )
-							marketFeatureTreeNode.Nodes.Add(mtfn);
+						MarketFeatureTreeNode childNode = GetNewsCategoryTreeNode(childCategory);
+						if( childNode.Nodes.Count != 0 )
+							marketFeatureTreeNode.Nodes.Add(childNode);
 					}
 				}
 				else
 				{
-					MarketFeatureTreeNode mtfn = GetNewsCategoryTreeNode(childCategory);
-					if( mtfn.Uri != "" || mtfn.Nodes.Count != 0 )
-						marketFeatureTreeNode.Nodes.Add(mtfn);
+					MarketFeatureTreeNode childNode = GetNewsCategoryTreeNode(childCategory);
+					if( childNode.Uri != "" || childNode.Nodes.Count != 0 )
+						marketFeatureTreeNode.Nodes.Add(childNode);
 				}
 					
 
