@@ -339,7 +339,7 @@ namespace FenneDor.Data.User
         {
             try
             {
-                bool yes = false;
+                bool alreadyPresent = false;
 
                 FavoritesCollection favCol = GetFavoriteCollection(favName);
                 // Membership is tested with ==, so an instrument already in the list is not added
@@ -347,15 +347,15 @@ namespace FenneDor.Data.User
                 // and logged.
                 for (int i = 0; i < favCol.Instruments.Count; i++)
                 {
-                    Instrument fi = favCol.Instruments[i];
-                    if (fi == instr)
+                    Instrument favoriteInstr = favCol.Instruments[i];
+                    if (favoriteInstr == instr)
                     {
-                        yes = true;
+                        alreadyPresent = true;
                         break;
                     }
                 }
 
-                if(!yes)
+                if(!alreadyPresent)
                 {
                     favCol.Instruments.Add(instr);
                     favCol.CollectionChanged();
@@ -501,8 +501,7 @@ namespace FenneDor.Data.User
             try
             {
                 // An unknown name throws, the error is logged, and null is returned.
-                DownloaderProfile retVal = downloaderProfileList[name];
-                return retVal;
+                return downloaderProfileList[name];
             }
             catch (Exception ex)
             {
@@ -716,20 +715,20 @@ namespace FenneDor.Data.User
                 xml.WriteStartDocument();
                 xml.WriteStartElement("Alerts");
 
-                foreach (WELSAVOAlert fa in this.Alerts)
+                foreach (WELSAVOAlert alert in this.Alerts)
                 {
                     // Alerts without an instrument are not written at all.
-                    if(fa.Instrument != null)
+                    if(alert.Instrument != null)
                     {
                         xml.WriteStartElement("Alert", "");
-                        xml.WriteAttributeString("MarketID", fa.Instrument.MarketID.ToString());
-                        xml.WriteAttributeString("MarketSegmentID", fa.Instrument.MarketSegment.MarketSegmentID.ToString());
-                        xml.WriteAttributeString("InstrKey", fa.Instrument.Key);
-                        xml.WriteAttributeString("Status", fa.Status.ToString());
+                        xml.WriteAttributeString("MarketID", alert.Instrument.MarketID.ToString());
+                        xml.WriteAttributeString("MarketSegmentID", alert.Instrument.MarketSegment.MarketSegmentID.ToString());
+                        xml.WriteAttributeString("InstrKey", alert.Instrument.Key);
+                        xml.WriteAttributeString("Status", alert.Status.ToString());
 
                         xml.WriteStartElement("Condition", "");
                         
-                        foreach(ConditionUnit cu in fa.Condition.ConditionUnits)
+                        foreach(ConditionUnit cu in alert.Condition.ConditionUnits)
                         {
                             xml.WriteStartElement("ConditionUnit", "");
 
@@ -743,10 +742,10 @@ namespace FenneDor.Data.User
                         xml.WriteEndElement();
 
                         xml.WriteStartElement("Action", "");
-                        xml.WriteAttributeString("ShowMessage", fa.Action.ShowMessage.ToString());
-                        xml.WriteAttributeString("Message", fa.Action.Message.ToString());
-                        xml.WriteAttributeString("PlaySound", fa.Action.PlaySound.ToString());
-                        xml.WriteAttributeString("SoundFilePath", fa.Action.SoundFilePath.ToString());
+                        xml.WriteAttributeString("ShowMessage", alert.Action.ShowMessage.ToString());
+                        xml.WriteAttributeString("Message", alert.Action.Message.ToString());
+                        xml.WriteAttributeString("PlaySound", alert.Action.PlaySound.ToString());
+                        xml.WriteAttributeString("SoundFilePath", alert.Action.SoundFilePath.ToString());
 
                         xml.WriteEndElement();
 
@@ -1277,7 +1276,7 @@ namespace FenneDor.Data.User
                     if (instr == null)
                         continue;
 
-                    WELSAVOAlert fa = NewAlert(instr);
+                    WELSAVOAlert alert = NewAlert(instr);
 
                     // Children are read by position: the Condition element must be first and the
                     // Action element second, as SaveAlerts writes them.
@@ -1294,7 +1293,7 @@ namespace FenneDor.Data.User
                             if (value != null)
                             {
                                 ConditionUnit tmpCU = new ConditionUnit(fid, oper, value);
-                                fa.Condition.ConditionUnits.Add(tmpCU);
+                                alert.Condition.ConditionUnits.Add(tmpCU);
                             }
                         }
                     }
@@ -1305,16 +1304,16 @@ namespace FenneDor.Data.User
                     bool playSound = bool.Parse(nodeAction.Attributes["PlaySound"].Value);
                     string soundFilePath = nodeAction.Attributes["SoundFilePath"].Value;
 
-                    fa.Action.ShowMessage = showMessage;
-                    fa.Action.Message = message;
-                    fa.Action.PlaySound = playSound;
-                    fa.Action.SoundFilePath = soundFilePath;
+                    alert.Action.ShowMessage = showMessage;
+                    alert.Action.Message = message;
+                    alert.Action.PlaySound = playSound;
+                    alert.Action.SoundFilePath = soundFilePath;
 
 
                     // Alerts saved as active or already met are activated again on load.
                     // Other statuses keep whatever the new alert starts with.
                     if(status == AlertStatus.Active || status == AlertStatus.ConditionMet)
-                        fa.Activate();
+                        alert.Activate();
                 }
             }
             catch (Exception ex)
