@@ -205,9 +205,9 @@ namespace FenneDor.Controller {
 			}
 		}
 
-		private static void LoadFromCSV(int marketID, int marketSegmentID, string str) {
+		private static void LoadFromCSV(int marketID, int marketSegmentID, string csv) {
 			try {
-				LoadFromCSV(marketID, marketSegmentID, str, "\n", ",");
+				LoadFromCSV(marketID, marketSegmentID, csv, "\n", ",");
 			} catch(Exception ex) {
 				WELSAVOExceptions.LogToConsole(ex);
 			}
@@ -266,18 +266,18 @@ namespace FenneDor.Controller {
 			}
 		}
 
-		private static void LoadFromCSV(int marketID, int marketSegmentID, string str, string lineSep, string fieldSep) {
-			LoadFromCSV(marketID, marketSegmentID, str, lineSep, fieldSep, true);
+		private static void LoadFromCSV(int marketID, int marketSegmentID, string csv, string lineSep, string fieldSep) {
+			LoadFromCSV(marketID, marketSegmentID, csv, lineSep, fieldSep, true);
 		}
 
-		private static void LoadFromCSV(int marketID, int marketSegmentID, string str, string lineSep, string fieldSep, bool createIfNotExists) {
-			if(str == null || str == "") {
+		private static void LoadFromCSV(int marketID, int marketSegmentID, string csv, string lineSep, string fieldSep, bool createIfNotExists) {
+			if(csv == null || csv == "") {
 				return;
 			}
 			try {
 				List<Field> flds = new List<WELSAVOWebServiceDataOperations.Field>();
 
-				string[] recs = str.Split(new string[] { lineSep }, StringSplitOptions.None);
+				string[] recs = csv.Split(new string[] { lineSep }, StringSplitOptions.None);
 				int rec_cnt = 0;
 				int[] FIDS = new int[0];
 				foreach (string rec in recs) {
@@ -295,19 +295,19 @@ namespace FenneDor.Controller {
 					}
 
 					string[] data = rec.Trim().Split(new string[] { fieldSep }, StringSplitOptions.None);
-					string syb = null;
+					string key = null;
 					Dictionary<int, string> fidValsMap = new Dictionary<int, string>();
 					for (int j = 0; j < FIDS.Length; j++) {
 						int fid = FIDS[j];
 						string valStr = data[j];
 						if (fid == 0) {
-							syb = valStr;
+							key = valStr;
 						}
 						fidValsMap[fid] = valStr;
 					}
 
-					if (syb != null) {
-						WELSAVOGlobals.marketDataCache.CreateOrUpdateFields(marketID, marketSegmentID, syb, fidValsMap, false, createIfNotExists);
+					if (key != null) {
+						WELSAVOGlobals.marketDataCache.CreateOrUpdateFields(marketID, marketSegmentID, key, fidValsMap, false, createIfNotExists);
 					}
 				}
 			} catch(Exception ex) {
