@@ -275,8 +275,6 @@ namespace FenneDor.Controller {
 				return;
 			}
 			try {
-				List<Field> flds = new List<WELSAVOWebServiceDataOperations.Field>();
-
 				string[] recs = csv.Split(new string[] { lineSep }, StringSplitOptions.None);
 				int rec_cnt = 0;
 				int[] FIDS = new int[0];
