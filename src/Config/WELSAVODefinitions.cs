@@ -821,21 +821,21 @@ namespace FenneDor.Config
         /// Recursive like GetFeatureInfo, but logs a failure and returns null instead of throwing.
         /// LoadNewsSectionsInfoList leaves out a top-level section that returns null.
         /// </summary>
-        public NewsSection GetNewsCategory(XmlNode featuresNode)
+        public NewsSection GetNewsCategory(XmlNode sectionNode)
         {
             try
             {
-                string toDisplay = featuresNode.Attributes.GetNamedItem("display-text").Value;
-                string url = featuresNode.Attributes.GetNamedItem("uri").Value;
-                NewsSection featureInfo = new NewsSection(url, toDisplay);
+                string toDisplay = sectionNode.Attributes.GetNamedItem("display-text").Value;
+                string url = sectionNode.Attributes.GetNamedItem("uri").Value;
+                NewsSection section = new NewsSection(url, toDisplay);
 
-                foreach (XmlNode childNode in featuresNode.ChildNodes)
+                foreach (XmlNode childNode in sectionNode.ChildNodes)
                 {
-                    NewsSection childFeatureInfo = GetNewsCategory(childNode);
+                    NewsSection childSection = GetNewsCategory(childNode);
 
-                    featureInfo.ChildCategories.Add(childFeatureInfo);
+                    section.ChildCategories.Add(childSection);
                 }
-                return featureInfo;
+                return section;
             }
             catch (Exception ex)
             {
@@ -857,10 +857,10 @@ namespace FenneDor.Config
                 XmlNode node = nodeList[0];
                 foreach (XmlNode categoryNode in node.ChildNodes)
                 {
-                    NewsSection fi = GetNewsCategory(categoryNode);
-                    if (fi != null)
+                    NewsSection section = GetNewsCategory(categoryNode);
+                    if (section != null)
                     {
-                        NewsCategoryList.Add(fi);
+                        NewsCategoryList.Add(section);
                     }
                 }
             }
