@@ -17,7 +17,8 @@ namespace FenneDor.Controller
     /// <summary>
     /// Serves cell values and text colours for market-depth grids, keyed by each grid's
     /// UniqueViewID. Rows 0-4 are the five Best levels, row 6 is a caption row and row 7 holds the
-    /// summary values. Row 5 and any column above 4 always come back null or in the default colour.
+    /// summary values. Row 5 and any column above 4 come back null and, outside row 6, in the
+    /// default colour.
     /// </summary>
     class WELSAVOQueuePricesGridViewDataProvider
     {
@@ -260,8 +261,9 @@ namespace FenneDor.Controller
         }
 
         /// <summary>
-        /// Colours values against the previous close. Captions and Best labels keep the default
-        /// colour, and on any failure the default fore colour is returned.
+        /// Colours values against the previous close. Row-6 captions get the back colour, as that
+        /// row is inverted; Best labels keep the default colour, and on any failure the default fore
+        /// colour is returned.
         /// </summary>
         public Color GetColor(WELSAVOQueuePricesDataGridView queuePricesGridView, int rowIndex, int colIndex)
         {
@@ -280,8 +282,7 @@ namespace FenneDor.Controller
 
                 if (rowIndex == 6)
                 {
-                    // Returns the back colour as the fore colour, which makes the row-6 captions
-                    // blend into the background.
+                    // Row 6 is drawn inverted, so the back colour keeps its captions readable.
                     return queuePricesGridView.DefaultCellStyle.BackColor;
                 }
 
