@@ -255,7 +255,7 @@ namespace FenneDor.Tests
         public void OptionsSaveExportZoomAndAppearance()
         {
             WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
-            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N"));
+            string file = Path.Combine(Path.GetTempPath(), "export-" + Guid.NewGuid().ToString("N"));
             try
             {
                 WELSAVOBlinkableStandardDataGridView quotes = (WELSAVOBlinkableStandardDataGridView)window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
@@ -325,7 +325,7 @@ namespace FenneDor.Tests
         {
             WELSAVOWorksheetBasePanel root = WorksheetUi.NewWorksheet(window);
             WELSAVOWorksheetBasePanel copy = WorksheetUi.NewWorksheet(window);
-            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N") + ".fwt");
+            string file = Path.Combine(Path.GetTempPath(), "template-" + Guid.NewGuid().ToString("N") + ".fwt");
             try
             {
                 window.NewView(root, "Quotes", WorksheetUi.QuotesUri);
