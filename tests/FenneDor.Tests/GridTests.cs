@@ -144,7 +144,7 @@ namespace FenneDor.Tests
                 cell = WorksheetUi.NewWorksheet(window);
                 WELSAVOBlinkableStandardDataGridView quotes = OpenGrid(cell, WorksheetUi.QuotesUri);
                 int rows = quotes.RowCount;
-                program.Server.Send("send 1 1 0=W6NEW|601=9996|602=W6NEW|603=W6 NEW BHD|1=1.5|7=1.4");
+                program.Server.Send("send 1 1 0=NEWCO|601=9996|602=NEWCO|603=NEWCO BHD|1=1.5|7=1.4");
                 Assert.True(Drive.WaitFor(() => quotes.RowCount == rows + 1));
             }
             finally
@@ -357,7 +357,7 @@ namespace FenneDor.Tests
         {
             WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
             WELSAVOWorksheetBasePanel copy = WorksheetUi.NewWorksheet(window);
-            string file = Path.Combine(Path.GetTempPath(), "w6-" + Guid.NewGuid().ToString("N") + ".fwt");
+            string file = Path.Combine(Path.GetTempPath(), "template-" + Guid.NewGuid().ToString("N") + ".fwt");
             FavoritesCollection list = WELSAVOGlobals.userDataCache.NewFavoriteCollection("Order list");
             Instrument[] bySymbol = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[1].Instruments.Values
                 .GroupBy(i => i.Fields[602].ToString()[0]).OrderBy(g => g.Key).Select(g => g.First()).Take(3).ToArray();
