@@ -165,7 +165,7 @@ namespace FenneDor.Controller
                         string uri = viewContainerNode.Attributes["uri"].Value;
                         WELSAVOWorksheetViewContainer container = new WELSAVOWorksheetViewContainer(basePanel, name, null);
                         // GetViewControl returns null when the view type is unknown or not
-                        // licensed. The cast to IFISWorksheetView then throws, the view is
+                        // licensed. Setting SaveParams below then throws, the view is
                         // skipped, and the error is logged.
                         Control control = GetViewControl(uri, name, container);
                         container.ChildControl = control;
@@ -186,9 +186,9 @@ namespace FenneDor.Controller
                         }
                         ((IFISWorksheetView) control).SaveParams = parameters;
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        WELSAVOExceptions.LogToConsole(exception2);
+                        WELSAVOExceptions.LogToConsole(exception);
                     }
                 }
                 // A scoreboard node sits on basePanel itself and is built with a view container.
@@ -229,15 +229,15 @@ namespace FenneDor.Controller
                             scoreBoard.InitScoreBoard();
                         }
                     }
-                    catch (Exception exception3)
+                    catch (Exception exception)
                     {
-                        WELSAVOExceptions.LogToConsole(exception3);
+                        WELSAVOExceptions.LogToConsole(exception);
                     }
                 }
             }
-            catch (Exception exception4)
+            catch (Exception exception)
             {
-                WELSAVOExceptions.LogToConsole(exception4);
+                WELSAVOExceptions.LogToConsole(exception);
             }
         }
 
@@ -245,7 +245,7 @@ namespace FenneDor.Controller
         /// Returns null when the view type is unknown, an error, or not allowed by the package or
         /// session features. Callers must handle null.
         /// </summary>
-        public static Control GetViewControl(string uri, string text, WELSAVOWorksheetViewContainer vc)
+        public static Control GetViewControl(string uri, string title, WELSAVOWorksheetViewContainer vc)
         {
             Control control = null;
             try
@@ -272,7 +272,7 @@ namespace FenneDor.Controller
                     case WELSAVOViewType.Favorites:
                         if (WELSAVOGlobals.packageManager.FavoriteCounterEnabled)
                         {
-                            control = new WELSAVOFavoritesDataGridView(uri, text, vc);
+                            control = new WELSAVOFavoritesDataGridView(uri, title, vc);
                         }
                         break;
 
@@ -291,7 +291,7 @@ namespace FenneDor.Controller
                         break;
 
                     case WELSAVOViewType.News:
-                        control = new WELSAVONewsView2(uri, text, vc);
+                        control = new WELSAVONewsView2(uri, title, vc);
                         break;
 
                     case WELSAVOViewType.Details:
@@ -384,9 +384,9 @@ namespace FenneDor.Controller
                     openWELSAVOWorksheetViews.Add((IFISWorksheetView) control);
                 }
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                WELSAVOExceptions.LogToConsole(exception2);
+                WELSAVOExceptions.LogToConsole(exception);
             }
             return control;
         }
@@ -403,26 +403,26 @@ namespace FenneDor.Controller
             try
             {
                 document.Load(WELSAVOConstants.Paths.GetUserSettingPath(metaInfoPath));
-                XmlNode node = document.GetElementsByTagName("worksheets")[0];
-                XmlNodeList childNodes = node.ChildNodes;
-                List<string> source = new List<string>();
-                // num counts from 1 so that num2 holds the 1-based position of the active entry.
-                // The load loop compares it against num after it has been incremented.
-                int num = 1;
-                int num2 = -1;
-                foreach (XmlNode node2 in childNodes)
+                XmlNode worksheetsNode = document.GetElementsByTagName("worksheets")[0];
+                XmlNodeList childNodes = worksheetsNode.ChildNodes;
+                List<string> templatePaths = new List<string>();
+                // entryNumber counts from 1 so that activeEntryNumber holds the 1-based position of the
+                // active entry. The load loop compares it against entryNumber after it has been incremented.
+                int entryNumber = 1;
+                int activeEntryNumber = -1;
+                foreach (XmlNode worksheetNode in childNodes)
                 {
-                    string str = node2.Attributes["path"].Value;
-                    source.Add(str);
-                    if (node2.Attributes.GetNamedItem("active") != null)
+                    string path = worksheetNode.Attributes["path"].Value;
+                    templatePaths.Add(path);
+                    if (worksheetNode.Attributes.GetNamedItem("active") != null)
                     {
-                        bool flag = bool.Parse(node2.Attributes["active"].Value);
-                        if (flag)
+                        bool isActive = bool.Parse(worksheetNode.Attributes["active"].Value);
+                        if (isActive)
                         {
-                            num2 = num;
+                            activeEntryNumber = entryNumber;
                         }
                     }
-                    num++;
+                    entryNumber++;
                 }
                 if (createWorksheets)
                 {
@@ -430,8 +430,7 @@ namespace FenneDor.Controller
                     {
                         foreach (IDockContent content in new List<IDockContent>(WELSAVOGlobals.mainWindow.CentralDockManager.Documents))
                         {
-                            DockContent content2 = (DockContent) content;
-                            ((Form) content2).Close();
+                            ((DockContent) content).Close();
                         }
                     }
                     catch (Exception exception)
@@ -440,48 +439,47 @@ namespace FenneDor.Controller
                     }
                     try
                     {
-                        foreach (XmlNode node3 in childNodes)
+                        foreach (XmlNode worksheetNode in childNodes)
                         {
-                            string text = node3.Attributes["name"].Value;
-                            string str2 = node3.Attributes["path"].Value;
-                            WELSAVOGlobals.mainWindow.newWorksheet(text);
+                            string worksheetName = worksheetNode.Attributes["name"].Value;
+                            WELSAVOGlobals.mainWindow.newWorksheet(worksheetName);
                         }
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        WELSAVOExceptions.LogToConsole(exception2);
+                        WELSAVOExceptions.LogToConsole(exception);
                     }
                 }
                 // Pairs the i-th worksheet document with the i-th path. Documents that are not
                 // worksheets are skipped and use no path.
-                num = 0;
-                foreach (IDockContent content3 in WELSAVOGlobals.mainWindow.CentralDockManager.Documents)
+                entryNumber = 0;
+                foreach (IDockContent content in WELSAVOGlobals.mainWindow.CentralDockManager.Documents)
                 {
-                    DockContent content4 = (DockContent) content3;
-                    if ((((WELSAVODockableForm) content4).ChildControl != null) && (((WELSAVODockableForm) content4).ChildControl.GetType() == typeof(WELSAVOWorksheetBasePanel)))
+                    WELSAVODockableForm form = (WELSAVODockableForm) content;
+                    if ((form.ChildControl != null) && (form.ChildControl.GetType() == typeof(WELSAVOWorksheetBasePanel)))
                     {
-                        if (num < source.Count)
+                        if (entryNumber < templatePaths.Count)
                         {
-                            string str3 = source[num++];
+                            string templatePath = templatePaths[entryNumber++];
                             string tabText = "Worksheet";
                             try
                             {
                                 // Relative paths are taken from the user settings folder. This is
                                 // how SaveAllOpenWorksheets stores them.
-                                if (!Path.IsPathRooted(str3))
+                                if (!Path.IsPathRooted(templatePath))
                                 {
-                                    str3 = WELSAVOConstants.Paths.GetUserSettingPath(str3);
+                                    templatePath = WELSAVOConstants.Paths.GetUserSettingPath(templatePath);
                                 }
-                                tabText = LoadWorksheetTemplate((WELSAVOWorksheetBasePanel) ((WELSAVODockableForm) content4).ChildControl, str3);
+                                tabText = LoadWorksheetTemplate((WELSAVOWorksheetBasePanel) form.ChildControl, templatePath);
                             }
-                            catch (Exception exception3)
+                            catch (Exception exception)
                             {
-                                WELSAVOExceptions.LogToConsole(exception3);
+                                WELSAVOExceptions.LogToConsole(exception);
                             }
-                            ((WELSAVODockableForm) content4).DockHandler.TabText = tabText;
-                            if (num == num2)
+                            form.DockHandler.TabText = tabText;
+                            if (entryNumber == activeEntryNumber)
                             {
-                                ((WELSAVODockableForm) content4).Activate();
+                                form.Activate();
                             }
                             // Pumps messages so each worksheet draws before the next one loads.
                             Application.DoEvents();
@@ -489,9 +487,9 @@ namespace FenneDor.Controller
                     }
                 }
             }
-            catch (Exception exception4)
+            catch (Exception exception)
             {
-                WELSAVOExceptions.LogToConsole(exception4);
+                WELSAVOExceptions.LogToConsole(exception);
             }
         }
 
@@ -517,11 +515,11 @@ namespace FenneDor.Controller
                     tw.WriteAttributeString("uri", childControl.Uri);
                     if (childControl.SaveParams != null)
                     {
-                        foreach (string str in childControl.SaveParams.Keys)
+                        foreach (string key in childControl.SaveParams.Keys)
                         {
                             tw.WriteStartElement("param");
-                            tw.WriteAttributeString("key", str);
-                            tw.WriteAttributeString("value", childControl.SaveParams[str]);
+                            tw.WriteAttributeString("key", key);
+                            tw.WriteAttributeString("value", childControl.SaveParams[key]);
                             tw.WriteEndElement();
                         }
                     }
@@ -529,18 +527,18 @@ namespace FenneDor.Controller
                 }
                 else if (basePanel.ChildControl.GetType() == typeof(WELSAVOWorksheetSplitViewContainer))
                 {
-                    WELSAVOWorksheetSplitViewContainer container2 = (WELSAVOWorksheetSplitViewContainer) basePanel.ChildControl;
-                    int num = (container2.Orientation == Orientation.Horizontal) ? container2.Height : container2.Width;
+                    WELSAVOWorksheetSplitViewContainer splitContainer = (WELSAVOWorksheetSplitViewContainer) basePanel.ChildControl;
+                    int containerLength = (splitContainer.Orientation == Orientation.Horizontal) ? splitContainer.Height : splitContainer.Width;
                     tw.WriteStartElement("welsavo-split-view");
-                    tw.WriteAttributeString("type", container2.Orientation.ToString());
+                    tw.WriteAttributeString("type", splitContainer.Orientation.ToString());
                     // Saved as a percentage rounded to 2 decimals. For example, 100 of 400 gives
                     // "25". A zero-size container gives infinity or NaN here.
-                    tw.WriteAttributeString("split", ("" + Math.Round((double) ((((float) container2.SplitterDistance) / num) * 100f), 2)));
+                    tw.WriteAttributeString("split", ("" + Math.Round((((float) splitContainer.SplitterDistance) / containerLength) * 100f, 2)));
                     tw.WriteStartElement("child1");
-                    RecursivelyGenerateWorksheetTemplateXML(container2.WorksheetBasePanel1, tw);
+                    RecursivelyGenerateWorksheetTemplateXML(splitContainer.WorksheetBasePanel1, tw);
                     tw.WriteEndElement();
                     tw.WriteStartElement("child2");
-                    RecursivelyGenerateWorksheetTemplateXML(container2.WorksheetBasePanel2, tw);
+                    RecursivelyGenerateWorksheetTemplateXML(splitContainer.WorksheetBasePanel2, tw);
                     tw.WriteEndElement();
                     tw.WriteEndElement();
                 }
@@ -553,11 +551,11 @@ namespace FenneDor.Controller
                     tw.WriteAttributeString("uri", scoreBoard.Uri);
                     if (scoreBoard.SaveParams != null)
                     {
-                        foreach (string str2 in scoreBoard.SaveParams.Keys)
+                        foreach (string key in scoreBoard.SaveParams.Keys)
                         {
                             tw.WriteStartElement("param");
-                            tw.WriteAttributeString("key", str2);
-                            tw.WriteAttributeString("value", scoreBoard.SaveParams[str2]);
+                            tw.WriteAttributeString("key", key);
+                            tw.WriteAttributeString("value", scoreBoard.SaveParams[key]);
                             tw.WriteEndElement();
                         }
                     }
@@ -629,22 +627,21 @@ namespace FenneDor.Controller
                 };
                 tw.WriteStartDocument();
                 tw.WriteStartElement("worksheets");
-                int num = 1;
+                int worksheetNumber = 1;
                 foreach (IDockContent content in WELSAVOGlobals.mainWindow.CentralDockManager.Documents)
                 {
-                    DockContent content2 = (DockContent) content;
-                    WELSAVODockableForm form = (WELSAVODockableForm) content2;
+                    WELSAVODockableForm form = (WELSAVODockableForm) content;
                     if ((form.ChildControl != null) && (form.ChildControl.GetType() == typeof(WELSAVOWorksheetBasePanel)))
                     {
                         // Files are numbered only by saved worksheets, so a failed save reuses its
                         // number for the next one. The names in the list stay relative.
-                        string str = "Worksheet" + num + ".fwt";
-                        string templatePath = WELSAVOConstants.Paths.GetUserSettingPath(str);
+                        string templateFileName = "Worksheet" + worksheetNumber + ".fwt";
+                        string templatePath = WELSAVOConstants.Paths.GetUserSettingPath(templateFileName);
                         if (SaveWorksheetTemplate((WELSAVOWorksheetBasePanel) form.ChildControl, templatePath, form.DockHandler.TabText))
                         {
                             tw.WriteStartElement("worksheet");
                             tw.WriteAttributeString("name", form.DockHandler.TabText);
-                            tw.WriteAttributeString("path", str);
+                            tw.WriteAttributeString("path", templateFileName);
                             // Only the active document is marked. LoadWorksheets treats a missing
                             // attribute as not active.
                             if (DockUtils.GetActiveDocument(WELSAVOGlobals.mainWindow.CentralDockManager) == form)
@@ -652,7 +649,7 @@ namespace FenneDor.Controller
                                 tw.WriteAttributeString("active", true.ToString());
                             }
                             tw.WriteEndElement();
-                            num++;
+                            worksheetNumber++;
                         }
                     }
                 }
@@ -700,18 +697,18 @@ namespace FenneDor.Controller
                 NewKeySequenceEventArgs args = (NewKeySequenceEventArgs) e;
                 if (WELSAVODefinitions.shortcutsMap.ContainsKey(args.KeySequence))
                 {
-                    string str = WELSAVODefinitions.shortcutsMap[args.KeySequence];
+                    string uri = WELSAVODefinitions.shortcutsMap[args.KeySequence];
                     string tabText = "";
-                    if (WELSAVOGlobals.definitions.StdGridViewInfoList.ContainsKey(str))
+                    if (WELSAVOGlobals.definitions.StdGridViewInfoList.ContainsKey(uri))
                     {
-                        tabText = WELSAVOGlobals.definitions.StdGridViewInfoList[str].Name;
+                        tabText = WELSAVOGlobals.definitions.StdGridViewInfoList[uri].Name;
                     }
                     // The tab text comes from the grid definition name. It stays "" for URIs that
                     // are not standard grids.
-                    WELSAVOWorksheetViewContainer fwv = null;
+                    WELSAVOWorksheetViewContainer viewContainer = null;
                     if (sender.GetType() == typeof(WELSAVOWorksheetViewContainer))
                     {
-                        fwv = (WELSAVOWorksheetViewContainer) sender;
+                        viewContainer = (WELSAVOWorksheetViewContainer) sender;
                     }
                     else
                     {
@@ -719,21 +716,20 @@ namespace FenneDor.Controller
                         {
                             return;
                         }
-                        fwv = new WELSAVOWorksheetViewContainer((WELSAVOWorksheetBasePanel) sender, tabText, null);
+                        viewContainer = new WELSAVOWorksheetViewContainer((WELSAVOWorksheetBasePanel) sender, tabText, null);
                     }
-                    Control childControl = null;
-                    childControl = GetViewControl(str, tabText, fwv);
+                    Control childControl = GetViewControl(uri, tabText, viewContainer);
                     // Setting the child happens even when the result is null, which clears the
                     // container when the view is not allowed.
-                    fwv.ChildControl = childControl;
+                    viewContainer.ChildControl = childControl;
                     if (childControl != null)
                     {
                         // Only standard grid views get their title from the definition.
                         if (childControl.GetType().IsSubclassOf(typeof(WELSAVOStandardDataGridView)))
                         {
-                            fwv.Title = tabText;
+                            viewContainer.Title = tabText;
                         }
-                        ((IFISWorksheetView) childControl).WorksheetViewContainer = fwv;
+                        ((IFISWorksheetView) childControl).WorksheetViewContainer = viewContainer;
                         childControl.Focus();
                     }
                 }
