@@ -27,45 +27,45 @@ namespace FenneDor.Utils
             try
             {
                 //Last selected WELSAVOWorksheetBasePanel
-                WELSAVOWorksheetBasePanel selectedFWBP = WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel;
+                WELSAVOWorksheetBasePanel selectedPanel = WELSAVOWorksheetBasePanel.SelectedWorksheetBasePanel;
 
-                if (selectedFWBP != null)
+                if (selectedPanel != null)
                 {
                     // A selected panel only takes part in split navigation when it sits directly
                     // in a SplitterPanel, whose parent is taken to be the split view container.
-                    if (selectedFWBP.Parent != null && selectedFWBP.Parent.GetType() == typeof(SplitterPanel))
+                    if (selectedPanel.Parent != null && selectedPanel.Parent.GetType() == typeof(SplitterPanel))
                     {
-                        WELSAVOWorksheetSplitViewContainer currFISWSVC = (WELSAVOWorksheetSplitViewContainer)selectedFWBP.Parent.Parent;
+                        WELSAVOWorksheetSplitViewContainer splitContainer = (WELSAVOWorksheetSplitViewContainer)selectedPanel.Parent.Parent;
 
-                        if (currFISWSVC == null)
+                        if (splitContainer == null)
                         {
                             return;
                         }
 
-                        //if current selected WELSAVOWorksheetBasePanel in WELSAVOWorksheetSplitViewNode1
-                        if (currFISWSVC.WorksheetBasePanel1 == selectedFWBP)
+                        //if current selected WELSAVOWorksheetBasePanel in WorksheetBasePanel1
+                        if (splitContainer.WorksheetBasePanel1 == selectedPanel)
                         {
                             //get its next WELSAVOWorksheetBasePanel
-                            WELSAVOWorksheetBasePanel nextWBP = currFISWSVC.WorksheetBasePanel2;
+                            WELSAVOWorksheetBasePanel nextPanel = splitContainer.WorksheetBasePanel2;
 
                             //If the next WELSAVOWorksheetBasePanel is also a WELSAVOWorksheetSplitViewContainer
-                            while (nextWBP != null && nextWBP.ChildControl != null &&
-                                     nextWBP.ChildControl.GetType() == typeof(WELSAVOWorksheetSplitViewContainer))
+                            while (nextPanel != null && nextPanel.ChildControl != null &&
+                                     nextPanel.ChildControl.GetType() == typeof(WELSAVOWorksheetSplitViewContainer))
                             {
                                 // Descend through nested splits, always taking the first pane, so
                                 // the selection lands on a leaf panel and never on a container.
-                                nextWBP = ((WELSAVOWorksheetSplitViewContainer)nextWBP.ChildControl).WorksheetBasePanel1;
+                                nextPanel = ((WELSAVOWorksheetSplitViewContainer)nextPanel.ChildControl).WorksheetBasePanel1;
                             }
 
-                            WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(nextWBP);
+                            WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel(nextPanel);
                         }
-                        else // if current selected WELSAVOWorksheetBasePanel in WELSAVOWorksheetSplitViewNode2 focus the parent WELSAVOWorksheetSplitViewContainer node
+                        else // if current selected WELSAVOWorksheetBasePanel in WorksheetBasePanel2 focus the parent WELSAVOWorksheetSplitViewContainer node
                         {
                             // Only a base panel parent can be selected; a split at the top level
                             // has some other parent and leaves the selection as it is.
-                            if (currFISWSVC.Parent.GetType() == typeof(WELSAVOWorksheetBasePanel))
+                            if (splitContainer.Parent.GetType() == typeof(WELSAVOWorksheetBasePanel))
                             {
-                                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel((WELSAVOWorksheetBasePanel)currFISWSVC.Parent);
+                                WELSAVOWorksheetBasePanel.SelectWorksheetBasePanel((WELSAVOWorksheetBasePanel)splitContainer.Parent);
                             }
                         }
                     }
