@@ -265,20 +265,20 @@ namespace FenneDor.Globals
             {
                 // Unregisters first so a stale registration from another path is removed before
                 // registering again; -S keeps regsvr32 silent.
-                Process p1 = Process.Start("regsvr32", "-S -U \"" + chartingOCX + "\"");
-                p1.WaitForExit();
+                Process unregister = Process.Start("regsvr32", "-S -U \"" + chartingOCX + "\"");
+                unregister.WaitForExit();
 
-                Process p = Process.Start("regsvr32", "-S \"" + chartingOCX + "\"");
-                p.WaitForExit();
+                Process register = Process.Start("regsvr32", "-S \"" + chartingOCX + "\"");
+                register.WaitForExit();
 
                 // Registration runs a second time, and only this last process's exit code decides
                 // the message shown.
-                p = Process.Start("regsvr32", "-S \"" + chartingOCX + "\"");
-                p.WaitForExit();
+                register = Process.Start("regsvr32", "-S \"" + chartingOCX + "\"");
+                register.WaitForExit();
 
                 if (showMessage)
                 {
-                    if (p.ExitCode != 0)
+                    if (register.ExitCode != 0)
                     {
                         MessageBox.Show("Error while trying to register the charting module. Please contact PELVOVEX Customer Support.");
                     }
