@@ -13,30 +13,30 @@ namespace FenneDor.Utils
         {
             int ind = -1;
 
-            T tempInst1 = instrList[changedPos];
+            T movedItem = instrList[changedPos];
             
             instrList.RemoveAt(changedPos); 
 
             // After removal a one-item list is empty, so the item simply goes back at 0.
             if (instrList.Count == 0)
             {
-                instrList.Insert(0, tempInst1);
+                instrList.Insert(0, movedItem);
                 return 0;
             }
 
-            int index = BinarySearch(instrList, tempInst1, comparer);            
+            int index = BinarySearch(instrList, movedItem, comparer);            
 
-            T tempInst = instrList[index];
+            T neighbour = instrList[index];
             // BinarySearch returns a neighbour rather than an exact slot, so the item is inserted
             // after it when it is larger. For example, with [1,3,5] and value 4, the search gives
-            // index 1 (3), and 4 > 3 gives insert index 2.
-            int resultx = comparer.Compare(tempInst1, tempInst);
-            if (resultx > 0)
+            // index 2 (5), and 4 < 5 gives insert index 2.
+            int comparison = comparer.Compare(movedItem, neighbour);
+            if (comparison > 0)
                 ind = index + 1;
             else
                 ind = index;
            
-            instrList.Insert(ind, tempInst1);
+            instrList.Insert(ind, movedItem);
             return ind;
         }
 
