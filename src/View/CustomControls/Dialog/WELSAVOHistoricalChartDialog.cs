@@ -211,8 +211,7 @@ namespace FenneDor.View.CustomControls.Dialog {
                 Dictionary<string, Instrument>.ValueCollection instruments = market.MarketSegments[1].Instruments.Values;
                 symbolComboBox.BeginUpdate();
 
-                    foreach (Instrument instrument in instruments) {
-                        Instrument instr = (Instrument)instrument;
+                    foreach (Instrument instr in instruments) {
                         // Skips special instruments and placeholders whose text is "---" or empty.
                         if (!instr.IsSpecial && instr.ToString() != "---" && instr.ToString() != "") {
 
@@ -236,8 +235,7 @@ namespace FenneDor.View.CustomControls.Dialog {
                     // reaches this block.
                     instruments = market.MarketSegments[2].Instruments.Values;
 
-                    foreach (Instrument instrument in instruments) {
-                        Instrument instr = (Instrument)instrument;
+                    foreach (Instrument instr in instruments) {
                         if (!instr.IsSpecial && instr.ToString() != "---" && instr.ToString() != "") {
                             symbolComboBox.Items.Add(instr);
                         }
@@ -272,13 +270,13 @@ namespace FenneDor.View.CustomControls.Dialog {
                     }
                     marketComboBox.EndUpdate();
 
-                    Market market1 = null;
+                    Market defaultMarket = null;
                     if (WELSAVOGlobals.marketDataCache.Markets
-                        .TryGetValue(WELSAVOGlobals.userDataCache.DefaultMarketID, out market1) &&
+                        .TryGetValue(WELSAVOGlobals.userDataCache.DefaultMarketID, out defaultMarket) &&
                         SelectedInstrument == null) 
                     {
-                        marketComboBox.SelectedItem = market1;
-                        SelectMarket(market1);
+                        marketComboBox.SelectedItem = defaultMarket;
+                        SelectMarket(defaultMarket);
                         symbolComboBox.Focus();
                     } else {
                         marketComboBox.Focus();
