@@ -311,7 +311,7 @@ namespace FenneDor.Data.Market
             {
                 List<string> fbmt100ContributorsList = new List<string>();
 
-                foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[BURSA_WELSAVOMarketIDs.KL].MarketSegments[ELVENIXMarketSegmentIDs.Main].Instruments.Values)
+                foreach (Instrument instr in WELSAVOGlobals.marketDataCache.Markets[BURSA_WELSAVOMarketIDs.KL].MarketSegments[1].Instruments.Values)
                 {
                     if (WELSAVOFilterConditionDefinitions.OnlyIndexFBM100Bts(instr))
                         fbmt100ContributorsList.Add(instr.Key);
@@ -339,7 +339,7 @@ namespace FenneDor.Data.Market
                 foreach (string code in fbmt100Contributors)
                 {
                     // Codes that are not found give null and are skipped below.
-                    Instrument instr = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(BURSA_WELSAVOMarketIDs.KL, ELVENIXMarketSegmentIDs.Main, code);
+                    Instrument instr = WELSAVOGlobals.marketDataCache.GetInstrumentWithNoException(BURSA_WELSAVOMarketIDs.KL, 1, code);
                     if (instr != null)
                     {
                         object prevClose = WELSAVOGlobals.definitions.GetFieldValue(7, instr);
