@@ -211,7 +211,7 @@ namespace FenneDor.Data.Market
                     if (this.MarketID == 101 && this.MarketSegment.MarketSegmentID == 1)
                     {
                         // The per-trade volume is the rise in total volume since the previous
-                        // call, for example 15000 minus 14200 gives 800.
+                        // record, for example 15000 minus 14200 gives 800.
                         fields[201] = (int)(totalVol - prevTotalVol);
 
                         //force current time
@@ -219,16 +219,15 @@ namespace FenneDor.Data.Market
                     }
 
                     prevTradeNum = tradeNum;
+                    // Updated only when a record is added, so a rise that came before the new
+                    // trade number is still counted in that trade's volume.
+                    prevTotalVol = totalVol;
                     trackingDataCache.Add(fields);
 
                     if (newTrackingRecordHandlers != null)
                         newTrackingRecordHandlers(this, new NewTrackingRecordEventArgs(fields));
 
                 }
-
-                // Updated on every call, even when no record is added, so the next difference
-                // counts only volume since the last call.
-                prevTotalVol = totalVol;
 
             }
             catch (Exception e)
