@@ -23,11 +23,13 @@ namespace FenneDor.Utils
                             List<Instrument> instrLst = new List<Instrument>();
                             foreach (Instrument instr in colFav.Instruments)
                             {
-                                // A null result drops the instrument from this watchlist, while an
-                                // unconvertible one is kept unchanged.
+                                // An instrument with no counterpart in the target market (a null
+                                // result) stays in this watchlist unchanged, as a holding does.
                                 Instrument convInstr = GetConvertedInstrument(instr, fromMarketID, toMarketID);
                                 if (convInstr != null)                            
                                     instrLst.Add(convInstr);                           
+                                else
+                                    instrLst.Add(instr);
                             }
                             // The list is cleared and refilled only after every conversion
                             // finishes, because the collection cannot be changed while it is being
@@ -59,7 +61,7 @@ namespace FenneDor.Utils
                             {
                                 Instrument convInstr = GetConvertedInstrument(pInstr.Instrument, fromMarketID, toMarketID);
                                 // A holding whose lookup returns null keeps its old instrument
-                                // rather than being removed, unlike a watchlist entry.
+                                // rather than being removed.
                                 if (convInstr != null)                                
                                     pInstr.Instrument = convInstr;                                
                             }

@@ -373,11 +373,14 @@ namespace FenneDor.Tests
             Instrument bts = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1015");
             Instrument btsOther = WELSAVOGlobals.marketDataMap.GetInstrumentFromCode(1, "1023");
             Instrument btsIndex = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[2].Instruments["MYX020000000"];
+            // A sector has no Score counterpart: it stays in the watchlist as it is.
+            Instrument sector = WELSAVOGlobals.marketDataCache.Markets[1].MarketSegments[12].Instruments.Values.First();
             WELSAVOUserDataCache cache = WELSAVOGlobals.userDataCache;
             FavoritesCollection favorites = cache.NewFavoriteCollection("Converted");
             cache.AddFavoriteInstrument("Converted", bts);
             cache.AddFavoriteInstrument("Converted", btsOther);
             cache.AddFavoriteInstrument("Converted", btsIndex);
+            cache.AddFavoriteInstrument("Converted", sector);
             PortfolioPageSummary page = cache.CreateNewPortfolioPageSummary("Converted");
             PortfolioInstrument holding = new PortfolioInstrument();
             holding.Instrument = bts;
@@ -393,7 +396,7 @@ namespace FenneDor.Tests
                 List<string> messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
-                Assert.Equal(new[] { score, scoreOther, scoreIndex }, favorites.Instruments);
+                Assert.Equal(new[] { score, scoreOther, scoreIndex, sector }, favorites.Instruments);
                 Assert.Same(score, holding.Instrument);
                 Assert.Same(score, unit.Instrument);
                 Assert.Equal(9.45f, unit.Last);
@@ -402,7 +405,7 @@ namespace FenneDor.Tests
                 messages = AnswerMessageBoxes();
                 Reflect.Click(converter, "convertButton_Click");
                 Assert.Equal(new[] { "Conversion Finished!" }, messages);
-                Assert.Equal(new[] { bts, btsOther, btsIndex }, favorites.Instruments);
+                Assert.Equal(new[] { bts, btsOther, btsIndex, sector }, favorites.Instruments);
                 Assert.Same(bts, holding.Instrument);
                 Assert.Same(bts, unit.Instrument);
                 Reflect.Click(converter, "cancelButton_Click");
