@@ -370,6 +370,22 @@ namespace FenneDor.Tests
             int withToday = view.RowCount;
             Raise(view, "OnKeyDown", new KeyEventArgs(Keys.F4));
             Assert.True(WaitFor(() => !container.Busy && view.RowCount > withToday));
+
+            // An instrument picked while another one loads is loaded after it.
+            WELSAVOTrackingDataGridView tracking = (WELSAVOTrackingDataGridView)view;
+            object info = WELSAVOGlobals.trackingGridViewDataProvider.TrackingGridViewInfoList[tracking.UniqueViewID];
+            Func<string, bool> loads = code => Field<object>(info, "trackingInstrument") == WELSAVOGlobals.trackingDataManager.GetTrackingInstrumentFromMap(Share(code));
+            tracking.SetInstrument(Share("1338"));
+            Assert.True(SpinWait.SpinUntil(() => loads("1338"), 5000));
+            tracking.SetInstrument(Share("1155"));
+            Assert.True(WaitFor(() => !container.Busy));
+            Assert.True(loads("1155"));
+
+            // Closing the view releases its two picker dialogs.
+            Form worksheet = view.FindForm();
+            worksheets.Remove(worksheet);
+            WorksheetUi.CloseWorksheet(worksheet);
+            Assert.True(Field<Form>(view, "selectInstrumentDialog").IsDisposed && Field<Form>(view, "selectTrackingInstrumentDialog").IsDisposed);
         }
 
         [Fact]

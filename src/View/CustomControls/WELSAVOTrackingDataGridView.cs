@@ -297,6 +297,9 @@ namespace FenneDor.View.CustomControls
         {
             try
             {
+                // The instrument loaded goes to the completion, which compares it with the
+                // current one.
+                e.Result = instrument;
                 WELSAVOGlobals.trackingGridViewDataProvider.ChangeInstrument(this, instrument);
 
                 if (GetType() == typeof(WELSAVOTrackingDataGridView))
@@ -321,6 +324,13 @@ namespace FenneDor.View.CustomControls
             {
                 if (this.IsDisposed || this.Disposing)
                 {
+                    return;
+                }
+
+                // Another instrument was picked while this one loaded: that one is loaded now.
+                if (e.Result != instrument)
+                {
+                    this.dataDownloadBackgroundWorker.RunWorkerAsync();
                     return;
                 }
 
@@ -423,9 +433,10 @@ namespace FenneDor.View.CustomControls
                     }
                 }
 
-                // RunWorkerAsync throws if a load is still running. That exception is logged and
-                // the new columns stay without data.
-                this.dataDownloadBackgroundWorker.RunWorkerAsync();
+                // While a load is still running, its completion starts the load of this
+                // instrument.
+                if (!this.dataDownloadBackgroundWorker.IsBusy)
+                    this.dataDownloadBackgroundWorker.RunWorkerAsync();
             }
             catch (System.Exception ex)
             {
@@ -446,6 +457,9 @@ namespace FenneDor.View.CustomControls
             if (disposing)
             {
                 WELSAVOGlobals.trackingGridViewDataProvider.UnregisterTrackingGridView(this);
+                this.dataDownloadBackgroundWorker.Dispose();
+                this.selectInstrumentDialog.Dispose();
+                this.selectTrackingInstrumentDialog.Dispose();
             }
             base.Dispose(disposing);
         }
