@@ -751,6 +751,10 @@ namespace FenneDor.View
                 {
                     WELSAVOGlobals.marketDataCache.Markets[marketID].MarketSegments[marketSegmentID].NewInstrument -= new EventHandler(WELSAVOStandardDataGridView_NewInstrument);
                 }
+                if (components != null)
+                {
+                    components.Dispose();
+                }
             }
             base.Dispose(disposing);
         }
