@@ -84,6 +84,37 @@ namespace FenneDor.Tests
             }
         }
 
+        /// <summary>
+        /// The derivatives grid shows %Chg in percent of the previous settlement (field 18).
+        /// </summary>
+        [Fact]
+        public void DerivativesGridShowsItsPercentChangesInPercent()
+        {
+            WELSAVOWorksheetBasePanel cell = WorksheetUi.NewWorksheet(window);
+            WELSAVOBlinkableStandardDataGridView grid = OpenGrid(cell, "fisview:///stddatagrid/elvenix/customizable1");
+            try
+            {
+                int pct = grid.Columns.Cast<DataGridViewColumn>().First(c => c.HeaderText == "%Chg").Index;
+                Func<int, bool> percent = row =>
+                {
+                    Instrument future = Row(grid, row);
+                    object shown = grid.Rows[row].Cells[pct].Value;
+                    if (future.IsSpecial || !(shown is float) || !future.Fields.ContainsKey(18))
+                    {
+                        return false;
+                    }
+                    double settlement = (float)future.Fields[18];
+                    double expected = ((float)future.Fields[1] - settlement) / settlement * 100;
+                    return Math.Abs(expected) > 0.1 && Math.Abs(expected - (float)shown) < 0.01;
+                };
+                Assert.True(Drive.WaitFor(() => Enumerable.Range(0, grid.RowCount - 1).Any(percent)));
+            }
+            finally
+            {
+                WorksheetUi.CloseWorksheet(cell);
+            }
+        }
+
         [Fact]
         public void ModeKeysSwitchTheColumnsAndTheTitle()
         {

@@ -2812,9 +2812,9 @@ namespace FenneDor.Config.FormulaeDefinitions
                 {
                     return null;
                 }
-                // This is a fraction: (2510 - 2500) / 2500 = 0.004. A zero in field 18 gives a
+                // A percentage: (2510 - 2500) / 2500 * 100 = 0.4. A zero in field 18 gives a
                 // float infinity or NaN rather than an exception.
-                return (float)Math.Round(((float)instr.Fields[FieldIDs.LAST] - (float)instr.Fields[18]) / (float)instr.Fields[18], 3);
+                return (float)Math.Round(((float)instr.Fields[FieldIDs.LAST] - (float)instr.Fields[18]) / (float)instr.Fields[18] * 100, 3);
             }
             catch (Exception ex)
             {
