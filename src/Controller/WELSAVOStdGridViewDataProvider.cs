@@ -287,8 +287,8 @@ namespace FenneDor.Controller
                 {
                     if (x == null && y == null) return 0;
                     // Special instruments always sort after normal ones, whatever the direction.
-                    // When both are special, x counts as the greater.
-                    if (x.IsSpecial) return 1;
+                    // Two special ones count as equal.
+                    if (x.IsSpecial) return y.IsSpecial ? 0 : 1;
                     if (y.IsSpecial) return -1;
                     if (sortByField == null) return 0;
 
