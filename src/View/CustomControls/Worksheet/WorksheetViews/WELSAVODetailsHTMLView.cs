@@ -359,15 +359,11 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
 
         #region DocumentHandler
         /// <summary>
-        /// Key code 115 without Alt opens the instrument picker. Every key press is also forwarded
-        /// to the base panel as a character.
+        /// Every key press is forwarded to the base panel as a character. Here code 115 is the
+        /// letter s; F4 (key code 115) opens the instrument picker in Body_KeyDown.
         /// </summary>
         void Body_KeyPress(object sender, HtmlElementEventArgs e)
         {
-            if (e.KeyPressedCode == 115 && !e.AltKeyPressed)
-            {
-                FindSymbol();
-            }           
             this.worksheetBasePanel.WELSAVOWorksheetBasePanel_KeyPress(sender, new KeyPressEventArgs((char)e.KeyPressedCode));
         }
 
