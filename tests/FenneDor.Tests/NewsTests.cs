@@ -167,6 +167,11 @@ namespace FenneDor.Tests
 
             Click(view, "nextPageToolStripButton");
             Assert.True(WaitFor(() => results.Rows.Count == 5 && pages.SelectedIndex == 1));
+            // A page chosen while another one loads is fetched after it.
+            BackgroundWorker search = Field<BackgroundWorker>(view, "newsSearchBackgroundWorker");
+            Field<ToolStripItem>(view, "prevPageToolStripButton").PerformClick();
+            Field<ToolStripItem>(view, "nextPageToolStripButton").PerformClick();
+            Assert.True(WaitFor(() => !search.IsBusy && results.Rows.Count == 5 && pages.SelectedIndex == 1));
             Click(view, "prevPageToolStripButton");
             Assert.True(WaitFor(() => results.Rows.Count == 20 && pages.SelectedIndex == 0));
         }

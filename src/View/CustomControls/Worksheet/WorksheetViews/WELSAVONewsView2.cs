@@ -597,6 +597,9 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                     freshSearch = false;
                 }
 
+                // The page fetched goes to the completion, which compares it with the page chosen.
+                e.Result = searchResultsCurrentPage;
+
                 // The start and end page are the same, so each call returns exactly one page of
                 // headlines.
                 searchResults = WELSAVOGlobals.webService.getSearchResults(WELSAVOGlobals.session.SessionID,
@@ -616,7 +619,15 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // sets it. So the results are applied on every completion.
                 if (!e.Cancelled)
                 {
-                    UpdateSearchResults();
+                    // Another page was chosen while this one loaded: that one is fetched now.
+                    if (e.Result != null && (int)e.Result != searchResultsCurrentPage)
+                    {
+                        newsSearchBackgroundWorker.RunWorkerAsync();
+                    }
+                    else
+                    {
+                        UpdateSearchResults();
+                    }
                 }
             }
             catch (Exception ex)
@@ -1521,9 +1532,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // searchResultsCurrentPage.
                 freshSearch = false;
 
+                // CancelAsync only sets CancellationPending, which DoWork never checks. The
+                // running fetch ends, and its completion then fetches the page chosen last.
                 if (newsSearchBackgroundWorker.IsBusy)
                 {
                     newsSearchBackgroundWorker.CancelAsync();
+                    return;
                 }
 
                 newsSearchBackgroundWorker.RunWorkerAsync();
