@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using FenneDor.Controller;
@@ -225,6 +226,14 @@ namespace FenneDor.Tests
             WELSAVOArchivedDataView view = (WELSAVOArchivedDataView)Open("fisview:///archiveddata/historical/entitlement", "Entitlements");
             WELSAVODataGridView grid = Loaded(view);
             Assert.True(grid.Rows.Count > 1);
+
+            // A stock set while a reload runs (its reply in, its completion not yet run) is loaded
+            // after it.
+            Field<ToolStripItem>(view, "reloadStriptButton").PerformClick();
+            Thread.Sleep(1000);
+            typeof(WELSAVOArchivedDataView).GetField("stockCode", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(view, "1338");
+            view.LoadArchivedData();
+            Assert.Equal(new[] { "1338" }, Column(Loaded(view), 0));
 
             WhenShown(form => form is WELSAVODialog, dialog =>
             {

@@ -908,8 +908,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         /// </summary>
         public void LoadArchivedData()
         {
-            // RunWorkerAsync throws InvalidOperationException when a load is still running, so a
-            // second request while busy is only logged and does not start.
+            // While a load is still running, its completion starts this one.
+            if (archivedDataDownloaderBGWorker.IsBusy)
+            {
+                reloadPending = true;
+                return;
+            }
             try
             {
                 archivedDataDownloaderBGWorker.RunWorkerAsync();
@@ -967,6 +971,7 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
         /// and reload button is clicked
         /// </summary>
         private Boolean loadArchivedDataByDefault = false;
+        private bool reloadPending = false;
 
         private BackgroundWorker archivedDataDownloaderBGWorker = new BackgroundWorker();
         private void archivedDataDownloaderBGWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -1262,6 +1267,12 @@ namespace FenneDor.View.CustomControls.Worksheet.WorksheetViews
                 // Busy is cleared on every path, including the early return for an empty reply and
                 // a logged exception, which pairs it with the Busy = true set in LoadArchivedData.
                 worksheetViewContainer.Busy = false;
+                // A load asked for meanwhile (the filter, reload) follows this one.
+                if (reloadPending)
+                {
+                    reloadPending = false;
+                    LoadArchivedData();
+                }
             }
         }
 
