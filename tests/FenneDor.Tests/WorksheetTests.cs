@@ -272,6 +272,10 @@ namespace FenneDor.Tests
                 Assert.Contains("<TD>" + symbol + "</TD>", File.ReadAllText(file + ".htm"));
                 quotes.Save(file + ".txt");
                 Assert.StartsWith("Symbol", File.ReadAllLines(file + ".txt")[0]);
+                // A save that fails says so.
+                List<string> messages = SettingsTests.AnswerMessageBoxes();
+                quotes.Save(Path.Combine(file, "grid.csv"));
+                Assert.Equal(new[] { "Couldn't save the view" }, messages);
 
                 Assert.True(WorksheetUi.Option(container, "Export DDE Formulae").Available);
                 Assert.Contains("=welsavo|'1&1&" + first.Key + "'!'602'", quotes.GetDDEFormulaeForAllCells().Split('\n')[1]);

@@ -504,8 +504,9 @@ font-family: 'X', Verdana, Arial, X;
             }
             catch (Exception ex)
             {
-                // Failures are only logged, so the caller is not told the export failed.
+                // The user is told, as the chart view does when its save fails.
                 WELSAVOExceptions.LogToConsole(ex);
+                MessageBox.Show("Couldn't save the view");
             }
         }
         public void Load(string fileName)
