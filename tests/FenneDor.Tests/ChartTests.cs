@@ -611,6 +611,8 @@ namespace FenneDor.Tests
             Assert.Equal("Intraday Chart - Tick - " + instr, Title(view));
             IList<Dictionary<int, object>> ticks = WELSAVOGlobals.trackingDataManager.GetTrackingInstrument(instr).GetTrackingDataForDay(DateTime.Today);
             Assert.NotEmpty(ticks);
+            // A trade from the feed meanwhile reaches the chart through the window thread.
+            Assert.True(Drive.WaitFor(() => Series(view, ".last").Values.Count() >= ticks.Count));
             Assert.Equal(ticks.Select(t => (double)(float)t[1]), Series(view, ".last").Values.Take(ticks.Count));
             Assert.Equal(ticks.Select(t => (double)int.Parse(t[201].ToString())), Series(view, ".volume").Values.Take(ticks.Count));
         }
